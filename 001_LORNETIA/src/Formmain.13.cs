@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace LORNETIA
+{
+    public partial class Formmain : Form
+    {
+    }
+}
