@@ -2,6 +2,7 @@ using System.Drawing.Imaging;
 
 namespace LORNETIA
 {
+    //用于存储字符类型和具体字符串
     public class Barcodestr
     {
         /// <summary>
