@@ -1,18 +1,10 @@
 using System;
 using System.Collections;
-using System.Text;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using System.Drawing.Imaging;
-using System.Data;
-using LORNETIA;
 using System.ComponentModel;
-using System.Drawing.Printing;
-using System.Runtime;
 using System.Runtime.Serialization;
-using System.Drawing.Design;
-using ZXing.Rendering;
 
 namespace LORNETIA
 {
@@ -164,7 +156,7 @@ namespace LORNETIA
 
                // Field numbers map to column letters: 1–26 become A–Z, and 27 and up become "A"
                // plus a letter, so 28 gives "AB".
-               if (field != DrawObject.Fields.None)
+               if (field != DrawObject.Fields.无)
                {
                    int _field = Convert.ToInt32(field);
                    if (_field <=26)
@@ -202,7 +194,7 @@ namespace LORNETIA
                // Accepts a comma-separated list of column names, A–Z or AA–AZ. Any invalid entry
                // clears the whole list, while the two early returns keep the previous value.
                string _add=value.ToUpper();
-               if (_add != "" && field == DrawObject.Fields.None)
+               if (_add != "" && field == DrawObject.Fields.无)
                {
                    MessageBox.Show("请首先选择本条码数据的字段再增加包含字段！");
                    return;
@@ -311,6 +303,7 @@ namespace LORNETIA
                 newObj.flineWidth = this.flineWidth;
                 newObj.isdetail = this.isdetail;
                 newObj.mixfield = this.mixfield;
+                newObj.delimiter = this.delimiter;
                 newObj.textvoffset = this.textvoffset;
 
                 
@@ -503,7 +496,7 @@ namespace LORNETIA
   "11010000100",
   "11010010000",
   "11010011100",
-  "11000111010"
+  "1100011101011"
         };
 
         
@@ -689,7 +682,7 @@ namespace LORNETIA
             // counted from 1 after the start.
             intv = intChecksumF % 103;
             fullprintcode += code128tab[intv];
-            fullprintcode += "11000111010"; //end
+            fullprintcode += "1100011101011"; //end
 
             return fullprintcode;
         }
@@ -813,7 +806,7 @@ namespace LORNETIA
 
             intv = intChecksumF % 103;
             fullprintcode += code128tab[intv];
-            fullprintcode += "11000111010"; //end
+            fullprintcode += "1100011101011"; //end
 
             return fullprintcode;
         }
@@ -862,7 +855,7 @@ namespace LORNETIA
              intv = intChecksumF % 103;
              fullprintcode += code128tab[intv];
              
-             fullprintcode += "11000111010"; //end
+             fullprintcode += "1100011101011"; //end
 
              return fullprintcode;
         }
@@ -917,7 +910,7 @@ namespace LORNETIA
             intv = intChecksumF % 103;
             fullprintcode += code128tab[intv];
 
-            fullprintcode += "11000111010"; //end
+            fullprintcode += "1100011101011"; //end
 
             return fullprintcode;
         }
@@ -951,7 +944,7 @@ namespace LORNETIA
             intv = intChecksumF % 103;
             fullprintcode += code128tab[intv];
 
-            fullprintcode += "11000111010"; //end
+            fullprintcode += "1100011101011"; //end
 
             return fullprintcode;
         }

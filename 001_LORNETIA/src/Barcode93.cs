@@ -103,7 +103,7 @@ namespace LORNETIA
             set
             {
                 field = value;
-                if (field != Fields.none)
+                if (field != Fields.无)
                 {
                     int myint = Convert.ToInt32(field);
                     if (myint <= 26)

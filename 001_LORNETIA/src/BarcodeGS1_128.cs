@@ -3,12 +3,7 @@ using System.ComponentModel;
 using System.Collections;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using System.Text;
 using System.Windows.Forms;
-using System.Drawing.Design;
-using System.Globalization;
-
-using System.Runtime.Serialization;
 
 namespace LORNETIA
 {
@@ -73,7 +68,7 @@ namespace LORNETIA
               "114131","311141","411131","211412","211214","211232","2331112"};
 
             this.Rectangle = new System.Drawing.Rectangle(x, y, width, height);
-            this.text = "{02}0123456789";
+            this.text = "(02)0123456789012";
             this.font = new System.Drawing.Font("宋体", 11);
             this.PenWidth = 1;
             this.descrip = "UPC/EAN 128";
@@ -424,7 +419,9 @@ namespace LORNETIA
                         independent = this.counter.independent,
                         pos = this.counter.pos,
                         formatlen = this.counter.formatlen,
-                        initialvalueField = this.counter.initialvalueField
+                        initialvalueField = this.counter.initialvalueField,
+                        incrementField = this.counter.incrementField,
+                        carrybit = this.counter.carrybit
                     },
                     aidata = this.aidata,
                     delimiter = this.delimiter,
@@ -466,9 +463,7 @@ namespace LORNETIA
             string[] result = new string[2];
             result[0] = "";
             result[1] = "";
-            // Empty input returns null whether or not aidata is set, so Draw prints nothing. When
-            // aidata is non-empty the result keeps two empty strings, which encode as start, FNC1,
-            // checksum and stop only.
+            // Empty input returns null whether or not aidata is set, so Draw prints nothing.
             if (stext == "" && aidata == "")
             {
                 return null;
@@ -582,8 +577,7 @@ namespace LORNETIA
         }
 
         /// <summary>
-        /// Mod-10 check digit with weight 3 on even indexes and weight 1 on odd ones, counted from
-        /// the left of the len-1 data. This equals the GS1 rule when that length is odd. Example
+        /// Mod-10 check digit: weight 3 on the last digit and every second one before it. Example
         /// for "123": 3*(1+3)+2 = 14, and 10-4 gives 6.
         /// </summary>
         private string calCheckCode(string s)
@@ -591,14 +585,12 @@ namespace LORNETIA
             int count, total, count1, ch;
             int n = s.Length;
             total = 0;
-            for (count = 0; count <= n - 1; count = count + 2)
+            for (count = n - 1; count >= 0; count = count - 2)
             {
                 total = total + (s[count] - 48);
             }
             count1 = 0;
-            // Stops at n-2 so a trailing odd-index digit is never counted. With an odd n the last
-            // index is even anyway, so nothing is lost.
-            for (count = 1; count <= n - 2; count = count + 2) //n-2
+            for (count = n - 2; count >= 0; count = count - 2)
             {
                 count1 = count1 + (s[count] - 48);
             }
@@ -650,9 +642,9 @@ namespace LORNETIA
                         {
                             printtext = cur + delimiter + printtext;
                         }
-                        else if (printtext == "")
+                        else
                         {
-                            printtext = cur;
+                            printtext = cur + printtext;
                         }
                     }
                     else if (counter.pos > 0)
@@ -687,7 +679,7 @@ namespace LORNETIA
             // bracketed AI text or they are dropped.
             printtext = prefix + printtext + suffix;
             string[] ttt = getdatatext(printtext);
-            if (ttt == null)
+            if (ttt == null || ttt[1] == "")
                 return;
             printtext = ttt[1];
             string readtext = ttt[0];
@@ -700,6 +692,9 @@ namespace LORNETIA
 
 
             fullprintcode = get128AutoEncode_GS1(printtext);
+            // fullprintcode 为条空宽度串, 求模块总数
+            int modules = 0;
+            foreach (char c in fullprintcode) modules += c - '0';
             int x = this.rectangle.X;
             int y = this.rectangle.Y;
             int width = this.rectangle.Width;
@@ -728,11 +723,11 @@ namespace LORNETIA
                 float f = 25.4f / Parameter.printResolutionX;
                 // Module width is the box width split evenly over all modules. The box width is
                 // then recomputed so the drawn symbol and the selection rectangle agree.
-                flineWidth = this.Rectangle.Width * Parameter.ratex / this.fullprintcode.Length;//单个矩形的宽度 mm
+                flineWidth = this.Rectangle.Width * Parameter.ratex / modules;//单个矩形的宽度 mm
                 if (flineWidth <= f)
                 {
                     flineWidth = f;
-                    rectangle.Width = Convert.ToInt32(flineWidth * this.fullprintcode.Length / Parameter.ratex);
+                    rectangle.Width = Convert.ToInt32(flineWidth * modules / Parameter.ratex);
 
                 }
                 else
@@ -740,7 +735,7 @@ namespace LORNETIA
                     // Rounding to whole dots keeps every bar the same width on paper. For example,
                     // 0.2 mm at 300 dpi is 2.36 dots, which rounds to 2 dots or about 0.169 mm.
                     flineWidth = ((float)(Math.Round((double)(flineWidth / f))) * f);//调整条码每个黑条宽度到设定打印分辨率的整数倍
-                    rectangle.Width = Convert.ToInt32(flineWidth * this.fullprintcode.Length / Parameter.ratex);
+                    rectangle.Width = Convert.ToInt32(flineWidth * modules / Parameter.ratex);
 
                 }
             }
@@ -756,13 +751,13 @@ namespace LORNETIA
             }
             for (int i = 0; i < fullprintcode.Length; i++)
             {
-                if (fullprintcode[i] == '1')
+                // Each digit is the width in modules of a bar (even index) or a space (odd index).
+                float ew = (fullprintcode[i] - '0') * flineWidth;
+                if (i % 2 == 0)
                 {
-                    // Each '1' is one black module. Wider bars are runs of adjacent '1' modules,
-                    // so realx1 advances for every module, dark or not.
-                    g.FillRectangle(sb, realx1, realy1, flineWidth, realheight);
+                    g.FillRectangle(sb, realx1, realy1, ew, realheight);
                 }
-                realx1 += flineWidth;
+                realx1 += ew;
             }
 
             if (printreadable)

@@ -1,16 +1,10 @@
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using System.Web;
 using System.Windows.Forms;
-using System.Data;
-using System.Runtime.Remoting;
-using System.Security.Cryptography;
 using System.Runtime.Serialization;
 using System.ComponentModel;
 using System.Globalization;
-using Color = System.Drawing.Color;
-using Bitmap = System.Drawing.Bitmap;
 
 namespace LORNETIA
 {
@@ -43,7 +37,7 @@ namespace LORNETIA
             textvoffset = 2;
             flineWidth = 1;
             this.Rectangle = new Rectangle(x, y, width, height);
-            text = "0123456789";
+            text = "01234567890";
             PenWidth = 2;
             descrip = "线条状码-ean13";
             printreadable = true;
@@ -122,9 +116,6 @@ namespace LORNETIA
             }
         }
 
-
-        private bool printreadable;
-
         [Description("指定是否打印可读字符")]
         public bool 打印字符
         {
@@ -144,7 +135,7 @@ namespace LORNETIA
                 field = value;
                 // A field number N becomes the character with code N+64 (1 gives 'A'), which the
                 // Text setter then pads with zeros and rejects as a non-digit.
-                if (field != DrawObject.Fields.flag)
+                if (field != DrawObject.Fields.无)
                 {
                     char ch = Convert.ToChar(Convert.ToInt32(field) + 64);
                     this.Text = Convert.ToString(ch);

@@ -1,11 +1,8 @@
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using System.Drawing.Printing;
 using System.Globalization;
 using System.Runtime.Serialization;
-
-using System.Drawing.Design;
 using System.ComponentModel;
 
 namespace LORNETIA
@@ -37,15 +34,15 @@ namespace LORNETIA
         /// Narrow/wide pattern for each digit 0 to 9; every pattern has exactly two W elements.
         /// </summary>
         private string[] codeditf14Char = { "NNWWN", //0
-		                                    "WNNWN", //1
-                                            "NWNWN", //2
+		                                    "WNNNW", //1
+                                            "NWNNW", //2
                                             "WWNNN", //3
                                             "NNWNW", //4
                                             "WNWNN", //5
                                             "NWWNN", //6
                                             "NNNWW", //7
-                                            "WNNNW", //8
-                                            "NWNNW"};//9
+                                            "WNNWN", //8
+                                            "NWNWN"};//9
 
         public Barcodeitf14()
         {
@@ -54,14 +51,10 @@ namespace LORNETIA
             Initialize();
         }
 
-        /// <summary>
-        /// Unlike the parameterless constructor, this sets text directly, so the sample number is
-        /// not padded; Substring is not applied and the check digit makes it 15 characters.
-        /// </summary>
         public Barcodeitf14(int x, int y, int width, int height)
         {
             Rectangle = new Rectangle(x, y, width, height);
-            text = "12345678901234";
+            text = "1234567890123";
             text += this.GetCheckCKValue(text);
             
             font = new Font("Arial", 11);
@@ -113,7 +106,7 @@ namespace LORNETIA
                 {
                     if (s[i] < '0' || s[i] > '9')
                     {
-                        s = "12345678901234";
+                        s = "1234567890123";
                     }
                 }
                 this.text = s;
@@ -327,6 +320,9 @@ namespace LORNETIA
             {
                 return;
             }
+            // 宽单元为3个模块
+            int modules = 0;
+            foreach (char c in fullprintcode) modules += (c == 'W' || c == '1') ? 3 : 1;
             GraphicsState  gs = g.Save();
 
             // All drawing below is in millimetres; Parameter.ratex and ratey convert layout units
@@ -355,14 +351,14 @@ namespace LORNETIA
                     {
                         // With free scaling, the module width is just the box width divided by the
                         // module count, with no snapping to printer dots.
-                        flineWidth = this.Rectangle.Width * Parameter.ratex / fullprintcode.Length;
+                        flineWidth = this.Rectangle.Width * Parameter.ratex / modules;
                     }
                     else
                     {
                         //加上打印机分辨率
                         float minDevPixW = 25.4f / Parameter.printResolutionX;
 
-                        flineWidth = this.Rectangle.Width * Parameter.ratex / fullprintcode.Length;
+                        flineWidth = this.Rectangle.Width * Parameter.ratex / modules;
 
                         // Clamps the module width to at least one dot, or rounds it to a whole
                         // number of dots, so every bar prints at the same width. The stored
@@ -372,12 +368,12 @@ namespace LORNETIA
                         {
                             flineWidth = minDevPixW;
 
-                            rectangle.Width = System.Convert.ToInt32(flineWidth * fullprintcode.Length / Parameter.ratex);
+                            rectangle.Width = System.Convert.ToInt32(flineWidth * modules / Parameter.ratex);
                         }
                         else
                         {
                             flineWidth = (float)Math.Round(flineWidth / minDevPixW) * minDevPixW;
-                            rectangle.Width = System.Convert.ToInt32(flineWidth * fullprintcode.Length / Parameter.ratex);
+                            rectangle.Width = System.Convert.ToInt32(flineWidth * modules / Parameter.ratex);
                         }
 
 
@@ -402,18 +398,18 @@ namespace LORNETIA
 
                 rightOfPreHighBar = dx;
 
-                // Each character is one module: '1' fills a bar and every other character leaves a
-                // space. Either way the x position advances by one module.
+                // Each character is one element, bars and spaces in turn; 'W' and '1' are wide.
                 for (i = 0; i < fullprintcode.Length; i++)
                 {
-                    if (fullprintcode[i] == '1')
+                    float ew = (fullprintcode[i] == 'W' || fullprintcode[i] == '1') ? 3 * flineWidth : flineWidth;
+                    if (i % 2 == 0)
                     {
-                        g.FillRectangle(brush, dx, dy, flineWidth, dbarheight);
+                        g.FillRectangle(brush, dx, dy, ew, dbarheight);
                     }
 
                     //加上条空
                     
-                    dx = dx + flineWidth;                   
+                    dx = dx + ew;                   
                 }
 
                 if (linewidth > 0)
@@ -516,7 +512,7 @@ namespace LORNETIA
         {
             int i;
             string keyStartS = "NNNN";
-            string keyCenS = "WNNNN";
+            string keyCenS = "WNN";
 
             string rs = keyStartS;
 
@@ -544,8 +540,6 @@ namespace LORNETIA
                 for (int j = 0; j < 5; j++)
                 {
 
-                    // Because both N and W are added as characters other than '1', Draw treats
-                    // them as spaces.
                     if (codeoddS[j] == 'N')
                     {
 

@@ -1,5 +1,3 @@
-using System.Drawing.Imaging;
-
 namespace LORNETIA
 {
     //用于存储字符类型和具体字符串

@@ -367,7 +367,17 @@ namespace LORNETIA
                 DrawCombine drawCombine = new DrawCombine();//用一个新的构造注册
                 drawCombine.rectangle = this.rectangle;
                 drawCombine.rectangle.X = rectangle.X + 150;
-                drawCombine.drawTextList = drawTextList;
+                if (drawTextList != null)
+                {
+                    drawCombine.drawTextList = new DrawText[drawTextList.Length];
+                    for (int i = 0; i < drawTextList.Length; i++)
+                    {
+                        bool c = drawTextList[i].Copyed;
+                        drawTextList[i].Copyed = true;
+                        drawCombine.drawTextList[i] = (DrawText)drawTextList[i].CopySelf();
+                        drawTextList[i].Copyed = c;
+                    }
+                }
                 drawCombine.lineheight = this.lineheight;
                 drawCombine.isdetail = this.isdetail;
                 drawCombine.charPitch = charPitch;

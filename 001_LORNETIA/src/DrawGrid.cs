@@ -3,19 +3,8 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Diagnostics;
 using System.Globalization;
-using System.Data.SqlClient;
 using System.Runtime.Serialization;
-using System.Windows;
 using System.Windows.Forms;
-using System.ComponentModel;
-using NPOI.HSSF.UserModel;
-using NPOI.HPSF;
-using NPOI.POIFS.FileSystem;
-using NPOI.SS.UserModel;
-using NPOI.XSSF.UserModel;
-using ZXing;
-using ZXing.Common;
-using System.Net.Sockets;
 
 namespace LORNETIA {
     /// <summary>
@@ -279,6 +268,10 @@ namespace LORNETIA {
             {
                 return 0;
             }
+            else if (cols == 1)
+            {
+                return 宽度;
+            }
             else if (col == 0)
             {
                 return colspos[0];
@@ -408,12 +401,12 @@ namespace LORNETIA {
             drawGrid.Color = Color;
             drawGrid.rows = rows;
             drawGrid.cols = cols;
-            drawGrid.rowscale = rowscale;
-            drawGrid.colscale = colscale;
+            drawGrid.rowscale = (double[])rowscale.Clone();
+            drawGrid.colscale = (double[])colscale.Clone();
             drawGrid.linewidth = linewidth;
             drawGrid.dashStyle = dashStyle;
-            drawGrid.colline = colline;
-            drawGrid.rowline = rowline;
+            drawGrid.colline = (int[,])colline.Clone();
+            drawGrid.rowline = (int[,])rowline.Clone();
             drawGrid.Islock = Islock;
             drawGrid.isdetail = isdetail;
             

@@ -101,7 +101,7 @@ namespace LORNETIA
                       
             
             picturepath = path;
-            extension = "";
+            文件扩展名 = extname;
             PenWidth = 1;
             if (bnotprint)
             {

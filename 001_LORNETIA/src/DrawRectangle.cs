@@ -1,12 +1,9 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Globalization;
-using System.ComponentModel;
 using System.Runtime.Serialization;
-using O2S.Components.PDFRender4NET;
 
 
 namespace LORNETIA

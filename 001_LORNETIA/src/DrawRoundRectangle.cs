@@ -5,12 +5,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Runtime .Serialization ;
 using System.Windows .Forms;
-using System .Collections .Generic ;
-using System .Text;
 using System .ComponentModel ;
-using System.Drawing.Design;
-using System.Drawing.Imaging;
-using O2S.Components.PDFRender4NET;
 namespace LORNETIA
 {
 	/// <summary>

@@ -1,12 +1,10 @@
 using System;
-using System.Text;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Runtime.Serialization;
 using System.Drawing.Drawing2D;
 using System.Drawing.Text;
-using System.Drawing.Printing;
 
 namespace LORNETIA
 
@@ -220,7 +218,7 @@ namespace LORNETIA
                 string tem_addField = value.ToUpper();
                 // Extra fields only make sense next to a main column. While 栏号 is None, a
                 // non-empty value is refused and the old value is left unchanged.
-                if ((tem_addField != "") && (this.field == DrawObject.Fields.None))
+                if ((tem_addField != "") && (this.field == DrawObject.Fields.无))
                 {
                     MessageBox.Show("未指定栏号, 不能有包含字段");
                     return;
@@ -470,7 +468,7 @@ namespace LORNETIA
                 // Prefixes the text with the column letter. Values 1 to 26 become A to Z, and for
                 // example 28 becomes "AB:". Each set prepends another prefix to the current text,
                 // and setting None removes nothing.
-                if (this.field != Fields.None)
+                if (this.field != Fields.无)
                 {
                     int tem = Convert.ToInt32(this.field);
                     if (tem > 26)
@@ -987,7 +985,7 @@ namespace LORNETIA
             this.top = info.GetInt32(String.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1}", entryTop, orderNumber));
             this.width = info.GetInt32(String.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1}", entryWidth, orderNumber));
             this.font = (Font)info.GetValue(String.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1}", entryFont, orderNumber), typeof(Font));
-            // Only left, top and width are converted. Height is read later and kept as it is.
+            // Left, top and width are converted here, height where it is read.
             if (Parameter.requireChange)
             {
                 this.left = Parameter.changePixelX(this.left);
@@ -1013,6 +1011,8 @@ namespace LORNETIA
                 this.formatlength = info.GetInt32(String.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1}", entryFormatLength, orderNumber));
                 this.delimiter = info.GetString(String.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1}", entryDelimiter, orderNumber));
                 this.height = info.GetInt32(String.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{1}", entryHeight, orderNumber));
+                if (Parameter.requireChange)
+                    this.height = Parameter.changePixelY(this.height);
 
             }
             catch (Exception)

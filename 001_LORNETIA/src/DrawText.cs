@@ -98,7 +98,7 @@ namespace LORNETIA
 
         /// <summary>
         /// Returns a copy 150 units to the right only when the Copyed flag is set, and null
-        /// otherwise. Font, substr and printSelection are shared by reference. The counter and
+        /// otherwise. Font is shared by reference, substr is cloned. The counter and
         /// converter get new objects with their fields copied.
         /// </summary>
         public override DrawObject CopySelf()
@@ -107,7 +107,7 @@ namespace LORNETIA
             {
                 return new DrawText { 
                     text = this.text, font = this.font, left = this.left + 150, top = this.top, Color = this.Color, width = this.width, field = this.field, format = this.format, maxlength = this.maxlength, 
-                    alignment = this.alignment, verticalalignment = this.verticalalignment, multiline = this.multiline, prefix = this.prefix, suffix = this.suffix, angle = this.angle, counter = { initialvalue = this.counter.initialvalue, increment = this.counter.increment, everypage = this.counter.everypage, curpage = this.counter.curpage, iscounter = this.counter.iscounter, prefix = this.counter.prefix, curvalue = this.counter.curvalue, curvaluestr = this.counter.curvaluestr, independent = this.counter.independent, pos = this.counter.pos, formatlen = this.counter.formatlen, initialvalueField = this.counter.initialvalueField, carrybit = this.counter.carrybit }, substr = this.substr, charPitch = this.charPitch, formatlength = this.formatlength, addField = this.addField, delimiter = this.delimiter, height = this.height, printSelection = this.printSelection,
+                    alignment = this.alignment, verticalalignment = this.verticalalignment, multiline = this.multiline, prefix = this.prefix, suffix = this.suffix, angle = this.angle, counter = { initialvalue = this.counter.initialvalue, increment = this.counter.increment, everypage = this.counter.everypage, curpage = this.counter.curpage, iscounter = this.counter.iscounter, prefix = this.counter.prefix, curvalue = this.counter.curvalue, curvaluestr = this.counter.curvaluestr, independent = this.counter.independent, pos = this.counter.pos, formatlen = this.counter.formatlen, initialvalueField = this.counter.initialvalueField, carrybit = this.counter.carrybit }, substr = this.substr.Clone(), charPitch = this.charPitch, formatlength = this.formatlength, addField = this.addField, delimiter = this.delimiter, height = this.height, printSelection = this.printSelection,
 					defaultvalue = this.defaultvalue, verticaltext = this.verticaltext, verticalnotrotate = this.verticalnotrotate, ischeckbox = this.ischeckbox, isdetail = this.isdetail, inputbyhand = this.inputbyhand, formatstring = this.formatstring, convertData = { isconvert = this.convertData.isconvert, sourcedata = this.convertData.sourcedata, destdata = this.convertData.destdata, defaultvalue = this.convertData.defaultvalue }, mixfield = this.mixfield, chartemplate = this.chartemplate };
             }
             return null;
@@ -1026,12 +1026,11 @@ namespace LORNETIA
                 this.font = new Font("宋体", 11f);
             }
             string formatText = this.getFormatText();
-            // A positive format length reformats integer text with that number as the field width,
-            // using a "{0:N}" composite. This pads on the left with spaces; it does not add
-            // leading zeros. Text that is not an integer is left alone.
+            // A positive format length pads integer text with leading zeros to that many digits,
+            // as Counter does. Text that is not an integer is left alone.
             if (this.formatlength > 0 && this.text.Length > 0)
             {
-                string lengthFormat = "{0:" + this.formatlength.ToString() + "}";
+                string lengthFormat = "{0:D" + this.formatlength.ToString() + "}";
                 try
                 {
                     long number = Convert.ToInt64(formatText);
@@ -2312,8 +2311,8 @@ namespace LORNETIA
             this.top = info.GetInt32(string.Format(CultureInfo.InvariantCulture, entryTop, new object[] { orderNumber }));
             this.width = info.GetInt32(string.Format(CultureInfo.InvariantCulture, entryWidth, new object[] { orderNumber }));
             this.font = (Font)info.GetValue(string.Format(CultureInfo.InvariantCulture, entryFont, new object[] { orderNumber }), typeof(Font));
-            // When the layout was saved at another resolution, left, top and width are converted.
-            // Height is read later and is not converted.
+            // When the layout was saved at another resolution, left, top and width are converted
+            // here, and height where it is read.
             if (Parameter.requireChange)
             {
                 this.left = Parameter.changePixelX(this.left);
@@ -2337,6 +2336,10 @@ namespace LORNETIA
                 this.formatlength = info.GetInt32(string.Format(CultureInfo.InvariantCulture, entryFormatLength, new object[] { orderNumber }));
                 this.delimiter = info.GetString(string.Format(CultureInfo.InvariantCulture, entryDelimiter, new object[] { orderNumber }));
                 this.height = info.GetInt32(string.Format(CultureInfo.InvariantCulture, entryHeight, new object[] { orderNumber }));
+                if (Parameter.requireChange)
+                {
+                    this.height = Parameter.changePixelY(this.height);
+                }
                 this.formatstring = info.GetString(string.Format(CultureInfo.InvariantCulture, entryFormatstring, new object[] { orderNumber }));
                 this.inputbyhand = info.GetBoolean(string.Format(CultureInfo.InvariantCulture, entryInputByHand, new object[] { orderNumber }));
                 this.printSelection = (PrintSelection)info.GetInt32(string.Format(CultureInfo.InvariantCulture, "printselection{0}", new object[] { orderNumber }));

@@ -1,9 +1,5 @@
 using System;
-using System.Windows.Forms;
 using System.Drawing;
-using System.Drawing.Imaging;
-using xd.DrawPrint;
-using System.Drawing.Printing;
 
 namespace LORNETIA
 {

@@ -1,11 +1,7 @@
 using System;
-using System.Collections.Generic;
-using System.ComponentModel;
 using System.Data;
-using System.Linq;
 using System.Windows.Forms;
 using System.IO;
-using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
 
@@ -422,6 +418,14 @@ namespace LORNETIA
             db.UpdateData(datatable);
             openDataTable(datatablename);
             modified = false;
+        }
+
+        private void btnimport_Click(object sender, EventArgs e)
+        {
+            if (ExcelImport.Fill(datatable, dataGridView2) > 0)
+            {
+                modified = true;
+            }
         }
 
         private void btntoexcel_Click(object sender, EventArgs e)

@@ -1,12 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.Collections.Concurrent;
-using System.ComponentModel;
-using System.Data;
-using System.Drawing;
-using System.IO;
-using System.Linq;
-using System.Text;
 using System.Windows.Forms;
 using System.Configuration;
 using System.Security.Cryptography;
@@ -37,7 +29,7 @@ namespace LORNETIA
         {
             filepath = @"hsfgjsldfwerxewr";
             pubkey = @"<RSAKeyValue><Modulus>rTcYYkdH1/2Ch58LuUTcr23S9cXf9zBnjfZNZEF7X5F2G3qoa713bzZzGptij5iNRlwo9r19of+EJuBXgS4JAA==</Modulus><Exponent>AQAB</Exponent></RSAKeyValue>";
-            remoteaddress = @"http://203.0.113.10/admin/index.php/default/api.html";
+            remoteaddress = ConfigurationManager.AppSettings["registeraddress"];
             InitializeComponent();
            
         }

@@ -1,29 +1,7 @@
 using System;
-using System.Collections.Generic;
-using System.ComponentModel;
 using System.Data;
-using System.Data.OleDb;
 using System.Windows.Forms;
-using System.IO;
-using System.Management;
-using System.Reflection.Emit;
-using System.Drawing.Text;
-using System.Net.NetworkInformation;
-using System.Web;
-using System.Security.Permissions;
-using System.Printing;
-using Microsoft.Win32;
-using System.Timers;
-using System.Drawing.Drawing2D;
-using Newtonsoft.Json;
-using System.Web.Script.Serialization;
 using System.Collections;
-using com.google.zxing.common;
-using com.google.zxing.multi;
-using com.google.zxing;
-using com.google.zxing.qrcode;
-using com.google.zxing.qrcode.encoder;
-using Gma.QrCodeNet.Encoding;
 namespace LORNETIA
 {
     public partial class Fmdanju: Form

@@ -1,19 +1,11 @@
 using System;
-using System.Collections.Concurrent;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System.IO;
-using NPOI.SS.UserModel;
-using NPOI.SS.Util;
 using NPOI.XSSF.UserModel;
-using System.Data.OleDb;
-using System.Diagnostics;
-using Newtonsoft.Json.Linq;
-using Newtonsoft.Json;
 namespace LORNETIA
 {
     public partial class FmSearch : Form
@@ -642,6 +634,11 @@ namespace LORNETIA
             toolImportFromExcel.Enabled = isEditing;
             tooldelete.Enabled = isEditing;
             tooldeleteAll.Enabled = isEditing;
+        }
+
+        private void toolImportFromExcel_Click(object sender, EventArgs e)
+        {
+            ExcelImport.Fill(maintable, dataGridView);
         }
 
         private void toolsavedata_Click(object sender, EventArgs e)

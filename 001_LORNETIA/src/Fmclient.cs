@@ -1,15 +1,8 @@
 using System;
-using System.Collections.Generic;
-using System.ComponentModel;
 using System.Data;
-using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using System.Data.Sql;
-using System.Data.SqlClient;
 using System.Diagnostics;
-using System.IO;
-using System.Drawing.Drawing2D;
 
 
 namespace LORNETIA
@@ -578,6 +571,11 @@ namespace LORNETIA
         	bindingSource1.EndEdit();
             db.UpdateData(maintable);
             opentable();
+		}
+		
+		void btnimport_Click(object sender, EventArgs e)
+		{
+			ExcelImport.Fill(maintable, dataGridView);
 		}
 		
 		void btndel_Click(object sender, EventArgs e)

@@ -5,7 +5,6 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.IO;
-using System.Printing;
 using System.Runtime.CompilerServices;
 
 namespace LORNETIA
@@ -348,7 +347,7 @@ namespace LORNETIA
             // When the last design object is an image it serves as the page background; otherwise
             // the whole design is drawn to a bitmap.
             DrawObject o = (DrawObject)graphicsListm.List[count - 1];
-            if (o.类别 == ("图像")) {
+            if (o.类别 == ("图片")) {
                 DrawImage img = (DrawImage)o;
                 int width =img.宽度;
                 int height = img.高度;
@@ -404,7 +403,7 @@ namespace LORNETIA
             // the ones made before it.
             for (int i = count - 1; i >= 0; i--) {
                 o = (DrawObject)graphicsListm.List[i];
-                if (o.类别==("文字")) {
+                if (o.类别==("文本")) {
                     DrawText t = (DrawText)o;
                     if (t.手动输入) {
                         if (t.Field!=0&&!t.isdetail) {
@@ -585,7 +584,7 @@ namespace LORNETIA
                             l.BringToFront();
                         }
                     }
-                } else if (o.类别 == ("图像") ) {
+                } else if (o.类别 == ("图片") ) {
                     DrawImage img = (DrawImage)o;
                     if (img.Field!=0 ) {
                         int height = img.高度;
@@ -727,7 +726,7 @@ namespace LORNETIA
             int r = 0;
             for (int i = 0; i < graphicsListm.Count; i++) {
                               DrawObject o = (DrawObject)graphicsListm[i];
-                if (o.isdetail && o.Field!=0 && Convert.ToInt32(o.Field)-1==d && o.类别==("文字")) {
+                if (o.isdetail && o.Field!=0 && Convert.ToInt32(o.Field)-1==d && o.类别==("文本")) {
                     r =((DrawText)o).宽度;
                     break;
                 }

@@ -1,25 +1,10 @@
 using System;
-using System.Collections.Generic;
-using System.ComponentModel;
 using System.Data;
 using System.Drawing;
-using System.Drawing.Imaging;
 using System.Drawing.Printing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Collections;
-using System.Web;
-using System.Web.Security;
-using MessageBox=System.Windows.Forms.MessageBox;
-using Button=System.Windows.Forms.Button;
-using TextBox=System.Windows.Forms.TextBox;
-using Label=System.Windows.Forms.Label;
-using CheckBox=System.Windows.Forms.CheckBox;
-using GroupBox=System.Windows.Forms.GroupBox;
-using Graphics=System.Drawing.Graphics;
-using Clipboard=System.Windows.Forms.Clipboard;
-using RemoteAccess;
-using Newtonsoft.Json;
     
 namespace LORNETIA
 {
@@ -837,7 +822,7 @@ namespace LORNETIA
 			for(int i=0;i<ls.Count;i++)
 			{			
 				DrawObject o=(DrawObject)ls[i];
-				if(o.类别=="DrawSimpleText")
+				if(o.类别=="文本")
 				{
 					DrawText temp=(DrawText)o;
 					if(temp.计数器.是否计数器)
@@ -845,7 +830,7 @@ namespace LORNETIA
 						temp.计数器.Curpage=curpage;
 					}
 				}
-				else if(o.类别=="DrawBarCode128b")
+				else if(o.类别=="条形码")
 				{
 					Barcode128b temp=(Barcode128b)o;
 					if(temp.计数器.是否计数器)
@@ -853,7 +838,7 @@ namespace LORNETIA
 						temp.计数器.Curpage=curpage;
 					}
 				}
-                else if (o.类别 == "DrawBarCode128b_GS1")
+                else if (o.类别 == "BarcodeGS1_128")
                 {
                     BarcodeGS1_128 temp = (BarcodeGS1_128)o;
                     if (temp.计数器.是否计数器)
@@ -861,7 +846,7 @@ namespace LORNETIA
                         temp.计数器.Curpage = curpage;
                     }
                 }
-				else if(o.类别=="DrawQrcode")
+				else if(o.类别=="二维码")
 				{
 					Qrcode temp=(Qrcode)o;
 					if(temp.计数器.是否计数器)

@@ -1,32 +1,17 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Data;
-using System.Data.OleDb;
-using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
-using System.Drawing.Printing;
-
-using ChnCharInfo;
-
-using Newtonsoft.Json;
-using System.Web;
 
 
-using System.Drawing.Imaging;
-
-using O2S.Components.PDFRender4NET;
 
 
-using NPOI.HSSF.Util;
-using NPOI.HSSF.UserModel;
 
 
-using NPOI.HPSF;
-using NPOI.XSSF.Model;
-using NPOI.XSSF.UserModel;
-using NPOI.XSSF.Util;
+
+
+
 
 namespace LORNETIA
 {
@@ -244,16 +229,16 @@ namespace LORNETIA
         /// </summary>
         private void settext_one(DataGridViewRow row, DrawObject o)
         {
-            if (o.类别 == "标准文字" || o.类别 == "二维码" || o.类别 == "PDF417" || o.类别 == "128码")
+            if (o.类别 == "文本" || o.类别 == "二维码" || o.类别 == DrawingTools.Pdf417 || o.类别 == "条形码")
             {
                 string mixfield = "";
-                if (o.类别 == "标准文字")
+                if (o.类别 == "文本")
                     mixfield = ((DrawText)o).mixfield;
                 else if (o.类别 == "二维码")
                     mixfield = ((Qrcode)o).mixfield;
-                else if (o.类别 == "PDF417")
+                else if (o.类别 == DrawingTools.Pdf417)
                     mixfield = ((Pdf417)o).mixfield;
-                else if (o.类别 == "128码")
+                else if (o.类别 == "条形码")
                     mixfield = ((Barcode128b)o).mixfield;
 
                 if (mixfield.Trim() != "")
@@ -286,7 +271,7 @@ namespace LORNETIA
                     o.Text = datavalue;
                 }
             }
-            if (o.类别 == "标准文字")
+            if (o.类别 == "文本")
             {
                 DrawText t = (DrawText)o;
                 if (t.计数器.是否计数器 && t.计数器.初始值字段 != "")
@@ -315,7 +300,7 @@ namespace LORNETIA
                     t.计数器.Curpage = counterPage;
                 }
             }
-            else if (o.类别 == "128码")
+            else if (o.类别 == "条形码")
             {
                 Barcode128b t = (Barcode128b)o;
                 if (t.计数器.是否计数器 && t.计数器.初始值字段 != "")
@@ -341,7 +326,7 @@ namespace LORNETIA
                     t.计数器.Curpage = counterPage;
                 }
             }
-            else if (o.类别 == "GS1-128")
+            else if (o.类别 == "BarcodeGS1_128")
             {
                 BarcodeGS1_128 t = (BarcodeGS1_128)o;
                 if (t.计数器.是否计数器 && t.计数器.初始值字段 != "")
@@ -435,7 +420,7 @@ namespace LORNETIA
             for (int h = 0; h < graphicsListm.Count; h++)
             {
                 DrawObject obj1 = graphicsListm[h];
-                if (obj1.isdetail == false && obj1.类别 == "标准文字")
+                if (obj1.isdetail == false && obj1.类别 == "文本")
                 {
                     DrawText t = (DrawText)obj1;
                     if (t.defaultvalue == "当前页码")
@@ -455,16 +440,16 @@ namespace LORNETIA
                 bool haschange = false;
 
 
-                if (obj1.类别 == "标准文字" || obj1.类别 == "二维码" || obj1.类别 == "PDF417" || obj1.类别 == "128码")
+                if (obj1.类别 == "文本" || obj1.类别 == "二维码" || obj1.类别 == DrawingTools.Pdf417 || obj1.类别 == "条形码")
                 { 
                     string mixfield = "";
-                    if (obj1.类别 == "标准文字")
+                    if (obj1.类别 == "文本")
                         mixfield = ((DrawText)obj1).mixfield;
                     else if (obj1.类别 == "二维码")
                         mixfield = ((Qrcode)obj1).mixfield;
-                    else if (obj1.类别 == "PDF417")
+                    else if (obj1.类别 == DrawingTools.Pdf417)
                         mixfield = ((Pdf417)obj1).mixfield;
-                    else if (obj1.类别 == "128码")
+                    else if (obj1.类别 == "条形码")
                         mixfield = ((Barcode128b)obj1).mixfield;
 
                     if (mixfield.Trim() != "")
@@ -507,15 +492,15 @@ namespace LORNETIA
                 
                 Counter c = null;
 
-                if (obj1.类别 == "标准文字")
+                if (obj1.类别 == "文本")
                 {
                     c = ((DrawText)obj1).计数器;
                 }
-                else if (obj1.类别 == "128码")
+                else if (obj1.类别 == "条形码")
                 {
                     c = ((Barcode128b)obj1).计数器;
                 }
-                else if (obj1.类别 == "GS1-128")
+                else if (obj1.类别 == "BarcodeGS1_128")
                 {
                     c = ((BarcodeGS1_128)obj1).计数器;
                 }

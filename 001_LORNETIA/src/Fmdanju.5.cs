@@ -2,15 +2,8 @@ using System;
 using System.Configuration;
 using System.Data;
 using System.Windows.Forms;
-using NPOI.HSSF.UserModel;
-using NPOI.SS.UserModel;
 
-using System.Drawing.Drawing2D;
-using System.Web;
-using System.Drawing;
 
-using NPOI.HPSF;
-using NPOI.POIFS.FileSystem;
 namespace LORNETIA
 {
     public partial class Fmdanju : Form

@@ -1,26 +1,8 @@
 using System;
-using System.Collections.Generic;
-using System.Linq;
 using System.Data;
 using System.Configuration;
 using System.Windows.Forms;
 using System.IO;
-using System.Diagnostics;
-using System.Drawing.Printing;
-using System.Media;
-using System.Web.Script.Serialization;
-using System.Management;
-using System.Printing;
-using NPOI.HSSF.Util;
-using NPOI.SS.UserModel;
-using NPOI.HSSF.UserModel;
-using O2S.Components.PDFRender4NET;
-using iTextSharp.text.pdf;
-using System.Drawing.Imaging;
-using System.Web;
-using iTextSharp;
-using iTextSharp.text;
-using System.Drawing.Drawing2D;
 
 namespace LORNETIA
 {
@@ -448,7 +430,7 @@ namespace LORNETIA
         
 		void tooluserAdmin_Click(object sender, System.EventArgs e)
 		{
-			Fmclient2 frm = new Fmclient2();
+			Fmclient frm = new Fmclient();
 			frm.tablename=table_client;
 			frm.billtype=BT_客户;
 			frm.db=db;

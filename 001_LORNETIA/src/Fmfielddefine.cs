@@ -1,16 +1,11 @@
 using System;
-using System.Collections.Generic;
 using System.Configuration; // 返回所有AppSettings元素
 using System.Data;
 using System.Drawing;
 using System.Globalization;
-using System.Linq;
 using System.IO;
 using System.CodeDom.Compiler;   //CompilerParameters  CompilerResults
 using Microsoft.CSharp;
-using System.Security.Policy;
-using System.Reflection;     //method
-using System.Security;
 using System.Windows.Forms;
 
 namespace LORNETIA
@@ -496,6 +491,19 @@ namespace LORNETIA
                 this.dataGridView.Controls.Add(btnSelDate);
                 btnSelDate.Location = new Point(dataGridView.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, true).Right - btnSelDate.Width,
                     dataGridView.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, true).Y);
+            }
+        }
+
+        /// <summary>
+        /// Titles copied in Excel (one row or one column of cells) go to column B of the rows in turn.
+        /// </summary>
+        private void btncopyfromexcel_Click(object sender, EventArgs e)
+        {
+            string text = Clipboard.GetText().TrimEnd('\r', '\n');
+            string[] titles = text.IndexOf('\t') >= 0 ? text.Split('\n')[0].Split('\t') : text.Split('\n');
+            for (int i = 0; i < titles.Length && i < maindesign.Rows.Count; i++)
+            {
+                maindesign.Rows[i]["B"] = titles[i].Trim();
             }
         }
 

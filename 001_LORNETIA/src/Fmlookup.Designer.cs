@@ -1,4 +1,3 @@
-using JSFramework;
 
 namespace LORNETIA
 {

@@ -1,16 +1,12 @@
-using JSFramework;
 using System;
 using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using NPOI.HSSF.UserModel;
-using NPOI.HSSF.Util;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
 using System.Diagnostics;
 using System.Configuration;
-using ChnCharInfo;
 
 namespace LORNETIA
 {
@@ -1034,6 +1030,11 @@ namespace LORNETIA
             this.dataGridView.EndEdit();
         }
 
+        private void toolmenuimport_Click(object sender, EventArgs e)
+        {
+            ExcelImport.Fill(maintable, dataGridView);
+        }
+
         private void toolbatchappenddata_Click(object sender, EventArgs e)
         {
             initgrid();
@@ -1190,7 +1191,7 @@ namespace LORNETIA
                     {
                         try
                         {
-                            celltext = cell.DateCellValue.ToString("yyyy-MM-dd");
+                            celltext = cell.DateCellValue.Value.ToString("yyyy-MM-dd");
                         }
                         catch
                         { }

@@ -1,4 +1,3 @@
-using galvazo;
 
 namespace LORNETIA
 {

@@ -1,15 +1,8 @@
 using System;
-using System.Collections.Generic;
-using System.Linq;
 using System.Windows.Forms;
 using System.Data;
-using System.Data.SqlClient;
 using System.IO;
-using ChineseToPinyin;
 using System.Configuration;
-using System.Data.Common;
-using System.Drawing.Printing;
-using galvazo;
 
 namespace LORNETIA
 {

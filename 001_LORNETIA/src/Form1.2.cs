@@ -38,7 +38,7 @@ namespace LORNETIA
 
 
                 DrawObject go = drawArea.GraphicsList[i];
-                if (go.类别 == "文本" || go.类别 == "二维码" || go.类别 == "二维码1" || go.类别 == "128码")
+                if (go.类别 == "文本" || go.类别 == "二维码" || go.类别 == DrawingTools.Pdf417 || go.类别 == "条形码")
                 {
 
                     string mixfiealds = "";
@@ -50,11 +50,11 @@ namespace LORNETIA
                     {
                         mixfiealds = ((Qrcode)go).mixfield;
                     }
-                    else if (go.类别 == "二维码1")
+                    else if (go.类别 == DrawingTools.Pdf417)
                     {
                         mixfiealds = ((Pdf417)go).mixfield;
                     }
-                    else if (go.类别 == "128码")
+                    else if (go.类别 == "条形码")
                     {
                         mixfiealds = ((Barcode128b)go).mixfield;
                     }
@@ -97,7 +97,7 @@ namespace LORNETIA
                             }
                         }
                     }
-                    else if (go.类别 == "组合图形")
+                    else if (go.类别 == DrawingTools.Combine)
                     {
                         DrawCombine drawCombinespecial = (DrawCombine)go;
                         for (int j1 = 0; j1 < drawCombinespecial.drawTextList.Length; j1++)
@@ -121,11 +121,11 @@ namespace LORNETIA
                     {
                         ct = ((DrawText)go).计数器;
                     }
-                    else if (go.类别 == "128码")
+                    else if (go.类别 == "条形码")
                     {
                         ct = ((Barcode128b)go).计数器;
                     }
-                    else if (go.类别 == "128码子集C")
+                    else if (go.类别 == "BarcodeGS1_128")
                     {
                         ct = ((BarcodeGS1_128)go).计数器;
                     }
@@ -495,7 +495,7 @@ namespace LORNETIA
                             dt.计数器.Curpage = curpage;
                         }
                     }
-                    else if (go.类别 == "128码")
+                    else if (go.类别 == "条形码")
                     {
                         Barcode128b bc = (Barcode128b)go;
                         if (bc.计数器.是否计数器)
@@ -503,7 +503,7 @@ namespace LORNETIA
                             bc.计数器.Curpage = curpage;
                         }
                     }
-                    else if (go.类别 == "128码子集C")
+                    else if (go.类别 == "BarcodeGS1_128")
                     {
                         BarcodeGS1_128 bc = (BarcodeGS1_128)go;
                         if (bc.计数器.是否计数器)

@@ -178,14 +178,14 @@ namespace LORNETIA
         {
             if (row == null) return;
             bool mixtext = false;
-            if (o.类别 == typeof(DrawText).Name || o.类别 == typeof(Qrcode).Name
-                || o.类别 == typeof(Pdf417).Name || o.类别 == typeof(Barcode128b).Name)
+            if (o.类别 == DrawingTools.Text || o.类别 == DrawingTools.Qrcode
+                || o.类别 == DrawingTools.Pdf417 || o.类别 == DrawingTools.Barcode128b)
             {
                 string mixfield = "";
-                if (o.类别 == typeof(DrawText).Name) { mixfield = ((DrawText)o).mixfield; }
-                else if (o.类别 == typeof(Qrcode).Name) { mixfield = ((Qrcode)o).mixfield; }
-                else if (o.类别 == typeof(Pdf417).Name) { mixfield = ((Pdf417)o).mixfield; }
-                else if (o.类别 == typeof(Barcode128b).Name) { mixfield = ((Barcode128b)o).mixfield; }
+                if (o.类别 == DrawingTools.Text) { mixfield = ((DrawText)o).mixfield; }
+                else if (o.类别 == DrawingTools.Qrcode) { mixfield = ((Qrcode)o).mixfield; }
+                else if (o.类别 == DrawingTools.Pdf417) { mixfield = ((Pdf417)o).mixfield; }
+                else if (o.类别 == DrawingTools.Barcode128b) { mixfield = ((Barcode128b)o).mixfield; }
                 if (mixfield.Trim() != "")
                 {
                     mixtext = true;
@@ -226,20 +226,20 @@ namespace LORNETIA
                 }
             }
             Counter counter = null;
-            if (o.类别 == typeof(DrawText).Name)
+            if (o.类别 == DrawingTools.Text)
             {
                 counter = ((DrawText)o).计数器;
 
             }
-            else if (o.类别 == typeof(Barcode128b).Name)
+            else if (o.类别 == DrawingTools.Barcode128b)
             {
                 counter = ((Barcode128b)o).计数器;
             }
-            else if (o.类别 == typeof(BarcodeGS1_128).Name)
+            else if (o.类别 == DrawingTools.Barcode128gs1)
             {
                 counter = ((BarcodeGS1_128)o).计数器;
             }
-            else if (o.类别 == typeof(Qrcode).Name)
+            else if (o.类别 == DrawingTools.Qrcode)
             {
                 counter = ((Qrcode)o).计数器;
             }

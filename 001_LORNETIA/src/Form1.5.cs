@@ -17,10 +17,10 @@ namespace LORNETIA
             if (drawArea.GraphicsList.SelectionCount == 1 )
             {
                 DrawObject D = drawArea.GraphicsList.GetSelectedObject();
-                if (D.类别 == "文字")
+                if (D.类别 == "文本")
                 {
                 }
-                else if (D.类别 == "图像")
+                else if (D.类别 == "图片")
                 {
                     OpenFileDialog openFileDialog1 = new OpenFileDialog();
                     openFileDialog1.Filter = "图像文件(*.jpg;*.bmp;*.png;*.gif) |*.jpg;*.bmp;*.png;*.gif";
@@ -32,7 +32,7 @@ namespace LORNETIA
                     ((DrawImage)D).ReplaceImage(fname);
 
                 }
-                else if (D.类别 == "明细网格")
+                else if (D.类别 == "grid")
                 {
                     // Layout in the grid editor must be done at scale 1; the caller's zoom is
                     // saved here and put back once the modal dialog returns.
@@ -568,7 +568,7 @@ namespace LORNETIA
             if (drawArea.GraphicsList.SelectionCount == 1)
             {
                 DrawObject D = drawArea.GraphicsList.GetSelectedObject();
-                if (D.类别 == "文字")
+                if (D.类别 == "文本")
                 {
                     // Each property dialog is created once and reused. Only the edited object and
                     // the field list are refreshed on each open.
@@ -589,7 +589,7 @@ namespace LORNETIA
                     fmDesign_text.cbomixfield.Items.AddRange(items);
                     fmDesign_text.ShowDialog();
                 }
-                else if (D.类别 == "条形码128")
+                else if (D.类别 == "条形码")
                 {
                     if (design_barcode == null)
                     {
@@ -606,7 +606,7 @@ namespace LORNETIA
                     design_barcode.cbomixfield.Items.AddRange(items);
                     design_barcode.ShowDialog();
                 }
-                else if (D.类别 == "二维码Qrcode")
+                else if (D.类别 == "二维码")
                 {
                     if (design_qrcode == null)
                     {
@@ -623,7 +623,7 @@ namespace LORNETIA
                     design_qrcode.cbomixfield.Items.AddRange(items);
                     design_qrcode.ShowDialog();
                 }
-                else if (D.类别 == "二维码PDF417")
+                else if (D.类别 == DrawingTools.Pdf417)
                 {
                     if (design_pdf417 == null)
                     {
@@ -640,7 +640,7 @@ namespace LORNETIA
                     design_pdf417.cbomixfield.Items.AddRange(items);
                     design_pdf417.ShowDialog();
                 }
-                else if (D.类别 == "图像")
+                else if (D.类别 == "图片")
                 {
                     if (design_image == null)
                     {

@@ -1,16 +1,8 @@
 using System;
-using System.Drawing.Imaging;
 using System.Windows.Forms;
-using System.Data.OleDb;
-using NPOI.XSSF.UserModel;
-using NPOI.SS.UserModel;
 using System.IO;
 using System.Diagnostics;
-using NPOI.HSSF.UserModel;
-using O2S.Components.PDFRender4NET;
 using System.Configuration;
-using System.Printing;
-using System.Drawing.Printing;
 
 namespace LORNETIA
 {

@@ -1,21 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using System.Drawing.Printing;
-using System.Collections.Generic;
 using System.ComponentModel;
-using NPOI.XSSF.UserModel;
-using NPOI.SS.UserModel;
-using Printer;
-using System.Data.OleDb;
-using cAuto;
-using System.Net.Sockets;
-using System.Net.NetworkInformation;
-using System.Drawing.Text;
-using Microsoft.Win32;
-using previewmode;
-using NPOI.HSSF.Record;
-using NPOI.XSSF.Model;
 
 namespace LORNETIA
 {

@@ -1,7 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Drawing.Text;
@@ -10,7 +7,6 @@ using System.Runtime.CompilerServices;
 using System.IO;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using System.Management;
 
 namespace LORNETIA
 {
@@ -34,23 +30,23 @@ namespace LORNETIA
                 bool ismix = false;
                 // Only these four kinds carry a mix field. A non-empty one is built from several
                 // cells and marks the object as mixed.
-                if (drawObject.类别 == (int)DrawStyle.DrawText || drawObject.类别 == (int)DrawStyle.DrawQrcode ||
-                   drawObject.类别 == (int)DrawStyle.DrawPdf417 || drawObject.类别 == (int)DrawStyle.DrawBarcode128small)
+                if (drawObject.类别 == DrawingTools.Text || drawObject.类别 == DrawingTools.Qrcode ||
+                   drawObject.类别 == DrawingTools.Pdf417 || drawObject.类别 == DrawingTools.Barcode128b)
                 {
                     string mixfield = "";
-                    if (drawObject.类别 == (int)DrawStyle.DrawText)
+                    if (drawObject.类别 == DrawingTools.Text)
                     {
                         mixfield = (drawObject as DrawText).mixfield;
                     }
-                    else if (drawObject.类别 == (int)DrawStyle.DrawQrcode)
+                    else if (drawObject.类别 == DrawingTools.Qrcode)
                     {
                         mixfield = (drawObject as Qrcode).mixfield;
                     }
-                    else if (drawObject.类别 == (int)DrawStyle.DrawPdf417)
+                    else if (drawObject.类别 == DrawingTools.Pdf417)
                     {
                         mixfield = (drawObject as Pdf417).mixfield;
                     }
-                    else if (drawObject.类别 == (int)DrawStyle.DrawBarcode128small)
+                    else if (drawObject.类别 == DrawingTools.Barcode128b)
                     {
                         mixfield = (drawObject as Barcode128b).mixfield;
                     }
@@ -98,7 +94,7 @@ namespace LORNETIA
                     }
                     // An image object bound to a column and lacking an imagepath ends the walk
                     // early, so any later objects are not filled for this row.
-                    if (drawObject.类别 == (int)DrawStyle.DrawImage)
+                    if (drawObject.类别 == DrawingTools.Image)
                     {
                         DrawImage di = (DrawImage)drawObject;
 
@@ -109,7 +105,7 @@ namespace LORNETIA
                         }
                     }
                 }
-                else if (drawObject.类别 == (int)DrawStyle.DrawCombine)
+                else if (drawObject.类别 == DrawingTools.Combine)
                 {
                     DrawCombine dcombine = (DrawCombine)drawObject;
                     // Combined objects fill each inner text from its own 1-based column, with no
@@ -137,20 +133,20 @@ namespace LORNETIA
                 Counter cnt = null;
                 // Only these four kinds carry a counter. Other kinds leave cnt null and skip
                 // counter setup.
-                if (drawObject.类别 == (int)DrawStyle.DrawText)
+                if (drawObject.类别 == DrawingTools.Text)
                 {
                     
                     cnt = (drawObject as DrawText).计数器;
                 }
-                else if (drawObject.类别 == (int)DrawStyle.DrawBarcode128small)
+                else if (drawObject.类别 == DrawingTools.Barcode128b)
                 {
                     cnt = (drawObject as Barcode128b).计数器;
                 }
-                else if (drawObject.类别 == (int)DrawStyle.DrawBarcode128big)
+                else if (drawObject.类别 == DrawingTools.Barcode128gs1)
                 {
                     cnt = (drawObject as BarcodeGS1_128).计数器;
                 }
-                else if (drawObject.类别 == (int)DrawStyle.DrawQrcode)
+                else if (drawObject.类别 == DrawingTools.Qrcode)
                 {
                     cnt = (drawObject as Qrcode).计数器;
                 }
@@ -375,7 +371,7 @@ namespace LORNETIA
             {
                 DrawObject drawObject = graphicsList[i];
   
-                if (drawObject.类别 == (int)DrawStyle.DrawText)
+                if (drawObject.类别 == DrawingTools.Text)
                 {
                     DrawText mixtext = (DrawText)drawObject;
                     WriteText(cb, mixtext.getFormatText(), mixtext.字体, mixtext.Color, mixtext.左边距, mixtext.上边距, fratex, fratey,pdfheight);

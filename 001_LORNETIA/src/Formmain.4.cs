@@ -1,33 +1,11 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Drawing.Printing;
-using System.Management;
-using System.Web.Script.Serialization;
 using System.Windows.Forms;
-using O2S.Components.PDFRender4NET;
-using iTextSharp.text.pdf;
 using System.Runtime.CompilerServices;
-using NPOI.XSSF.UserModel;
-using System.Data.OleDb;
-using ZXing;
-using ZXing.Common;
-using ZXing.QrCode;
-using ZXing.Rendering;
-using System.Web;
-using System.Net.Sockets;
 using System.Threading;
-using System.Linq;
-using Newtonsoft.Json.Linq;
-using Newtonsoft.Json;
-using iTextSharp.text.io;
-using System.Management.Instrumentation;
-using System.Security.Policy;
-using ZXing.Datamatrix;
-using ZXing.Datamatrix.Encoder;
-using System.Transactions;
 
 
 namespace LORNETIA

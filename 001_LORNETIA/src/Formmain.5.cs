@@ -1,24 +1,16 @@
 using System;
 using System.Drawing;
-using System.Drawing.Imaging;
 using System.Collections;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Drawing.Printing;
-using System.IO.Compression;
-using System.Data.SqlClient;
 
-using System.Web;
 
 
 
 using Microsoft.Office.Interop.Excel;
-using System.Collections.Generic;
 using NPOI.SS.UserModel;
-using NPOI.HSSF.UserModel;
-using NPOI.XSSF.UserModel;
 
-using RemoteAccess;
 
 namespace LORNETIA
 {
@@ -607,7 +599,7 @@ namespace LORNETIA
 			{
 				ExcelGrid eg = ((ExcelGrid)(list[i]));
 				// 获取要赋值的字符
-				string sFieldvalue  ="@"+eg.field+"}";
+				string sFieldvalue  ="{@"+eg.field+"}";
 				string sourceValue=eg.sourcevalue;
 				// 数据库记录中的字段
 				string csValue=getreplacevalue(eg.field,datarow);				

@@ -1,29 +1,15 @@
 using System.Data;
-using System.Drawing.Printing;
 using System.Windows.Forms;
 
 using System.IO;
-using System.Data.OleDb;
-using ClientData;
-using Microsoft.Office.Interop.Excel;
-using Newtonsoft.Json;
-using DataGridView = System.Windows.Forms.DataGridView;
-using Excel = Microsoft.Office.Interop.Excel;
-using Point = System.Drawing.Point;
-using Button = System.Windows.Forms.Button;
-using Brush = System.Drawing.Brush;
 
 
 
-using System.Reflection;
 using System.Runtime.CompilerServices;
-using System.Runtime.InteropServices;
 using _ = LORNETIA.vJiGl01UUJfXfNWas3;
 
-using Image = System.Drawing.Image;
 using System;
 using System.Drawing;
-using Gma.QrCodeNet.Encoding;
 
 namespace LORNETIA
 {

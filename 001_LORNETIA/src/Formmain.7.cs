@@ -1,64 +1,12 @@
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
-using System.Drawing;
 using System.IO;
-using System.Threading;
 using System.Windows.Forms;
 using System.Configuration;
-using ChnCharInfo;
 using NPOI.XWPF.UserModel;
-using NPOI.XSSF.UserModel;
-using NPOI.SS.UserModel;
-using System.Linq;
-using Special;
-using System.Dynamic;
-using Microsoft.Office.Interop.Excel;
-using Excel = Microsoft.Office.Interop.Excel;
-using Office = Microsoft.Office.Core;
-using Rectangle = System.Drawing.Rectangle;
-using Thread = System.Threading.Thread;
-using System.ComponentModel;
-using NPOI.Util;
-using System.Security.Cryptography;
-using iTextSharp.text.pdf;
-using iTextSharp.text;
-using System.Drawing.Printing;
-using FormsBorderStyle = System.Windows.Forms.FormBorderStyle;
 using System.Runtime.CompilerServices;
-using System.IO.Pipes;
-using System.Security.Policy;
-using LORNETIA.nativedata;
-using Microsoft.CSharp.RuntimeBinder;
-using Microsoft.Win32;
-using O2S.Components.PDFRender4NET.GdiPlus;
-using RemoteAccess;
-using RemoteAccess.UserControl;
-using Moon.Forms;
-using ClientSocket;
-using FileManage;
-using NPOI.HPSF;
-using NPOI.OpenXmlFormats.Dml.WordProcessing;
-using NPOI.OpenXmlFormats.Dml;
-using NPOI.OpenXmlFormats.Dml.Diagram;
 
-using System.Reflection;
-using System.Runtime.ExceptionServices;
 
-using Gma.QrCodeNet.Encoding.Windows.Render;
-using SharpCode.Models.Forms;
-using iTextSharp.text.pdf.qrcode;
-using ZXing.Aztec.Internal;
-using NPOI.SS.Formula.Functions;
-using NPOI.OpenXmlFormats.Dml.Table;
-using System.Management;
-using MiFans.Db.SourceStorages;
-using System.Web.UI;
-using System.Media;
-using System.Windows.Forms.VisualStyles;
-using NPOI.OpenXmlFormats.Shared;
-using System.Windows.Markup;
-using ZXing;
 
 namespace LORNETIA
 {

@@ -1,11 +1,7 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
-using System.IO.Ports;
-using System.Linq;
 using System.Windows.Forms;
 using System.Configuration;
-using System.Drawing.Printing;
 using NPOI.XWPF.UserModel;
 
 namespace LORNETIA

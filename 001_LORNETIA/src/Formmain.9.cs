@@ -2,23 +2,12 @@ using System;
 using System.Configuration;
 using System.Data;
 using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Drawing.Imaging;
-using System.Drawing.Printing;
-using System.Globalization;
-using System.IO;
 using System.Windows.Forms;
-using NPOI.SS.UserModel;
-using NPOI.HSSF.UserModel;
-using NPOI.XSSF.UserModel;
-using NPOI.SS.Util;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using System.Web;
 using System.Net;
 using System.Text;
-using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;
 
@@ -93,7 +82,7 @@ namespace LORNETIA
             // 接口模式： 图片
             string Method = "POST";
             // 服务器地址
-            string URL = "https://api.ocr.space/Parse/Image";
+            string URL = ConfigurationManager.AppSettings["ocraddress"];
             // 发送请求的数据 传输图片文件的base64编码内容
 
             string Content = "";

@@ -1,32 +1,16 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
-using System.Data;
 using System.Drawing;
-using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
-using WIA;
-using NPOI.HSSF.UserModel;
-using NPOI.SS.UserModel;
 using System.Security.Cryptography;
 using Microsoft.Office.Interop.Excel;
 using System.Configuration;
-using System.Diagnostics;
-using test1;
 using MessageBox = System.Windows.Forms.MessageBox;
-using Gma.QrCodeNet.Encoding;
-using Gma.QrCodeNet.Encoding.Windows.Forms;
-using System.Web.Security;
 using Application = Microsoft.Office.Interop.Excel.Application;
-using System.Drawing.Imaging;
-using Gma.QrCodeNet.Encoding.Windows.Render;
-using System.ComponentModel;
-using System.Web;
-using w = Microsoft.Office.Interop.Word;
 
 namespace LORNETIA
 {

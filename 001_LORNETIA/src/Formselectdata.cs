@@ -2,10 +2,7 @@ using System;
 using System.Configuration;
 using System.Data;
 using System.Data.OleDb;
-using System.Drawing;
 using System.Windows.Forms;
-using Microsoft.CSharp.RuntimeBinder;
-using System.Runtime.CompilerServices;
 
 namespace LORNETIA
 {

@@ -1,13 +1,8 @@
 using System;
-using System.Collections.Generic;
-using System.Text;
 using System.Drawing;
 using System.Collections;
 using System.Runtime.Serialization;
-using System.Runtime.Serialization.Formatters.Binary;
 using System.Security.Permissions;
-using System.Windows.Forms;
-using System.ComponentModel;
 
 namespace LORNETIA
 {
@@ -44,7 +39,7 @@ namespace LORNETIA
 
         public GraphicsList()
         {
-            this.fangxiang = "竖";
+            this.fangxiang = "纵向";
             pwidth = 4;
             pheight = 6;
             repeatx = 1;
@@ -70,7 +65,7 @@ namespace LORNETIA
 
         protected GraphicsList(SerializationInfo info, StreamingContext context)
         {
-            this.fangxiang = "竖";
+            this.fangxiang = "纵向";
             pwidth = 4;
             pheight = 6;
             repeatx = 1;
@@ -226,7 +221,7 @@ namespace LORNETIA
             for (int i = graphicsList.Count - 1; i >= 0; i--)
             {
                 o = (DrawObject)graphicsList[i];
-                if ( o.类别 != "Text" )
+                if ( o.类别 != "文本" )
                     o.Draw(g);
             }
         }
@@ -400,8 +395,8 @@ namespace LORNETIA
         {
             foreach (DrawObject o in graphicsList)
             {
-                if ( o.类别 == "Image" )
-                    if( ((DrawImage)o).printSelection != DrawImage.PrintSelection.总是 )
+                if ( o.类别 == "图片" )
+                    if( ((DrawImage)o).printSelection != DrawImage.PicPrintSelection.打印和预览 )
                         o.Islock = true;
             }
         }
@@ -463,7 +458,7 @@ namespace LORNETIA
         {
             int count = graphicsList.Count;
             int pwidthpixel = Convert.ToInt32(pwidth * Parameter.dpiX);
-            if (fangxiang != "竖")
+            if (fangxiang != "纵向")
                 pwidthpixel = Convert.ToInt32(pheight * Parameter.dpiX);
             for (int i = 0; i < count; i++)
             {
@@ -471,10 +466,10 @@ namespace LORNETIA
                 if (o.Copyed)
                 {
                     DrawObject o1 = o.CopySelf();
-                    if (o1.左边距 >= pwidthpixel-20)
-                        o1.左边距 = pwidthpixel-20;
                     if (o1 != null)
                     {
+                        if (o1.左边距 >= pwidthpixel-20)
+                            o1.左边距 = pwidthpixel-20;
                         graphicsList.Insert(0, o1);
                         i++;
                         count++;
@@ -507,7 +502,7 @@ namespace LORNETIA
         {
             int fields = Enum.GetNames(typeof(DrawObject.Fields)).Length;
             foreach (DrawObject o in graphicsList)
-                if (o.Selected && o.Field != DrawObject.Fields.不使用)
+                if (o.Selected && o.Field != DrawObject.Fields.无)
                 {
                     int f = Convert.ToInt32(o.Field);
                     f += add;
@@ -551,7 +546,7 @@ namespace LORNETIA
                 o.左边距 = (int)x1;
                 o.上边距 = (int)y1;
 
-                if (o.类别 == "Text")
+                if (o.类别 == "文本")
                 {
                     DrawText o1 = (DrawText)o;
 
@@ -561,7 +556,7 @@ namespace LORNETIA
                     o1.宽度 = (int)(w * xrate);
                     o1.高度 = (int)(h * yrate);
                 }
-                else if (o.类别 == "Grid")
+                else if (o.类别 == "grid")
                 {
                     DrawGrid o1 = (DrawGrid)o;
 
@@ -571,7 +566,7 @@ namespace LORNETIA
                     o1.宽度 = (int)(w * xrate);
                     o1.高度 = (int)(h * yrate);
                 }
-                else if (o.类别 == "Image")
+                else if (o.类别 == "图片")
                 {
                     DrawImage o1 = (DrawImage)o;
 
@@ -581,7 +576,7 @@ namespace LORNETIA
                     o1.宽度 = (int)(w * xrate);
                     o1.高度 = (int)(h * yrate);
                 }
-                else if (o.类别 == "Rectangle")
+                else if (o.类别 == "方框")
                 {
                     DrawRectangle o1 = (DrawRectangle)o;
 
@@ -591,7 +586,7 @@ namespace LORNETIA
                     o1.宽度 = (int)(w * xrate);
                     o1.高度 = (int)(h * yrate);
                 }
-                else if (o.类别 == "VLine")
+                else if (o.类别 == "垂直线")
                 {
                     DrawVLine o1 = (DrawVLine)o;
 
@@ -599,7 +594,7 @@ namespace LORNETIA
 
                     o1.高度 = (int)(h * yrate);
                 }
-                else if (o.类别 == "HLine")
+                else if (o.类别 == "水平线")
                 {
                     DrawHLine o1 = (DrawHLine)o;
 
@@ -733,22 +728,22 @@ namespace LORNETIA
                         y = ((DrawObject)graphicsList[i]).上边距;
                         if (beginpos > y)
                         {
-                            if (((DrawObject)graphicsList[i]).类别 == "Text")
+                            if (((DrawObject)graphicsList[i]).类别 == "文本")
                             {
                                 width = ((DrawText)graphicsList[i]).宽度;
                                 beginpos = y;
                             }
-                            else if (((DrawObject)graphicsList[i]).类别 == "Grid")
+                            else if (((DrawObject)graphicsList[i]).类别 == "grid")
                             {
                                 width = ((DrawGrid)graphicsList[i]).宽度;
                                 beginpos = y;
                             }
-                            else if (((DrawObject)graphicsList[i]).类别 == "Rectangle")
+                            else if (((DrawObject)graphicsList[i]).类别 == "方框")
                             {
                                 width = ((DrawRectangle)graphicsList[i]).宽度;
                                 beginpos = y;
                             }
-                            else if (((DrawObject)graphicsList[i]).类别 == "HLine")
+                            else if (((DrawObject)graphicsList[i]).类别 == "水平线")
                             {
                                 width = ((DrawHLine)graphicsList[i]).宽度;
                                 beginpos = y;
@@ -767,22 +762,22 @@ namespace LORNETIA
                         x = ((DrawObject)graphicsList[i]).左边距;
                         if (beginpos > x)
                         {
-                            if (((DrawObject)graphicsList[i]).类别 == "Text")
+                            if (((DrawObject)graphicsList[i]).类别 == "文本")
                             {
                                 width = ((DrawText)graphicsList[i]).宽度;
                                 beginpos = x;
                             }
-                            else if (((DrawObject)graphicsList[i]).类别 == "Grid")
+                            else if (((DrawObject)graphicsList[i]).类别 == "grid")
                             {
                                 width = ((DrawGrid)graphicsList[i]).宽度;
                                 beginpos = x;
                             }
-                            else if (((DrawObject)graphicsList[i]).类别 == "Rectangle")
+                            else if (((DrawObject)graphicsList[i]).类别 == "方框")
                             {
                                 width = ((DrawRectangle)graphicsList[i]).宽度;
                                 beginpos = x;
                             }
-                            else if (((DrawObject)graphicsList[i]).类别 == "HLine")
+                            else if (((DrawObject)graphicsList[i]).类别 == "水平线")
                             {
                                 width = ((DrawHLine)graphicsList[i]).宽度;
                                 beginpos = x;
@@ -798,19 +793,19 @@ namespace LORNETIA
                 {
                     if (((DrawObject)graphicsList[i]).Selected )
                     {
-                        if (((DrawObject)graphicsList[i]).类别 == "Text")
+                        if (((DrawObject)graphicsList[i]).类别 == "文本")
                         {
                             ((DrawText)graphicsList[i]).宽度 = width;
                         }
-                        else if (((DrawObject)graphicsList[i]).类别 == "Grid")
+                        else if (((DrawObject)graphicsList[i]).类别 == "grid")
                         {
                             ((DrawGrid)graphicsList[i]).宽度 = width;
                         }
-                        else if (((DrawObject)graphicsList[i]).类别 == "Rectangle")
+                        else if (((DrawObject)graphicsList[i]).类别 == "方框")
                         {
                             ((DrawRectangle)graphicsList[i]).宽度 = width;
                         }
-                        else if (((DrawObject)graphicsList[i]).类别 == "HLine")
+                        else if (((DrawObject)graphicsList[i]).类别 == "水平线")
                         {
                             ((DrawHLine)graphicsList[i]).宽度 = width;
                         }
@@ -994,7 +989,7 @@ namespace LORNETIA
 
             for (int i = 0; i < count; i++)
             {
-                if (((DrawObject)graphicsList[i]).Selected  && ((DrawObject)graphicsList[i]).类别 == "Text")
+                if (((DrawObject)graphicsList[i]).Selected  && ((DrawObject)graphicsList[i]).类别 == "文本")
                 {
                     ((DrawText)graphicsList[i]).垂直对齐 = alignment;
                 }
@@ -1014,7 +1009,7 @@ namespace LORNETIA
 
             for (int i = 0; i < count; i++)
             {
-                if (((DrawObject)graphicsList[i]).Selected && ((DrawObject)graphicsList[i]).类别 == "Text")
+                if (((DrawObject)graphicsList[i]).Selected && ((DrawObject)graphicsList[i]).类别 == "文本")
                 {
                     ((DrawText)graphicsList[i]).文字对齐 = a;
                 }
@@ -1029,7 +1024,7 @@ namespace LORNETIA
 
             for (int i = 0; i < count; i++)
             {
-                if (((DrawObject)graphicsList[i]).Selected && ((DrawObject)graphicsList[i]).类别 == "Text")
+                if (((DrawObject)graphicsList[i]).Selected && ((DrawObject)graphicsList[i]).类别 == "文本")
                 {
                     DrawText o = (DrawText)graphicsList[i];
                     o.多行文本 = !o.多行文本;
@@ -1091,12 +1086,12 @@ namespace LORNETIA
             {
                 if (((DrawObject)graphicsList[i]).Selected )
                 {
-                    if (((DrawObject)graphicsList[i]).类别 == "Text")
+                    if (((DrawObject)graphicsList[i]).类别 == "文本")
                     {
                         float size = ((DrawText)graphicsList[i]).字体.Size;
                         ((DrawText)graphicsList[i]).字体 = new Font(fontname, size, ((DrawText)graphicsList[i]).字体.Style);
                     }
-                    else if (((DrawObject)graphicsList[i]).类别 == "Barcode128B")
+                    else if (((DrawObject)graphicsList[i]).类别 == "条形码")
                     {
                         float size = ((Barcode128b)graphicsList[i]).字体.Size;
                         ((Barcode128b)graphicsList[i]).字体 = new Font(fontname, size, ((Barcode128b)graphicsList[i]).字体.Style);
@@ -1106,12 +1101,12 @@ namespace LORNETIA
                         float size = ((Barcode39)graphicsList[i]).字体.Size;
                         ((Barcode39)graphicsList[i]).字体 = new Font(fontname, size, ((Barcode39)graphicsList[i]).字体.Style);
                     }
-                    else if (((DrawObject)graphicsList[i]).类别 == "Barcode93")
+                    else if (((DrawObject)graphicsList[i]).类别 == "条码93")
                     {
                         float size = ((Barcode93)graphicsList[i]).字体.Size;
                         ((Barcode93)graphicsList[i]).字体 = new Font(fontname, size, ((Barcode93)graphicsList[i]).字体.Style);
                     }
-                    else if (((DrawObject)graphicsList[i]).类别 == "BarcodeEAN")
+                    else if (((DrawObject)graphicsList[i]).类别 == "条码")
                     {
                         float size = ((BarcodeEAN)graphicsList[i]).字体.Size;
                         ((BarcodeEAN)graphicsList[i]).字体 = new Font(fontname, size, ((BarcodeEAN)graphicsList[i]).字体.Style);
@@ -1121,7 +1116,7 @@ namespace LORNETIA
                         float size = ((BarcodeUPC)graphicsList[i]).字体.Size;
                         ((BarcodeUPC)graphicsList[i]).字体 = new Font(fontname, size, ((BarcodeUPC)graphicsList[i]).字体.Style);
                     }
-                    else if (((DrawObject)graphicsList[i]).类别 == "Barcodeitf14")
+                    else if (((DrawObject)graphicsList[i]).类别 == "ITF14")
                     {
                         float size = ((Barcodeitf14)graphicsList[i]).字体.Size;
                         ((Barcodeitf14)graphicsList[i]).字体 = new Font(fontname, size, ((Barcodeitf14)graphicsList[i]).字体.Style);
@@ -1142,7 +1137,7 @@ namespace LORNETIA
 
             for (int i = 0; i < count; i++)
             {
-                if (((DrawObject)graphicsList[i]).Selected  && ((DrawObject)graphicsList[i]).类别 == "Text")
+                if (((DrawObject)graphicsList[i]).Selected  && ((DrawObject)graphicsList[i]).类别 == "文本")
                 {
                     ((DrawText)graphicsList[i]).格式 = format;
                 }
@@ -1163,7 +1158,7 @@ namespace LORNETIA
             bool b = false;
             for (int i = 0; i < count; i++)
             {
-                if (((DrawObject)graphicsList[i]).Selected  && ((DrawObject)graphicsList[i]).类别 == "Text")
+                if (((DrawObject)graphicsList[i]).Selected  && ((DrawObject)graphicsList[i]).类别 == "文本")
                 {
                     ((DrawText)graphicsList[i]).Text = content;
                     ((DrawText)graphicsList[i]).textchange = true;
@@ -1180,12 +1175,12 @@ namespace LORNETIA
             {
                 if (((DrawObject)graphicsList[i]).Selected )
                 {
-                    if (((DrawObject)graphicsList[i]).类别 == "Text")
+                    if (((DrawObject)graphicsList[i]).类别 == "文本")
                     {
                         string fontname = ((DrawText)graphicsList[i]).字体.Name;
                         ((DrawText)graphicsList[i]).字体 = new Font(fontname, newsize, ((DrawText)graphicsList[i]).字体.Style);
                     }
-                    else if (((DrawObject)graphicsList[i]).类别 == "Barcode128B")
+                    else if (((DrawObject)graphicsList[i]).类别 == "条形码")
                     {
                         string fontname = ((Barcode128b)graphicsList[i]).字体.Name;
                         ((Barcode128b)graphicsList[i]).字体 = new Font(fontname, newsize, ((Barcode128b)graphicsList[i]).字体.Style);
@@ -1195,12 +1190,12 @@ namespace LORNETIA
                         string fontname = ((Barcode39)graphicsList[i]).字体.Name;
                         ((Barcode39)graphicsList[i]).字体 = new Font(fontname, newsize, ((Barcode39)graphicsList[i]).字体.Style);
                     }
-                    else if (((DrawObject)graphicsList[i]).类别 == "Barcode93")
+                    else if (((DrawObject)graphicsList[i]).类别 == "条码93")
                     {
                         string fontname = ((Barcode93)graphicsList[i]).字体.Name;
                         ((Barcode93)graphicsList[i]).字体 = new Font(fontname, newsize, ((Barcode93)graphicsList[i]).字体.Style);
                     }
-                    else if (((DrawObject)graphicsList[i]).类别 == "BarcodeEAN")
+                    else if (((DrawObject)graphicsList[i]).类别 == "条码")
                     {
                         string fontname = ((BarcodeEAN)graphicsList[i]).字体.Name;
                         ((BarcodeEAN)graphicsList[i]).字体 = new Font(fontname, newsize, ((BarcodeEAN)graphicsList[i]).字体.Style);
@@ -1210,7 +1205,7 @@ namespace LORNETIA
                         string fontname = ((BarcodeUPC)graphicsList[i]).字体.Name;
                         ((BarcodeUPC)graphicsList[i]).字体 = new Font(fontname, newsize, ((BarcodeUPC)graphicsList[i]).字体.Style);
                     }
-                    else if (((DrawObject)graphicsList[i]).类别 == "Barcodeitf14")
+                    else if (((DrawObject)graphicsList[i]).类别 == "ITF14")
                     {
                         string fontname = ((Barcodeitf14)graphicsList[i]).字体.Name;
                         ((Barcodeitf14)graphicsList[i]).字体 = new Font(fontname, newsize, ((Barcodeitf14)graphicsList[i]).字体.Style);
@@ -1228,7 +1223,7 @@ namespace LORNETIA
         {
             foreach (DrawObject o in graphicsList)
             {
-                if (o.类别 == "DetailBand")
+                if (o.类别 == "明细区域")
                 {
                     return (DetailBand)o;
                 }
@@ -1240,7 +1235,7 @@ namespace LORNETIA
         {
             foreach (DrawObject o in graphicsList)
             {
-                if (o.类别 == "Grid" && (o as DrawGrid).表格列数 == cols)
+                if (o.类别 == "grid" && (o as DrawGrid).表格列数 == cols)
                 {
                     return (DrawGrid)o;
                 }
@@ -1252,7 +1247,7 @@ namespace LORNETIA
             int count = graphicsList.Count;
             for (int i = 0; i < count; i++)
             {
-                if (((DrawObject)graphicsList[i]).Selected  && ((DrawObject)graphicsList[i]).类别 == "Text")
+                if (((DrawObject)graphicsList[i]).Selected  && ((DrawObject)graphicsList[i]).类别 == "文本")
                 {
                     if (((DrawText)graphicsList[i]).字体.Bold)
                     {

@@ -7,12 +7,9 @@ using System.Runtime.Serialization;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Globalization;
-using ZXing.QrCode.Internal;
 using ZXing;
 using ZXing.PDF417;
 using ZXing.PDF417.Internal;
-using ZXing.Common;
-using System.Drawing.Imaging;
 
 namespace LORNETIA
 {
@@ -70,7 +67,8 @@ namespace LORNETIA
 			set {
 				// 要把该内容前加上栏字母
 				field = value;
-				if (field!=Fields.none) {
+				bitmap = null;
+				if (field!=Fields.无) {
 					// Field values 1 to 26 give the letters A to Z, so 3 gives "C:". Higher values
 					// drop by 26 and get a leading "【", so 28 gives "【B:".
 					int a=Convert.ToInt32(field);	// A=65  Z=90
@@ -98,7 +96,7 @@ namespace LORNETIA
 				// from A to '[' (the char after Z) or "A" followed by A to Z.
 				string f = value.ToUpper();
 				// Extra fields need a column number first.
-				if ((f!="") && (field==Fields.none)) {						
+				if ((f!="") && (field==Fields.无)) {						
 					MessageBox.Show(HZ.Cs[11]);
 					return;
 				}
@@ -444,6 +442,7 @@ namespace LORNETIA
 				newellipse.addField = this.addField;
 				newellipse.mixfield = this.mixfield;
 				newellipse.delimiter = this.delimiter;
+				newellipse.errorLevel = this.errorLevel;
 				return newellipse;
 			}
 			else

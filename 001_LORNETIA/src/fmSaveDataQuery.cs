@@ -1,9 +1,5 @@
 using System;
-using System.Collections.Generic;
-using System.ComponentModel;
 using System.Data;
-using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
 using System.Data.OleDb;
 using System.Configuration;
@@ -449,6 +445,54 @@ namespace LORNETIA
             }
             return true;
         }
+        /// <summary>
+        /// Saves the grid rows after the title row (the title row too when the old data is deleted
+        /// first, as it is the table's first row) into F1..F[LastCellNum] of tablename. Rows whose
+        /// repeatfield value (F n) is already stored are skipped.
+        /// </summary>
+        private void btnSave_Click(object sender, EventArgs e)
+        {
+            int repeatindex = -1;
+            if (repeatfield.Length > 1)
+            {
+                int.TryParse(repeatfield.Substring(1), out repeatindex);
+                repeatindex--;
+            }
+            int start = titalRowid + 1;
+            if (cbxdeletedata.Checked)
+            {
+                Execute("delete from " + tablename);
+                start = Math.Max(titalRowid, 0);
+            }
+            string fields = "", values = "";
+            for (int j = 0; j < LastCellNum; j++)
+            {
+                fields += (j > 0 ? "," : "") + "F" + (j + 1);
+                values += (j > 0 ? "," : "") + "@p" + (j + 1);
+            }
+            string sql = "insert into " + tablename + "(" + fields + ") values(" + values + ")";
+            int saved = 0;
+            for (int i = start; i < maintable.Rows.Count; i++)
+            {
+                DataRow dr = maintable.Rows[i];
+                object[] para = new object[LastCellNum * 2];
+                bool empty = true;
+                for (int j = 0; j < LastCellNum; j++)
+                {
+                    string v = j < maintable.Columns.Count ? dr[j].ToString() : "";
+                    empty &= v == "";
+                    para[j * 2] = "@p" + (j + 1);
+                    para[j * 2 + 1] = v;
+                }
+                if (empty || (i != titalRowid && repeatindex >= 0 && repeatindex < LastCellNum && isrepeat(repeatindex, (string)para[repeatindex * 2 + 1])))
+                {
+                    continue;
+                }
+                saved += Execute(sql, para);
+            }
+            MessageBox.Show(saved.ToString());
+        }
+
         private void button1_Click(object sender, EventArgs e)
         {
           

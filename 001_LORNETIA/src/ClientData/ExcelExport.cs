@@ -1,9 +1,7 @@
 using Excel = Microsoft.Office.Interop.Excel;
 using System.Collections;
 
-using System.Reflection;
 using System.Data;
-using System.Collections.Concurrent;
 namespace ClientData
 {
     public class ExcelGrid
@@ -141,6 +139,36 @@ namespace ClientData
         }
 
 
+
+        /// <summary>
+        /// Puts the AddGrid texts, then the shown columns of Dt (captions in row Headrows, data
+        /// below) on a sheet named Modalname, and shows Excel.
+        /// </summary>
+        public void OpenExcel()
+        {
+            Excel.Application app = new Excel.Application();
+            Excel._Workbook wb = app.Workbooks.Add(System.Reflection.Missing.Value);
+            Excel._Worksheet ws = modalname == "" ? (Excel._Worksheet)wb.ActiveSheet : getWorkSheet(wb, modalname);
+            foreach (ExcelGrid g in ExcelGridlist)
+            {
+                ws.Cells[g.row, g.col] = g.text;
+            }
+            int c = 0;
+            for (int j = 0; j < dt.Columns.Count; j++)
+            {
+                if (!disp[j])
+                {
+                    continue;
+                }
+                c++;
+                ws.Cells[headrows, c] = dt.Columns[j].Caption;
+                for (int i = 0; i < dt.Rows.Count; i++)
+                {
+                    ws.Cells[headrows + 1 + i, c] = dt.Rows[i][j].ToString();
+                }
+            }
+            app.Visible = true;
+        }
 
         private Excel._Worksheet getWorkSheet(Excel._Workbook excelWorkbook, string name)
         {
