@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Text;
 using System.Windows.Forms;
 using System.Configuration;
 using System.Security.Cryptography;

@@ -1,5 +1,4 @@
-using ChnCharInfo;
-using DrawObject;
+using static LORNETIA.DrawObject;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -623,7 +622,7 @@ namespace LORNETIA
 
         /// <summary>
         /// Appends the chosen item as "[字段:name]", where name is the item text before its first
-        /// space. For an item "Code product code" this adds "[字段:Code]".
+        /// space or dash. For an item "A--product code" this adds "[字段:A]".
         /// </summary>
         private void button1_Click(object sender, EventArgs e)
         {
@@ -633,9 +632,9 @@ namespace LORNETIA
             {
 
                 string txx = (string)temp;
-                int ixx = txx.IndexOf(' ');
+                int ixx = txx.IndexOfAny(new char[] { ' ', '-' });
                 string txxx = "";
-                // If the first space is at index 0, or there is no space, txxx stays empty and
+                // If the first space or dash is at index 0, or there is none, txxx stays empty and
                 // "[字段:]" is appended.
                 if (ixx > 0)
                 {

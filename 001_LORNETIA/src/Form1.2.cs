@@ -12,7 +12,6 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Net.Sockets;
 using System.Printing;
 using Newtonsoft.Json.Linq;
-using YS;
 using System.Collections.Generic;
 using System.Management;
 

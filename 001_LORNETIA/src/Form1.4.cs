@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Microsoft.Win32;
 using O2S.Components.PDFRender4NET;
-using ChnCharInfo;
 
 namespace LORNETIA
 {

@@ -7,7 +7,6 @@ using System.Drawing.Printing;
 using System.Drawing.Drawing2D;
 
 using O2S.Components.PDFRender4NET;
-using LORNETIA.report;
 namespace LORNETIA
 {
     public partial class Form1 : Form

@@ -1,0 +1,11 @@
+// Stand-in for the hidden-string table's start-up call (decisions.md §3): it does nothing.
+namespace LORNETIA
+{
+    internal static class cH8IXcwQY4Peh2qpAn
+    {
+        internal static class xrUtBVoaXtCT6B0w6a
+        {
+            internal static void SlM4YxJzmRn5H() { }
+        }
+    }
+}
