@@ -219,14 +219,14 @@ namespace LORNETIA
             Parameter.printmode = Printmode.print;
             groupBox1.Controls.Clear();
             
-            string sql = "select * from dbsystem.dbo.design_head where d_code='" + billtype + "' and d_kind='CALCULATE'";
+            string sql = "select * from design_head where d_code='" + billtype + "' and d_kind='CALCULATE'";
             DataTable dt = db.queryTable(sql);
             if (dt != null && dt.Rows.Count == 1)
             {
                 string headerdef = dt.Rows[0]["d_definition"].ToString();
                 headerformula = headerdef.Split(',');
             }
-            sql = "select * from dbsystem.dbo.design_head where d_code='" + billtype + "' and d_kind='DETAILCALC'";
+            sql = "select * from design_head where d_code='" + billtype + "' and d_kind='DETAILCALC'";
             dt = db.queryTable(sql);
             if (dt != null && dt.Rows.Count == 1)
             {
@@ -252,7 +252,7 @@ namespace LORNETIA
             }
             countcalfield();
             openmodel();
-            sql = "select * from dbsystem.dbo.design_head where d_code='" + billtype + "' and d_kind='HEAD'";
+            sql = "select * from design_head where d_code='" + billtype + "' and d_kind='HEAD'";
             DataRow drc = db.queryTable(sql).Rows[0];
 
             if (drc["d_extend"].ToString().ToUpper() == "Y")
@@ -306,7 +306,7 @@ namespace LORNETIA
         private void Fmdanju_Load(object sender, EventArgs e)
         {
             string logdt = DateTime.Now.ToString("yyyy.MM.dd");
-            string logsql = "insert into dbsystem.dbo.doclog(d_time_visit,d_visitor) values('" + logdt + "','" + billtype + ":" + logdt + "')";
+            string logsql = "insert into doclog(d_time_visit,d_visitor) values('" + logdt + "','" + billtype + ":" + logdt + "')";
             db.Execute(logsql);
            
             dataGridView2.RowsDefaultCellStyle.WrapMode = DataGridViewTriState.True;
@@ -315,51 +315,28 @@ namespace LORNETIA
             groupBox1.Top = 50;
             toolprinter.Text = defaultprinter;
             string sqlmain;
-            sqlmain = "select * from main_table";
+            sqlmain = "select * from 单据主表 where 1=2";
             maintable = db.GetMainTable(sqlmain); //create table and schema
             dataGridView.AutoGenerateColumns = false;
             dataGridView.DataSource = maintable;
             dataGridView.Columns.AddRange(db.GetMainTableColsVar(maintablefield));
+            // Header columns are A1..A65 and detail columns A..AR, as columnnameconvert names them.
+            foreach (DataGridViewColumn c in dataGridView.Columns) c.Name = c.DataPropertyName = "A" + (c.Index + 1);
  
             string sqldetail;
-            sqldetail = "select * from detail_table";
+            sqldetail = "select * from 单据附表 where 1=2";
             detailtable = db.GetDetailTable(sqldetail);  //create table and schema
             bindingSource2.DataSource = detailtable;
             this.dataGridView2.AutoGenerateColumns = false;
            
             dataGridView2.DataSource = bindingSource2;
-            dataGridView2.Columns.AddRange(detailtable.ExtendedProperties["检测器"] as DataGridViewColumn[]);
+            dataGridView2.Columns.AddRange(detailtable.ExtendedProperties["Cols"] as DataGridViewColumn[]);
+            foreach (DataGridViewColumn c in dataGridView2.Columns) c.Name = c.DataPropertyName = iFieldToChar(c.Index);
 
             maintable.ColumnChanged += OnColumnChanged_main;
             detailtable.ColumnChanged += OnColumnChanged_detail;
             OpenPage();
-            string filename = "main\\" + billtype + ".cs";
-            if (System.IO.File.Exists(filename))
-            {
-                useusercode_main = true;
-            }
-            string filename_detail = "detail\\" + billtype + ".cs";
-            if (System.IO.File.Exists(filename_detail))
-            {
-                useusercode_detail = true;
-            }
-            if (useusercode_main || useusercode_detail)
-            {
-                objSetup = new AppDomainSetup();
-                objSetup.ApplicationBase = System.AppDomain.CurrentDomain.BaseDirectory;
-
-                objAppDomain = System.AppDomain.CreateDomain("Domain001", null, objSetup);
-                factory = (RemoteAccess.RemoteLoaderFactory)objAppDomain.CreateInstance("RemoteAccess", "RemoteAccess.RemoteLoaderFactory").Unwrap();
-                if (useusercode_main)
-                {
-                    objObject_main = factory.Create(filename, "fmusercode", null);
-                }
-                if (useusercode_detail)
-                {
-                    objObject_detail = factory.Create(filename_detail, "fmusercode", null);
-                }
-            }
-            
+            loadusercode();
             toolnewbill_Click(null, null);
             if (autoprint)
             {
@@ -379,8 +356,50 @@ namespace LORNETIA
             {
                 useGuide = false;
             }
-            string sqltitle = "select d_name from dbsystem.dbo.design_head where d_code='" + billtype + "' and d_kind='HEAD'";
+            string sqltitle = "select d_name from design_head where d_code='" + billtype + "' and d_kind='HEAD'";
             this.Text = db.queryFieldValue(sqltitle);
+        }
+        // A bill type's user code is C# source in main\<billtype>.cs or detail\<billtype>.cs: a class
+        // fmusercode implementing RemoteAccess.IRemoteInterface, compiled here and loaded in its own AppDomain.
+        void loadusercode()
+        {
+            string filename = "main\\" + billtype + ".cs";
+            if (System.IO.File.Exists(filename))
+            {
+                useusercode_main = true;
+            }
+            string filename_detail = "detail\\" + billtype + ".cs";
+            if (System.IO.File.Exists(filename_detail))
+            {
+                useusercode_detail = true;
+            }
+            if (useusercode_main || useusercode_detail)
+            {
+                objSetup = new AppDomainSetup();
+                objSetup.ApplicationBase = System.AppDomain.CurrentDomain.BaseDirectory;
+
+                objAppDomain = System.AppDomain.CreateDomain("Domain001", null, objSetup);
+                factory = (RemoteAccess.RemoteLoaderFactory)objAppDomain.CreateInstance("RemoteAccess", "RemoteAccess.RemoteLoaderFactory").Unwrap();
+                if (useusercode_main)
+                {
+                    objObject_main = factory.Create(compileusercode(filename), "fmusercode", null);
+                }
+                if (useusercode_detail)
+                {
+                    objObject_detail = factory.Create(compileusercode(filename_detail), "fmusercode", null);
+                }
+            }
+        }
+        string compileusercode(string filename)
+        {
+            System.CodeDom.Compiler.CompilerParameters cp = new System.CodeDom.Compiler.CompilerParameters(
+                new string[] { "System.dll", typeof(RemoteAccess.IRemoteInterface).Assembly.Location });
+            System.CodeDom.Compiler.CompilerResults cr = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(cp, System.IO.File.ReadAllText(filename));
+            if (cr.Errors.HasErrors)
+            {
+                throw new Exception(cr.Errors[0].ToString());
+            }
+            return cr.PathToAssembly;
         }
         double dsh_inch=0.0;
         public void getPrintMargin()
@@ -401,7 +420,7 @@ namespace LORNETIA
         {
             Serializer soap = new Serializer();
             string dfpath = System.Windows.Forms.Application.StartupPath +
-                                 "\\source\\design\\" + billtype + "_main.dml";
+                                 "\\modal\\" + billtype + "分.idt";
             graphicsListm = soap.DeSerializeObject(dfpath);
             controlcount = graphicsListm.Count;
             getPrintMargin();
@@ -470,18 +489,18 @@ namespace LORNETIA
         }
         public string getbillcode()
         {
-            string sql = "select * from dbsystem.dbo.design_head where d_code='" + billtype + "' and d_kind='HEAD'";
-            long count = Convert.ToInt64(db.queryFieldValue(sql));
+            string sql = "select billindex from " + table_billno + " where billtype=@billtype";
+            long count = Convert.ToInt64(db.queryTable(sql, "@billtype", billtype).Rows[0][0]);
             string code="";
             code = string.Format("{0:D" + varialLen + "}", count);
             return code;
         }
         public string getbillno()
         {
-            string sql = "select * from dbsystem.dbo.design_head where d_code='" + billtype + "' and d_kind='HEAD'";
+            string sql = "select billno from " + table_billno + " where billtype=@billtype";
 
             string billno = "";
-            long count = Convert.ToInt64(db.queryFieldValue(sql));
+            long count = Convert.ToInt64(db.queryTable(sql, "@billtype", billtype).Rows[0][0]);
             billno = string.Format("{0:D"+varialNoLen+"}", count);
             if (appendDate)
             {
@@ -493,7 +512,7 @@ namespace LORNETIA
         public void setbillcode()
         {
             billdate = System.DateTime.Now.ToString("yyyy.MM.dd");
-            string sql = "select * from dbsystem.dbo.design_head where d_code='" + billtype + "' and d_kind='HEAD'";
+            string sql = "select * from design_head where d_code='" + billtype + "' and d_kind='HEAD'";
             DataTable dtp = db.queryTable(sql);
         }
         
@@ -553,7 +572,7 @@ namespace LORNETIA
                     string ctlname = (sender as ComboBox).Name.Substring(3);
 
                     int fieldno = Convert.ToInt32(ctlname) + 1;
-                    string field = "Fie" + fieldno.ToString();
+                    string field = "A" + fieldno.ToString();
                     maintable.Rows[0][field] = (sender as ComboBox).Text;
                     string datetype = "C/";
                     if (maindesign != null && maindesign.Rows.Count >= fieldno)

@@ -271,7 +271,7 @@ namespace LORNETIA
                 headerdefault = new string[rc];
                 for (int i = 0; i < rc; i++) {
                     DataRow dr = maindesign.Rows[i];
-                    headerdefault[i] = dr [("栏名")].ToString ();
+                    headerdefault[i] = dr [("初始值")].ToString ();
                     string txt = dr [("标题")].ToString ();
                     dataGridView.Columns[i].HeaderText = txt;
                     dataGridView.Columns[i].Width = (int)dr [("宽度")]; ;
@@ -416,9 +416,7 @@ namespace LORNETIA
                             // first position met in this walk.
                             bool exist =  existControlName(controlname);
                             if (!exist) {
-                                // Checked against the grid column count, which may be higher than
-                                // the number of design rows read.
-                                if (rown < tabcount)
+                                if (rown < maindesign.Rows.Count)
                                 {
                                     DataRow dr = maindesign.Rows[rown];
                                     bool ischeckbox = t.ischeckbox;
@@ -637,14 +635,14 @@ namespace LORNETIA
             {
                 if (this.maintable.Rows.Count < 1)
                     return;
-                // 图号 names the attachment folder; "0" or empty means the record has none.
-                string flag = maintable.Rows[0][("图号")].ToString ();
+                // The bill number names the attachment folder; "0" or empty means the record has none.
+                string flag = maintable.Rows[0][("单据编号")].ToString ();
                 if (flag=="0" || flag=="") {
                     return;
                 }
-                // Attachments live under the program folder in O2Net/bill type/图号; only plain
+                // Attachments live under the program folder in 附件/bill type/bill number; only plain
                 // files are listed, not subfolders.
-                string sPath = System.Windows.Forms.Application.StartupPath + "/O2Net";
+                string sPath = System.Windows.Forms.Application.StartupPath + "/附件";
                 string filepath = sPath + "/"+ this.billtype+"/" + flag;
                 if (System.IO.Directory.Exists(filepath))
                 {

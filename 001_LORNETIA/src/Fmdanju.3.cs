@@ -16,7 +16,7 @@ namespace LORNETIA
     }
     public void setdetaildatagrid()
     {
-        string sql = "select 栏位代号,栏位名称,资料型态,初始值,栏位排序,栏位宽度,只读否 from 报关系统单据易读取字段 where 单据代号='" + quotesql(billtype) + "' order by 栏位排序";
+        string sql = "select 栏位代号,栏位名称,资料型态,初始值,栏位排序,栏位宽度,只读否,lookuptable,copydef,ID from 报关系统单据易读取字段 where 单据代号='" + quotesql(billtype) + "' order by 栏位排序";
 	    detailDesign=db.queryTable(sql);
 	    if(detailDesign != null)
         {
@@ -32,7 +32,7 @@ namespace LORNETIA
             for(int i=0;i<rows;i++)
             {
                 DataRow newrow = detailDesign.Rows[i];
-                string fieldname =newrow["栏位"].ToString();
+                string fieldname =newrow["栏位代号"].ToString();
                 string fieldtitle=newrow["栏位名称"].ToString();
                 newrow["栏位排序"].ToString();
                 detaildefault[i] = newrow["初始值"].ToString();
@@ -44,7 +44,7 @@ namespace LORNETIA
                     int width=getdetailWidth(i);
                     if(width==0)
                     {
-                       width= (int)(newrow["栏位排序"]);
+                       width= (int)(newrow["栏位宽度"]);
                     }
                     else
                     {
@@ -59,7 +59,7 @@ namespace LORNETIA
                 }
                 bool isreadonly=(bool)(newrow["只读否"]);
                 dataGridView2.Columns[i].ReadOnly=isreadonly;
-                if(newrow["备用2"].ToString()!="")
+                if(newrow["lookuptable"].ToString()!="")
                 {
                     newrow["ID"]=calc;
                     calc++;
@@ -67,7 +67,7 @@ namespace LORNETIA
 
 
             }
-            // One search form slot is kept per design row that has an extra setting. Each slot
+            // One search form slot is kept per design row that has a lookup table. Each slot
             // starts empty and is filled on demand.
             if(calc>0)
             {
@@ -178,9 +178,9 @@ namespace LORNETIA
 
 
         string dc=columnnameToLetter(cc);
-        // Calculated header fields are stored as a delimited list like ",;B,;". Wrapping the
+        // Calculated header fields are stored as a delimited list like ",B,AB,". Wrapping the
         // letter in the same delimiters keeps B from matching inside AB.
-        string cal=",;"+dc+",;";
+        string cal=","+dc+",";
 
         // If the changed column feeds no formula and no plug-in ran, there is nothing to
         // recalculate, so the method returns early.
@@ -245,7 +245,7 @@ namespace LORNETIA
                                     // before them, as in B-C, still parses.
                                     if(Convert.ToDouble(value)<0)
                                     {
-                                        value="(0-"+value+")";
+                                        value="(0"+value+")";
                                     }
                                 }
                                 catch
@@ -285,9 +285,9 @@ namespace LORNETIA
         string res="";
         if(sourcename.Length==1)
         {
-            // A single letter maps to its 1-based position, so "C" becomes 栏位3.
+            // A single letter maps to its 1-based position, so "C" becomes A3.
             int t=sourcename[0]-65+1;
-            res="栏位"+t.ToString();
+            res="A"+t.ToString();
         }
         else if(sourcename.Length==2)
         {
@@ -295,9 +295,9 @@ namespace LORNETIA
             char t2=sourcename[1];
             int tt1=t1-65+1;
             int tt2=t2-65+1;
-            // Two letters read as base 26 with A as 1, so "AB" gives 1*26+2 and becomes 栏位28.
+            // Two letters read as base 26 with A as 1, so "AB" gives 1*26+2 and becomes A28.
             int t3=tt1*26+tt2;
-            res="栏位"+t3.ToString();
+            res="A"+t3.ToString();
         }
         return res;
     }
@@ -403,7 +403,7 @@ namespace LORNETIA
                                 {
                                     if(Convert.ToDouble(value)<0)
                                     {
-                                        value="(0-"+value+")";
+                                        value="(0"+value+")";
                                     }
                                 }
                                 catch
@@ -453,6 +453,8 @@ namespace LORNETIA
     }
     private void calculatesum()
     {
+        if(sumrelation==null)
+            return;
         decimal[] sums=new decimal[sumrelation.Length];
         // Pending grid edits are committed first so the totals include the cell being edited.
         bindingSource2.EndEdit();
@@ -581,13 +583,15 @@ namespace LORNETIA
     private void reopen()
     {
         maintable.Rows.Clear();
-        string sql="select * from 报关系统单据主表资料部分横式_报关单;";
+        // The bill just saved is the newest of its type.
+        DataTable dt=db.queryTable("select max(数据编码) from 单据主表 where 单据类型=@billtype", "@billtype", billtype);
+        string sql="select * from 单据主表 where 数据编码="+Convert.ToInt64(dt.Rows[0][0])+";";
         db.FillTable(maintable, sql, "");
     }
     private void reopendetail(string rel_id)
     {
         detailtable.Rows.Clear();
-        string sql="select * from 报关系统单据部分资料汇总表_报关单 where 联系用ID='"+quotesql(rel_id)+"';";
+        string sql="select * from 单据附表 where 联系用ID='"+quotesql(rel_id)+"';";
 
         db.FillTable(detailtable, sql, "");
     }
@@ -631,10 +635,19 @@ namespace LORNETIA
             int cid=0;
             // The index value is read before saving so it can be copied onto the detail rows.
             string indexid = maintable.Rows[cid]["栏位474"].ToString();
+            // A new bill takes the numbers its defaults showed, so the counters move on.
+            if(maintable.Rows[cid].RowState==DataRowState.Added&&headerdefault!=null)
+            {
+                foreach(string d in headerdefault)
+                {
+                    if(d.Contains("BILLINDEX")) AddBillIndex();
+                    else if(d.Contains("BILLNO")) AddBillNo();
+                }
+            }
             db.UpdateData(maintable);
-            string newrelkey = maintable.Rows[cid]["ID"].ToString();
-            // An ID of "0" after the update marks a new header. The table is reloaded to get the
-            // generated ID before the details are linked.
+            string newrelkey = maintable.Rows[cid]["数据编码"].ToString();
+            // A key of "0" after the update marks a new header. The table is reloaded to get the
+            // generated key before the details are linked.
             if(newrelkey == "0")
             {
                 string copystr=graphicsListm.copyscolumn;
@@ -648,9 +661,9 @@ namespace LORNETIA
                     if(vi==""){vi="1";}
                 }
                 reopen();
-                newrelkey = maintable.Rows[0]["ID"].ToString();
-                string sql1="update 报关系统单据主表资料部分横式_报关单 set 栏位155 ='"+quotesql(vi)+"'" +" where 单据代号='"+quotesql(billtype)+"';";
-                db.Execute(sql1);
+                newrelkey = maintable.Rows[0]["数据编码"].ToString();
+                string sql1="update 单据主表 set 栏位155 ='"+quotesql(vi)+"'" +" where 数据编码=@id;";
+                db.Execute(sql1, "@id", Convert.ToInt64(newrelkey));
             }
 
 			if(newrelkey!=""&&newrelkey!="0")
@@ -694,7 +707,7 @@ namespace LORNETIA
                 // An empty order counts as 0, so it never matches 103.
                 if(Convert.ToInt32(oreder_no)==103)
                 {
-                    cap103=detailDesign.Rows[i]["栏位"].ToString();
+                    cap103=detailDesign.Rows[i]["栏位代号"].ToString();
                     break;
                 }
             }

@@ -13,10 +13,9 @@ namespace LORNETIA
 		/// never set here. Keywords are tested in order, so CDATE and ADDDATE entries must not also
 		/// contain an earlier exact keyword.
 		/// </summary>
-		void setdefaultvalue(System.Data.DataRow dr)
+		void setdefaultvalue(System.Data.DataRow dr, System.Data.DataTable t=null)
 		{
 			string billno="";
-			System.Data.DataTable t=null;
 			if(headerdefault==null)
 			{
 				return;
@@ -54,7 +53,7 @@ namespace LORNETIA
 				}
 				else if(headerdefault[i].Contains("ADDDATE"))
 				{
-					string st=headerdefault[i].Substring(5);
+					string st=headerdefault[i].Substring(7);
 					if(st!="")
 					{
 						try
@@ -98,9 +97,9 @@ namespace LORNETIA
 					
 					
 					string st=headerdefault[i];
-					// Drops the last four characters of the entry and keeps the rest as a prefix,
-					// so "SO-BILLINDEX" would become "SO-BILL" followed by the number.
-					tm=st.Substring(0,st.Length-4);
+					// The text before the keyword is kept as a prefix, so "SO-BILLINDEX" gives "SO-"
+					// followed by the number.
+					tm=st.Substring(0,st.IndexOf("BILLINDEX"));
 					
 					dr[i+1]=tm+billno;
 					
@@ -128,7 +127,7 @@ namespace LORNETIA
 					}
 					
 					string st=headerdefault[i];
-					tm=st.Substring(0,st.Length-4);
+					tm=st.Substring(0,st.IndexOf("BILLNO"));
 					
 					dr[i+1]=tm+billno;
 					
@@ -158,11 +157,13 @@ namespace LORNETIA
 			dr=maintable.NewRow();
 			string strdate=DateTime.Now.ToString("yyyy-MM-dd");
 
-			dr["fbilldate"]=strdate;
-			dr["fstatus"]=0;
-			dr["fbillcode"]=tcode;
+			// 数据编码 0 marks the bill as not yet saved; the names are those the bill list reads.
+			dr["数据编码"]=0;
+			dr["单据日期"]=strdate;
+			dr["作废"]=0;
+			dr["单据编号"]=tcode;
 			dr["fin_out"]=in_out;
-			dr["fbilltype"]=billtype;
+			dr["单据类型"]=billtype;
 			
 			Modified=true;
 			// Defaults run after the fixed fields, so a default targeting the same column
@@ -217,7 +218,7 @@ namespace LORNETIA
 				}
 				else if(headerdefault[i].Contains("ADDDATE"))
 				{
-					string st=headerdefault[i].Substring(5);
+					string st=headerdefault[i].Substring(7);
 					if(st!="")
 					{
 						try
@@ -487,7 +488,7 @@ namespace LORNETIA
 		{
 			if(maintable.Rows.Count<1)
 			return;
-		    string code=maintable.Rows[0]["fbillcode"].ToString();
+		    string code=maintable.Rows[0]["单据编号"].ToString();
 			// "[BILLINDEX]" is treated as an unsaved placeholder code, and attachment folders are
 			// keyed by the bill code.
 			if(code=="[BILLINDEX]" || code=="")
@@ -541,7 +542,7 @@ namespace LORNETIA
 		{
 			if(maintable.Rows.Count<1)
 			return;
-		    string code=maintable.Rows[0]["fbillcode"].ToString();
+		    string code=maintable.Rows[0]["单据编号"].ToString();
 			if(code=="[BILLINDEX]" || code=="")
 			{
 				
@@ -571,7 +572,7 @@ namespace LORNETIA
 		{
 			if(maintable.Rows.Count<1)
 			return;
-		    string code=maintable.Rows[0]["fbillcode"].ToString();
+		    string code=maintable.Rows[0]["单据编号"].ToString();
 			if(code=="[BILLINDEX]" || code=="")
 			{
 				
@@ -629,7 +630,7 @@ namespace LORNETIA
 		{
 			if(maintable.Rows.Count<1)
 			return;
-		    string code=maintable.Rows[0]["fbillcode"].ToString();
+		    string code=maintable.Rows[0]["单据编号"].ToString();
 			if(code=="[BILLINDEX]" || code=="")
 			{
 				

@@ -65,7 +65,7 @@ namespace LORNETIA
                 return;
             }
             DataRow dr = (dataGridView.CurrentRow.DataBoundItem as DataRowView).Row;
-            selectbilltype = dr["description"].ToString();
+            selectbilltype = dr["billtypeno"].ToString();
             this.Close();
         }
 
@@ -82,7 +82,7 @@ namespace LORNETIA
                 return;
             }
             string SQL = "";
-            string ret= db.queryFieldValue("").Trim();
+            string ret= "";
             if(ret=="")
             {
                 SQL = "select vibsetup0 from syssetup where vcname='ArmsyS'";
@@ -151,7 +151,7 @@ namespace LORNETIA
                 dr["needpick"] = false;
                 dr["defaultvalue"] = "";
                 dr["lookuptable"] = "";
-                dr["ibsetup0"] = ret;
+                dr["billno"] = ret;
                 dr["viewpart"] = max_vieworder;
 
 
@@ -189,7 +189,7 @@ namespace LORNETIA
             }
  
             string SQL = "";
-            string ret = db.queryFieldValue("");
+            string ret = "";
             if (ret == "")
             {
                 SQL = "select vibsetup0 from syssetup where vcname='ArmsyS'";
@@ -310,7 +310,7 @@ namespace LORNETIA
                 dr["needpick"] = false;
                 dr["defaultvalue"] = "";
                 dr["lookuptable"] = "";
-                dr["ibsetup0"] = ret;
+                dr["billno"] = ret;
                 dr["viewpart"] = "0";
                 ftable.Rows.Add(dr);
 
@@ -327,9 +327,8 @@ namespace LORNETIA
                     if (text.Field != 0)
                     {
                         int index = System.Convert.ToInt32(text.Field) - 1;
-                        // The bound is fieldcount - 1, so the last seeded row is never filled from
-                        // a template. A larger Field value is ignored rather than throwing.
-                        if (index < fieldcount - 1)
+                        // A Field value past the seeded rows is ignored rather than throwing.
+                        if (index < fieldcount)
                         {
                             string note = text.说明;
                             if (note != "")
@@ -361,14 +360,14 @@ namespace LORNETIA
                 return;
             }
 
-            SQL = "delete from field where billno = '" + ret + "' and part <> 0 ";
+            SQL = "delete from field where billno = '" + ret + "' and viewpart <> '0' ";
             db.Execute(SQL);
 
             SQL = "select * from field where billno='" + ret + "' and viewpart = '2' ";
             ftable = db.GetFielddesignTable(SQL);
 
             // Body rows use detail_fieldcount and are seeded the same way as the header rows. They
-            // go in with viewpart "1" and width 90.
+            // go in with viewpart "2" and width 90.
             fieldcount = detail_fieldcount;
 
             for (int i = 0; i < fieldcount; i++)
@@ -398,8 +397,8 @@ namespace LORNETIA
                 dr["needpick"] = false;
                 dr["defaultvalue"] = "";
                 dr["lookuptable"] = "";
-                dr["ibsetup0"] = ret;
-                dr["viewpart"] = "1";
+                dr["billno"] = ret;
+                dr["viewpart"] = "2";
                 ftable.Rows.Add(dr);
 
             }
@@ -413,7 +412,7 @@ namespace LORNETIA
                     if (text.Field != 0)
                     {
                         int index = System.Convert.ToInt32(text.Field) - 1;
-                        if (index < fieldcount - 1)
+                        if (index < fieldcount)
                         {
                             string note = text.说明;
                             if (note != "")
@@ -476,7 +475,7 @@ namespace LORNETIA
                 string vieworder1 = dr1["vieworder"].ToString();
                 rowdindex++;
                 DataRow dr2 = (dataGridView.Rows[rowdindex].DataBoundItem as DataRowView).Row;
-                string id2 = dr2["description"].ToString();
+                string id2 = dr2["billtypeno"].ToString();
                 string vieworder2 = dr2["vieworder"].ToString();
                 // The two rows' vieworder values are swapped and the grid is reloaded.
                 move(id1, vieworder1, id2, vieworder2);
@@ -498,7 +497,7 @@ namespace LORNETIA
                 string vieworder1 = dr1["vieworder"].ToString();
                 rowdindex--;
                 DataRow dr2 = (dataGridView.Rows[rowdindex].DataBoundItem as DataRowView).Row;
-                string id2 = dr2["description"].ToString();
+                string id2 = dr2["billtypeno"].ToString();
                 string vieworder2 = dr2["vieworder"].ToString();
                 move(id1, vieworder1, id2, vieworder2);
             
@@ -616,7 +615,7 @@ namespace LORNETIA
             DataTable mdt = db.GetFielddesignTable(SQL);
 
             // Here the bound comes from the rows actually stored, not main_fieldcount. Field
-            // numbers past the stored rows minus one are skipped.
+            // numbers past the stored rows are skipped.
             int fieldcount = mdt.Rows.Count;
 
            
@@ -632,7 +631,7 @@ namespace LORNETIA
                     if (text.Field != 0)
                     {
                         int index = System.Convert.ToInt32(text.Field) - 1;
-                        if(index<fieldcount-1)
+                        if(index<fieldcount)
                         {
                         DataRow fdr = mdt.Rows[index];
                         text.说明 = fdr["description"].ToString();
@@ -659,7 +658,7 @@ namespace LORNETIA
                     if (text.Field != 0)
                     {
                         int index = System.Convert.ToInt32(text.Field) - 1;
-                        if(index<fieldcount-1)
+                        if(index<fieldcount)
                         {
                         DataRow fdr = dettable.Rows[index];
                         text.说明 = fdr["description"].ToString();
@@ -790,7 +789,7 @@ namespace LORNETIA
                 dr["needpick"] = false;
                 dr["defaultvalue"] = "";
                 dr["lookuptable"] = "";
-                dr["ibsetup0"] = str;
+                dr["billno"] = str;
                 dr["viewpart"] = "0";
                 ftable.Rows.Add(dr);
 
@@ -804,9 +803,8 @@ namespace LORNETIA
                     if (text.Field != 0)
                     {
                         int index = System.Convert.ToInt32(text.Field) - 1;
-                        // Same 1-based mapping and bound as above. The last seeded row is never
-                        // filled, and a larger Field value is ignored.
-                        if (index < fieldcount - 1)
+                        // Same 1-based mapping and bound as above; a larger Field value is ignored.
+                        if (index < fieldcount)
                         {
                             string ret = text.说明;
                             if (ret != "")
@@ -835,7 +833,7 @@ namespace LORNETIA
                 System.Windows.Forms.MessageBox.Show("导入模板设置成功");
                 return;
             }
-            SQL = "delete from field where billno = '" + str + "' and part <> 0 ";
+            SQL = "delete from field where billno = '" + str + "' and viewpart <> '0' ";
             db.Execute(SQL);
 
             SQL = "select * from field where billno='" + str + "' and viewpart = '2' ";
@@ -870,8 +868,8 @@ namespace LORNETIA
                 dr["needpick"] = false;
                 dr["defaultvalue"] = "";
                 dr["lookuptable"] = "";
-                dr["ibsetup0"] = str;
-                dr["viewpart"] = "1";
+                dr["billno"] = str;
+                dr["viewpart"] = "2";
                 ftable.Rows.Add(dr);
 
             }
@@ -884,7 +882,7 @@ namespace LORNETIA
                     if (text.Field != 0)
                     {
                         int index = System.Convert.ToInt32(text.Field) - 1;
-                        if (index < fieldcount - 1)
+                        if (index < fieldcount)
                         {
                             string ret = text.说明;
                             if (ret != "")

@@ -1,0 +1,127 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Reflection;
+using Xunit;
+
+namespace LORNETIA.Tests
+{
+    // Fmdanju is built without a database (its constructor opens none); its state is set as OpenPage sets it.
+    public class BillTests
+    {
+        const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+        static void Set(object o, string f, object v) { o.GetType().GetField(f, Any).SetValue(o, v); }
+        static object Call(object o, string m, params object[] a) { return o.GetType().GetMethod(m, Any).Invoke(o, a); }
+
+        [System.Runtime.InteropServices.DllImport("libc")]
+        static extern int symlink(string target, string link);
+
+        static DataTable Table(params string[] cols)
+        {
+            var t = new DataTable();
+            foreach (string c in cols) t.Columns.Add(c);
+            t.Rows.Add(t.NewRow());
+            return t;
+        }
+
+        static void Watch(Fmdanju fm, DataTable t, string handler)
+        {
+            var m = typeof(Fmdanju).GetMethod(handler, Any);
+            t.ColumnChanged += (DataColumnChangeEventHandler)Delegate.CreateDelegate(typeof(DataColumnChangeEventHandler), fm, m);
+        }
+
+        static string[] Header(int n)
+        {
+            var c = new string[n + 1];
+            c[0] = "数据编码";
+            for (int i = 1; i <= n; i++) c[i] = "A" + i;
+            return c;
+        }
+
+        [Fact]
+        public void BillTypePluginIsCompiledLoadedInASecondDomainAndCalledOnAHeaderChange()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "bill" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(dir, "main"));
+            File.WriteAllText(Path.Combine(dir, "main", "t9.cs"),
+                "public class fmusercode : System.MarshalByRefObject, RemoteAccess.IRemoteInterface {\n" +
+                " public object Invoke(string m, object[] p) { return GetType().InvokeMember(m, System.Reflection.BindingFlags.InvokeMethod, null, this, p); }\n" +
+                " public object Form2_OnColumnChanged_main(string[] f) { if (f[0] != \"A1\") return null; f[2] = f[1] + \"!\" + System.AppDomain.CurrentDomain.FriendlyName; return f; } }");
+            // Fmdanju's relative path main\t9.cs: Mono tests it under that very name and opens main/t9.cs.
+            symlink(Path.Combine(dir, "main", "t9.cs"), Path.Combine(dir, "main\\t9.cs"));
+            string cwd = Environment.CurrentDirectory;
+            using (var fm = new Fmdanju())
+            {
+                try
+                {
+                    Environment.CurrentDirectory = dir;
+                    fm.billtype = "t9";
+                    Call(fm, "loadusercode");
+                    fm.maintable = Table(Header(26));
+                    Set(fm, "headerformula", new[] { "" });
+                    Watch(fm, fm.maintable, "OnColumnChanged_main");
+
+                    fm.maintable.Rows[0]["A1"] = "x";
+                    Assert.Equal("x!Domain001", fm.maintable.Rows[0]["A2"]);
+                }
+                finally
+                {
+                    Environment.CurrentDirectory = cwd;
+                    Call(fm, "Fmdanju_FormClosed", null, null);
+                    Directory.Delete(dir, true);
+                }
+            }
+        }
+
+        [Fact]
+        public void DetailFormulaFeedsTheTotalAndTheTotalFeedsTheHeaderFormula()
+        {
+            using (var fm = new Fmdanju())
+            {
+                fm.maintable = Table(Header(5));
+                fm.detailtable = Table("ID", "A", "B", "C");
+                fm.detailtable.Rows.Add(fm.detailtable.NewRow());
+                Set(fm, "headerformula", new[] { "E=D*2" });
+                Set(fm, "detailformula", new[] { "C=A*B" });
+                Set(fm, "sumrelation", new[] { "C>D" });
+                Set(fm, "sumrelation_left", "C");
+                Set(fm, "detaildefault", new[] { "", "", "" });
+                Set(fm, "detailDesign", new DataTable());
+                Call(fm, "countcalfield");
+                Watch(fm, fm.maintable, "OnColumnChanged_main");
+                Watch(fm, fm.detailtable, "OnColumnChanged_detail");
+
+                fm.detailtable.Rows[0]["A"] = "2";
+                fm.detailtable.Rows[0]["B"] = "3";
+                fm.detailtable.Rows[1]["A"] = "1.5";
+                fm.detailtable.Rows[1]["B"] = "-2";
+
+                Assert.Equal("6", fm.detailtable.Rows[0]["C"]);
+                Assert.Equal("-3", fm.detailtable.Rows[1]["C"]);
+                Assert.Equal("3", fm.maintable.Rows[0]["A4"]);
+                Assert.Equal("6", fm.maintable.Rows[0]["A5"]);
+            }
+        }
+
+        [Fact]
+        public void NewBillNumbersKeepTheirPrefixAndPadTheNextCounter()
+        {
+            using (var fm = new Fmdanju())
+            {
+                Set(fm, "headerdefault", new[] { "SO-BILLINDEX", "BILLNO", "ADDDATE1" });
+                Set(fm, "varialLen", "4");
+                Set(fm, "varialNoLen", "3");
+                var counters = Table("billindex", "billno");
+                counters.Rows[0]["billindex"] = "41";
+                counters.Rows[0]["billno"] = "6";
+                DataRow dr = Table(Header(3)).Rows[0];
+
+                Call(fm, "setdefaultvalue", dr, counters);
+
+                Assert.Equal("SO-0042", dr["A1"]);
+                Assert.Equal(DateTime.Now.ToString("yyMMdd") + "007", dr["A2"]);
+                Assert.Equal(DateTime.Now.AddDays(1).ToShortDateString(), dr["A3"]);
+            }
+        }
+    }
+}
