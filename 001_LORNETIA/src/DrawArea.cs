@@ -172,7 +172,11 @@ namespace LORNETIA
             }
             Refresh();
             if (contextmenu == null) return;
-            foreach (ToolStripItem item in menuItems) contextmenu.Items.Add(item);
+            foreach (ToolStripItem item in menuItems)
+            {
+                if (item.Owner != null) item.Owner.Items.Remove(item);
+                contextmenu.Items.Add(item);
+            }
             if (Owner != null) Owner.SetStateOfControls();
             contextmenu.Show(this, e.Location);
         }

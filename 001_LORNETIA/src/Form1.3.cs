@@ -146,11 +146,12 @@ namespace LORNETIA
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void editToolStripMenuItem_DropDownOpening(object sender, EventArgs e)
 		{
-			// Adding an item to another ToolStrip removes it from its old owner. That is why
-			// Items[0] is taken each time, and why the loop ends once the context menu is empty.
+			// Mono's Add does not take the item off its old owner, so it is removed first.
 			while (contextMenuStrip1.Items.Count != 0)
 			{
-				editToolStripMenuItem.DropDownItems.Add(contextMenuStrip1.Items[0]);
+				System.Windows.Forms.ToolStripItem item = contextMenuStrip1.Items[0];
+				contextMenuStrip1.Items.Remove(item);
+				editToolStripMenuItem.DropDownItems.Add(item);
 			}
 			SetStateOfControls();
 		}
