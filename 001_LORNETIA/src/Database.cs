@@ -70,8 +70,7 @@ namespace LORNETIA
                     string databasepath = "Data Source=" + System.Windows.Forms.Application.StartupPath + "\\Setup\\YF.dat";
                     connectionstring = connectionstring.Replace("\\YF.dat", databasepath);
                 }
-                // For access, only the OleDb connection is created. FillTable, Execute and
-                // Disconnect use this connection only.
+                // For access, only the OleDb connection is created.
                 connection = new System.Data.OleDb.OleDbConnection(this.connectionstring);
             }
             else if( this.databasetype=="sqlserver" )
@@ -88,7 +87,7 @@ namespace LORNETIA
         /// </summary>
         public void Disconnect()
         {
-            // Only the OleDb connection is closed here.
+            if (this.databasetype == "sqlserver") { sqlconn.Close(); return; }
             connection.Close();
         }
 
@@ -203,8 +202,8 @@ namespace LORNETIA
         {
             // Only the first column is read-only, so its value cannot be edited in the list.
             return new DataGridViewColumn[]{
-                    NewTextBoxColumn("配置表",               "F", true, 80),                    
-                    NewTextBoxColumn("数据表",               "F1", false, 130),      
+                    NewTextBoxColumn("配置表",               "tablename", true, 80),                    
+                    NewTextBoxColumn("数据表",               "label", false, 130),      
                 };
         }
 
@@ -239,10 +238,8 @@ namespace LORNETIA
             try
             {
                 // The column layout is attached under the key "Cols" so that the grid can use it.
-                // It is added before the fill so that the table carries it even when the query
-                // returns no rows.
-                table.ExtendedProperties.Add("Cols", GetUserTableCols());//表格样式列
-                this.FillTable(table, sql);                
+                this.FillTable(table, sql);
+                table.ExtendedProperties.Add("Cols", BindCols(GetUserTableCols(), table));//表格样式列
             }
             catch (Exception ex)
             {
@@ -318,6 +315,24 @@ namespace LORNETIA
             };
         }
 
+
+        /// <summary>
+        /// The layouts name their columns F, F1, F2...: Fk is bound to the table's column k+1, the
+        /// k-th one after the key column 0. Layout columns past the table's last column are left out.
+        /// </summary>
+        private DataGridViewColumn[] BindCols(DataGridViewColumn[] cols, DataTable table)
+        {
+            System.Collections.Generic.List<DataGridViewColumn> bound = new System.Collections.Generic.List<DataGridViewColumn>();
+            foreach (DataGridViewColumn c in cols)
+            {
+                int k = c.DataPropertyName == "F" ? 1 : Convert.ToInt32(c.DataPropertyName.Substring(1)) + 1;
+                if (k >= table.Columns.Count) continue;
+                if (c.HeaderText == c.DataPropertyName) c.HeaderText = table.Columns[k].ColumnName;
+                c.Name = c.DataPropertyName = table.Columns[k].ColumnName;
+                bound.Add(c);
+            }
+            return bound.ToArray();
+        }
 
         /// <summary>
         /// 文本框列
@@ -673,8 +688,8 @@ namespace LORNETIA
             DataTable table = new DataTable("");
             try
             {
-                table.ExtendedProperties.Add("Cols", GetClientTableCols());//表格样式列
                 this.FillTable(table, sql);
+                table.ExtendedProperties.Add("Cols", BindCols(GetClientTableCols(), table));//表格样式列
             }
             catch (Exception ex)
             {
@@ -689,8 +704,8 @@ namespace LORNETIA
             DataTable table = new DataTable("Product");
             try
             {
-                table.ExtendedProperties.Add("Cols", GetProductTableCols());//表格样式列
                 this.FillTable(table, sql);
+                table.ExtendedProperties.Add("Cols", BindCols(GetProductTableCols(), table));//表格样式列
             }
             catch (Exception ex)
             {
@@ -763,8 +778,8 @@ namespace LORNETIA
             DataTable table = new DataTable("FieldDesignList");
             try
             {
-                table.ExtendedProperties.Add("Cols", GetFielddesignTableCols());//表格样式列
                 this.FillTable(table, sql);
+                table.ExtendedProperties.Add("Cols", BindCols(GetFielddesignTableCols(), table));//表格样式列
             }
             catch (Exception ex)
             {
@@ -784,8 +799,8 @@ namespace LORNETIA
             DataTable table = new DataTable("MainDesignList");
             try
             {
-                table.ExtendedProperties.Add("Cols", GetMaindesignTableCols());//表格样式列
                 this.FillTable(table, sql);
+                table.ExtendedProperties.Add("Cols", BindCols(GetMaindesignTableCols(), table));//表格样式列
             }
             catch (Exception ex)
             {
@@ -825,8 +840,8 @@ namespace LORNETIA
             DataTable table = new DataTable("DetailTable");
             try
             {
-                table.ExtendedProperties.Add("Cols", GetDetailTableCols());//表格样式列
                 this.FillTable(table, sql);
+                table.ExtendedProperties.Add("Cols", BindCols(GetDetailTableCols(), table));//表格样式列
             }
             catch (Exception ex)
             {
@@ -834,9 +849,8 @@ namespace LORNETIA
             }
             finally
             {
-                // This closes the OleDb connection after the fill, which FillTable has already
-                // done.
-                connection.Close();
+                // This closes the connection after the fill, which FillTable has already done.
+                if (this.databasetype == "sqlserver") sqlconn.Close(); else connection.Close();
             }
 
             return table;
@@ -850,6 +864,11 @@ namespace LORNETIA
         /// <param name="tablename"></param>
         public void FillTable(DataTable dataTable,string sql,string tablename="")
         {
+            if (this.databasetype == "sqlserver")
+            {
+                FillTable_sql(dataTable, sql);
+                return;
+            }
             // OleDbConnection.Open throws if the connection is already open, so any leftover open
             // state is closed first.
             if (connection.State == ConnectionState.Open) { connection.Close(); }
@@ -897,6 +916,34 @@ namespace LORNETIA
         }
 
         /// <summary>
+        /// FillTable on the SQLSERVER connection
+        /// </summary>
+        public void FillTable_sql(DataTable dataTable, string sql)
+        {
+            if (sqlconn.State == ConnectionState.Open) { sqlconn.Close(); }
+            sqlconn.Open();
+            try
+            {
+                SqlDataAdapter dataAdapter = new SqlDataAdapter(sql, sqlconn);
+                dataAdapter.SelectCommand.CommandTimeout = 0;
+                dataAdapter.ContinueUpdateOnError = true;
+                dataAdapter.FillSchema(dataTable, SchemaType.Source);
+                dataAdapter.Fill(dataTable);
+                dataTable.ExtendedProperties.Remove("DataAdapter");
+                dataTable.ExtendedProperties.Add("DataAdapter", dataAdapter);
+                SqlCommandBuilder sqlCom = new SqlCommandBuilder(dataAdapter);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
+            finally
+            {
+                sqlconn.Close();
+            }
+        }
+
+        /// <summary>
         /// 把表格数据集的修改更新到数据库中
         /// </summary>
         /// <param name="dataTable"></param>
@@ -905,7 +952,7 @@ namespace LORNETIA
         {
             // The adapter is present only after FillTable has run on this table. A table that was
             // never filled that way has nothing to save, and the method reports success.
-            OleDbDataAdapter dataAdapter = dataTable.ExtendedProperties["DataAdapter"] as OleDbDataAdapter;
+            System.Data.Common.DbDataAdapter dataAdapter = dataTable.ExtendedProperties["DataAdapter"] as System.Data.Common.DbDataAdapter;
             if (dataAdapter != null)
             {
                 try
@@ -934,6 +981,10 @@ namespace LORNETIA
         /// <returns></returns>
         public int Execute(string sql, params object[] para)
         {
+            if (this.databasetype == "sqlserver")
+            {
+                return Execute_sql(sql, para);
+            }
             // The connection is shared, so any state left open is closed before it is opened
             // again.
             if (connection.State == ConnectionState.Open) { connection.Close(); }
@@ -956,6 +1007,28 @@ namespace LORNETIA
                 return v;
             }
             finally { connection.Close(); }            
+        }
+
+        /// <summary>
+        /// Execute on the SQLSERVER connection
+        /// </summary>
+        public int Execute_sql(string sql, params object[] para)
+        {
+            if (sqlconn.State == ConnectionState.Open) { sqlconn.Close(); }
+            sqlconn.Open();
+            try
+            {
+                SqlCommand cmd = sqlconn.CreateCommand();
+                cmd.CommandText = sql;
+                for (int i = 0; i < para.Length; i += 2) cmd.Parameters.AddWithValue((string)para[i], para[i + 1]);
+                return cmd.ExecuteNonQuery();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+                return -1;
+            }
+            finally { sqlconn.Close(); }
         }
     }
 

@@ -106,7 +106,7 @@ namespace LORNETIA
             dataGridView2.AutoGenerateColumns = false;
             dataGridView2.Columns.Clear();
             dataGridView2.DataSource = bindingSource2;
-            dataGridView2.Columns.AddRange(datatable.ExtendedProperties["columnlist"] as System.Windows.Forms.DataGridViewColumn[]);
+            dataGridView2.Columns.AddRange(datatable.ExtendedProperties["Cols"] as System.Windows.Forms.DataGridViewColumn[]);
             setdatagrid(tn);
             enablebutton(true);
         }
@@ -121,7 +121,7 @@ namespace LORNETIA
                 {
                     columnlist += ",";
                 }
-                columnlist += "a" + i.ToString();
+                columnlist += "F" + i.ToString();
 
             }
             int idays = Convert.ToInt32(days);
@@ -296,7 +296,7 @@ namespace LORNETIA
                 txtlookuptable.Text = data.Rows[0]["lookuptable"].ToString();
                 textBox1.Text = data.Rows[0]["lookupnames"].ToString();
                 bool val = Convert.ToBoolean(data.Rows[0]["noshow"].ToString());
-                cbxPopup.Checked = val;
+                cbxPopup.Checked = !val;
                 if (txtlookuptable.Text != "")
                 {
                     datatablename = txtlookuptable.Text;
@@ -501,7 +501,7 @@ namespace LORNETIA
             string s1 = comboBox1.Text;
             string s2 = comboBox2.Text;
             int pos1 = s1.IndexOf(' ');
-            int pos2 = s2.IndexOf(' ');
+            int pos2 = s2.IndexOf('-');
             if (pos1 > 0 && pos2 > 0)
             {
                 string pid = s1.Substring(0, pos1);

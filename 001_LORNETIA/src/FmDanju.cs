@@ -328,7 +328,7 @@ namespace LORNETIA
             this.dataGridView2.AutoGenerateColumns = false;
            
             dataGridView2.DataSource = bindingSource2;
-            dataGridView2.Columns.AddRange(detailtable.ExtendedProperties["检测器"] as DataGridViewColumn[]);
+            dataGridView2.Columns.AddRange(detailtable.ExtendedProperties["Cols"] as DataGridViewColumn[]);
 
             maintable.ColumnChanged += OnColumnChanged_main;
             detailtable.ColumnChanged += OnColumnChanged_detail;

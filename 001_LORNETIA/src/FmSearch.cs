@@ -134,9 +134,8 @@ namespace LORNETIA
         public void opentable()
         {
             string sql2 = "";
-            // "where 1=2" matches no rows, so this only fetches the table's schema and the column
-            // setup that GetClientTable stores in ExtendedProperties["columnconfig"].
-            sql2 = @"select * from bz_"+tablename+" where 1=2";
+            // The rows and the column setup that GetClientTable stores in ExtendedProperties["Cols"].
+            sql2 = @"select * from bz_"+tablename;
             maintable = db.GetClientTable(sql2);
             bindingSource1.DataSource = maintable;
             dataGridView.AutoGenerateColumns = false;
@@ -144,7 +143,7 @@ namespace LORNETIA
             dataGridView.DataSource = this.bindingSource1; 
             // Columns come from that stored array, not from AutoGenerateColumns, so
             // setdetaildatagrid below styles them by position and depends on this order.
-            dataGridView.Columns.AddRange(maintable.ExtendedProperties["columnconfig"] as DataGridViewColumn[]);
+            dataGridView.Columns.AddRange(maintable.ExtendedProperties["Cols"] as DataGridViewColumn[]);
             setdetaildatagrid();
         }
 
@@ -602,8 +601,8 @@ namespace LORNETIA
                 return;
             }
             // Deletes every row straight in the database rather than through maintable, then
-            // reloads. The table name is joined into the SQL as given.
-            string sql = "delete from " + tablename;
+            // reloads the bz_ table the form shows.
+            string sql = "delete from bz_" + tablename;
             db.Execute(sql);
             opentable();
         }

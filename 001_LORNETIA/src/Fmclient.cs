@@ -186,7 +186,7 @@ namespace LORNETIA
 							{
 								string field=fieldname[j];
 								// getfieldno is zero-based while columnnameconvert is one-based,
-								// so "B" gives isdigits[1] and the column named "column2".
+								// so "B" gives isdigits[1] and the column named "F2".
 								int fieldno=getfieldno(field);
 								string str2=row.Cells[columnnameconvert(field)].Value.ToString();
 								
@@ -303,13 +303,14 @@ namespace LORNETIA
 		
 		public string columnnameconvert(string sourcename)
 		{
-			// Returns "" for names that are not one or two letters long. "A" gives "column1", and
-			// "AB" gives 1*26+2 = 28, which is "column28". That is always getfieldno plus 1.
+			// Returns "" for names that are not one or two letters long. "A" gives "F1", and
+			// "AB" gives 1*26+2 = 28, which is "F28" (the header columns of GetMainTableColsVar).
+			// That is always getfieldno plus 1.
 			string tostr="";
 			if(sourcename.Length==1)
 			{
 				int d1=sourcename[0]-'A'+1;
-				tostr="column"+d1.ToString();
+				tostr="F"+d1.ToString();
 			}else if (sourcename.Length ==2)
 			{
 				char d1=sourcename[0];
@@ -319,7 +320,7 @@ namespace LORNETIA
 				int i2=d2-'A'+1;
 				int i3=i1*26+i2;
 				
-				tostr="column"+i3.ToString();
+				tostr="F"+i3.ToString();
 			}
 			
 			return tostr;			
@@ -459,9 +460,9 @@ namespace LORNETIA
 
 			dataGridView.DataSource=bindingSource1;
 		
-			// The column set comes from the table's "coldef" extended property, so the grid layout
+			// The column set comes from the table's "Cols" extended property, so the grid layout
 			// follows whatever GetClientTable stored there.
-			dataGridView.Columns.AddRange(maintable.ExtendedProperties["coldef"] as DataGridViewColumn []);
+			dataGridView.Columns.AddRange(maintable.ExtendedProperties["Cols"] as DataGridViewColumn []);
 		
 			setdetaildatagrid();
 		}		

@@ -148,10 +148,10 @@ namespace LORNETIA
             }
             bindingSource1.DataSource = maindesign;
             dataGridView.DataSource = bindingSource1;
-            dataGridView.Columns.AddRange(maindesign.ExtendedProperties["columns"] as DataGridViewColumn[]);
+            dataGridView.Columns.AddRange(maindesign.ExtendedProperties["Cols"] as DataGridViewColumn[]);
             if (showgroupbox || showgroupBoxformula)
             {
-                sql = "select formula,sumrelation from z_w_formuladef where billtype='" + billtype +
+                sql = "select * from z_w_formuladef where billtype='" + billtype +
                     "' and tablename='" + tablename + "'";
                 DataTable dt1 = db.GetFormuladefTable(sql);
                 if (dt1.Rows.Count == 1)
@@ -167,22 +167,22 @@ namespace LORNETIA
 
             maindesign.ColumnChanged += new DataColumnChangeEventHandler(this.OnColumnChanged);
 
-            if (tablename == "z_w_bill" || tablename == "z_w_bill")
+            if (tablename == "mainfield" || tablename == "mainfield")
             {
                 btnadvanced.Visible = true;
-                if (tablename == "z_w_bill")
+                if (tablename == "mainfield")
                 {
                     gbxtitle.Visible = true;
                     sql = "select title,perline,billno,appenddate,append_one_everyday,append_attach,showmastergrid,in_out," +
-                              "btypename1,btypename2,btypename3,btypename4,newbillafterprint,enlargerate from z_w_billdefine where " +
-                              "billtype='" + billtype + "' and tablename='z_w_bill'";
+                              "btypename1,btypename2,btypename3,btypename4,newbillafterprint,enlargerate from z_w_bill where " +
+                              "billtype='" + billtype + "'";
                     DataRow dr1 = db.queryTable(sql).Rows[0];
                     gbxtitle.Visible = true;
                     txttitle.Text = dr1["title"].ToString();
                     string vari1 = dr1["perline"].ToString();
                     if (vari1 == "") vari1 = "0";
                     string vari2 = dr1["btypename1"].ToString();
-                    if (vari2 == "" || vari2 == "0") vari2 = "流水号";
+                    if (vari2 == "" || vari2 == "0") vari2 = "0";
                     Int64 int1 = Convert.ToInt64(vari1);
                     string format = "{0:D" + vari2 + "}";
                     txtperline.Text = String.Format(format, int1);
@@ -190,7 +190,7 @@ namespace LORNETIA
                     string vari3 = dr1["billno"].ToString();
                     if (vari3 == "") vari3 = "0";
                     vari1 = dr1["btypename2"].ToString();
-                    if (vari1 == "" || vari1 == "0") vari1 = "流水号";
+                    if (vari1 == "" || vari1 == "0") vari1 = "0";
                     int1 = Convert.ToInt64(vari3);
                     format = "{0:D" + vari1 + "}";
                     txtbillno.Text = String.Format(format, int1);
@@ -238,7 +238,7 @@ namespace LORNETIA
 
                 }
             }
-            else if (tablename != "z_m_bill")
+            else if (tablename != "detailfields")
             {
                 btnadvanced.Visible = false;
                 dataGridView.Columns[3].Visible = false;
@@ -313,7 +313,7 @@ namespace LORNETIA
                     MessageBox.Show("公式中出现意外字符");
                     return;
                 }
-                sql = "select formula,sumrelation from z_w_formuladef where billtype='" + billtype + "' and tablename='" + tablename + "'";
+                sql = "select * from z_w_formuladef where billtype='" + billtype + "' and tablename='" + tablename + "'";
                 DataTable dt1 = db.GetFormuladefTable(sql);
                 if (dt1.Rows.Count == 0)
                 {
@@ -334,7 +334,7 @@ namespace LORNETIA
             }
 
 
-            if (tablename == "z_w_bill" && datachanged == true)
+            if (tablename == "mainfield" && datachanged == true)
             {
                 Int64 int1 = 0;
                 try
@@ -347,13 +347,13 @@ namespace LORNETIA
                     return;
                 }
 
-                sql = "update z_w_bill set title='" + this.txtperline.Text + "' where billtype='" + billtype + "'";
+                sql = "update z_w_bill set perline='" + this.txtperline.Text + "' where billtype='" + billtype + "'";
                 db.Execute(sql);
                 int leng = this.txtperline.Text.Length;
                 sql = "update z_w_bill set btypename1='" + leng.ToString() + "' where billtype='" + billtype + "'";
                 db.Execute(sql);
 
-                sql = "update z_w_bill set title='" + this.txtbillno.Text + "' where billtype='" + billtype + "'";
+                sql = "update z_w_bill set billno='" + this.txtbillno.Text + "' where billtype='" + billtype + "'";
                 db.Execute(sql);
                 leng = this.txtbillno.Text.Length;
                 sql = "update z_w_bill set btypename2='" + leng.ToString() + "' where billtype='" + billtype + "'";
@@ -379,10 +379,10 @@ namespace LORNETIA
                     sql = "update z_w_bill set append_one_everyday='n' where billtype='" + billtype + "'";
                 }
                 db.Execute(sql);
-                sql = "update z_w_bill set title='" + sqlstr(txttitle.Text) + "' where tablename='link1' and billtype='" + billtype + "'";
+                sql = "update z_w_bill set title='" + sqlstr(txttitle.Text) + "' where billtype='" + billtype + "'";
                 db.Execute(sql);
                 string vari1 = cbxIn_out.Text;
-                sql = "update z_w_bill set title='" + vari1 + "' where tablename='link24' and billtype='" + billtype + "'";
+                sql = "update z_w_bill set in_out='" + vari1 + "' where billtype='" + billtype + "'";
                 db.Execute(sql);
                 if (cbxShowMasterGrid.Checked)
                 {
@@ -395,7 +395,7 @@ namespace LORNETIA
                     db.Execute(sql);
                 }
 
-                sql = "update z_w_bill set enlargerate='" + sqlstr(txtEnlargeRate.Text) + "' where tablename='link24' and billtype='" + billtype + "'";
+                sql = "update z_w_bill set enlargerate='" + sqlstr(txtEnlargeRate.Text) + "' where billtype='" + billtype + "'";
                 db.Execute(sql);
                 if (chbNewbillAfterprint.Checked)
                 {
@@ -430,7 +430,7 @@ namespace LORNETIA
         {
 
             FmSelectLookup fm1 = new FmSelectLookup();
-            fm1.tablename = "z_w_billdefine";
+            fm1.tablename = "searchfield";
             fm1.billtype = this.billtype;
             fm1.db = this.db;
             fm1.opentable();
@@ -537,7 +537,7 @@ namespace LORNETIA
             String fullstr = txtcode.Text;
             if (fullstr == "")   //没有代码时只保存空代码
             {
-                String sqlin2 = "select formula,sumrelation from z_w_formuladef where billtype='" + billtype + "' and tablename='" + tablename + "'";
+                String sqlin2 = "select * from z_w_formuladef where billtype='" + billtype + "' and tablename='" + tablename + "'";
                 DataTable dt1 = db.GetFormuladefTable(sqlin2);
                 if (dt1.Rows.Count == 0)   //找不到就是新增 加入z_w_formuladef的一行默认公式
                 {
@@ -583,7 +583,7 @@ namespace LORNETIA
 
 
             //验证语句并写入数据库
-            string sqlin1 = "select formula,sumrelation from z_w_formuladef where billtype='" + billtype + "' and tablename='" + tablename + "'";
+            string sqlin1 = "select * from z_w_formuladef where billtype='" + billtype + "' and tablename='" + tablename + "'";
             DataTable dt2 = db.GetFormuladefTable(sqlin1);
             if (dt2.Rows.Count == 0)   //找不到就是新增 加入z_w_formuladef的一行默认公式
             {
@@ -750,7 +750,7 @@ namespace LORNETIA
                 }
             }
             if (index1 == -1) return;
-            for (int i = maindesign.Rows.Count - 2; i > index1; i--)
+            for (int i = maindesign.Rows.Count - 1; i > index1; i--)
             {
                 maindesign.Rows[i][2] = maindesign.Rows[i - 1][2];
                 maindesign.Rows[i][3] = maindesign.Rows[i - 1][3];

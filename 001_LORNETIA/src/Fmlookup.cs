@@ -99,7 +99,7 @@ namespace LORNETIA
                     for (int j = 0; j < lbxnumberfield.Items.Count; j++)
                     {
                         string aa = lbxnumberfield.Items[j].ToString();
-                        aa = aa.Substring(0, 1);
+                        aa = aa.Substring(0, aa.IndexOf('-'));
                         if (numberfield.IndexOf(aa) >= 0)
                         {
                             lbxnumberfield.SelectedItems.Add(lbxnumberfield.Items[j]);
@@ -243,14 +243,16 @@ namespace LORNETIA
             string countcol = "";
             for (int i = 0; i < maindesign.Rows.Count; i++)
             {
-                if (Convert.ToBoolean(maindesign.Rows[i]["isnumber"]) == true)
+                // The sums go to the result columns, which getMainField names b<n> for the described rows.
+                string desc = maindesign.Rows[i]["colnamedesc"].ToString();
+                if (Convert.ToBoolean(maindesign.Rows[i]["isnumber"]) == true && desc != "" && desc != maindesign.Rows[i]["colname"].ToString())
                 {
                     countnum++;
                     if (countcol != "")
                     {
                         countcol += ",";
                     }
-                    countcol += i.ToString();
+                    countcol += "b" + (i + 1);
                 }
             }
             string[] colarray = countcol.Split(',');
@@ -282,7 +284,7 @@ namespace LORNETIA
                 DataRow dr = maintable.Rows[i];
                 for (int j = 0; j < countnum; j++)
                 {
-                    int col = Convert.ToInt32(colarray[j]);
+                    string col = colarray[j];
                     string value = dr[col].ToString();
                     try
                     {
@@ -298,7 +300,7 @@ namespace LORNETIA
             DataRow sumrow = maintable.NewRow();
             for (int i = 0; i < countnum; i++)
             {
-                int col = Convert.ToInt32(colarray[i]);
+                string col = colarray[i];
                 sumrow[col] = sumnum[i];
             }
             maintable.Rows.Add(sumrow);
@@ -410,7 +412,7 @@ namespace LORNETIA
                 {
                     numberfield += ",";
                 }
-                numberfield += columnnameconvert(line.Substring(0, 1));
+                numberfield += columnnameconvert(line.Substring(0, line.IndexOf('-')));
             }
             return numberfield;
         }
@@ -425,7 +427,8 @@ namespace LORNETIA
             }
             for (int i = 0; i < lbxgroup.SelectedItems.Count; i++)
             {
-                string line = lbxgroup.SelectedItems[i].ToString().Substring(0, 1);
+                string line = lbxgroup.SelectedItems[i].ToString();
+                line = line.Substring(0, line.IndexOf('-'));
                 line = columnnameconvert(line);
                 string[] numberfield_str = numberfield.Split(',');
                 bool isin = false;
@@ -655,7 +658,7 @@ namespace LORNETIA
             toolmenudelete.Enabled = true;
 
             string curCondition = lblSelectedField.Text;
-            int index = curCondition.IndexOf(' ');
+            int index = curCondition.IndexOf('-');
             string curFieldName = curCondition.Substring(0, index);
             string b_fieldname = columnnameconvert(curFieldName);
             string fieldname = getMainField() + ",rowid";
@@ -665,14 +668,16 @@ namespace LORNETIA
             string countcol = "";
             for (int i = 0; i < maindesign.Rows.Count; i++)
             {
-                if (Convert.ToBoolean(maindesign.Rows[i]["isnumber"]) == true)
+                // The sums go to the result columns, which getMainField names b<n> for the described rows.
+                string desc = maindesign.Rows[i]["colnamedesc"].ToString();
+                if (Convert.ToBoolean(maindesign.Rows[i]["isnumber"]) == true && desc != "" && desc != maindesign.Rows[i]["colname"].ToString())
                 {
                     countnum++;
                     if (countcol != "")
                     {
                         countcol += ",";
                     }
-                    countcol += i.ToString();
+                    countcol += "b" + (i + 1);
                 }
             }
             string[] colarray = countcol.Split(',');
@@ -720,7 +725,7 @@ namespace LORNETIA
                 DataRow dr = maintable.Rows[i];
                 for (int j = 0; j < countnum; j++)
                 {
-                    int col = Convert.ToInt32(colarray[j]);
+                    string col = colarray[j];
                     string value = dr[col].ToString();
                     try
                     {
@@ -736,7 +741,7 @@ namespace LORNETIA
             DataRow sumrow = maintable.NewRow();
             for (int i = 0; i < countnum; i++)
             {
-                int col = Convert.ToInt32(colarray[i]);
+                string col = colarray[i];
                 sumrow[col] = sumnum[i];
             }
             maintable.Rows.Add(sumrow);
@@ -795,7 +800,7 @@ namespace LORNETIA
         private void button1_Click(object sender, EventArgs e)
         {
             string curCondition = lblSelectedField.Text;
-            int index = curCondition.IndexOf(' ');
+            int index = curCondition.IndexOf('-');
             string curFieldName = curCondition.Substring(0, index);
             string b_fieldname = columnnameconvert(curFieldName);
             string fieldname = getMainField();
@@ -1064,10 +1069,10 @@ namespace LORNETIA
             bool isyeartagsetting = false;
             if (isyeartag == "是")
             {
-                isyeartagsetting = false;
+                isyeartagsetting = true;
             }
             else {
-                isyeartagsetting = true;
+                isyeartagsetting = false;
             }
             string today = System.DateTime.Now.ToString("yyyy-MM-dd");
             string yearstr = System.DateTime.Now.ToString("yyyy-");
@@ -1091,8 +1096,8 @@ namespace LORNETIA
                             long cnumber = basenumber;
                             string sstr = string.Format("{0:" + numberformat + "}", cnumber);
                             string curformater = headerdefault[j];
-                            string shortformater = curformater.Substring(0, curformater.Length - 4);
-                            dr[j] = shortformater + sstr;
+                            string shortformater = curformater.Substring(0, curformater.Length - 3);
+                            dr["b" + (j + 1)] = shortformater + sstr;
                            
                         }
                         else if (headerdefault[j].Contains("%d%"))
@@ -1104,8 +1109,8 @@ namespace LORNETIA
                                 sstr = yearstr + sstr;
                             }
                             string curformater = headerdefault[j];
-                            string shortformater = curformater.Substring(0, curformater.Length - 4);
-                            dr[j] = shortformater + sstr;
+                            string shortformater = curformater.Substring(0, curformater.Length - 3);
+                            dr["b" + (j + 1)] = shortformater + sstr;
                         }
                         
                     }
@@ -1258,7 +1263,7 @@ namespace LORNETIA
             while (true)
             {
                 int startIndex = text.IndexOf("%%");
-                int endIndex = text.IndexOf("%");
+                int endIndex = startIndex < 0 ? -1 : text.IndexOf("%", startIndex + 2);
                 if (startIndex<0 || endIndex <= 2)
                 {
                     break;
@@ -1267,9 +1272,14 @@ namespace LORNETIA
                 string inSymbol = toreplacestr.Substring(2, toreplacestr.Length - 3);
                 if (inSymbol != "")
                 {
-                    inSymbol.IndexOf(',');
+                    int dotindex = inSymbol.IndexOf(',');
                     string colname = inSymbol.Trim();
                     string format = "";
+                    if (dotindex > 0)
+                    {
+                        colname = inSymbol.Substring(0, dotindex).Trim();
+                        format = inSymbol.Substring(dotindex + 1).Trim();
+                    }
                     string Value = "";
                     if (colname == "date")
                     {
@@ -1394,7 +1404,7 @@ namespace LORNETIA
             while (true)
             {
                 int startIndex = text.IndexOf("%%");
-                int endIndex = text.IndexOf("%");
+                int endIndex = startIndex < 0 ? -1 : text.IndexOf("%", startIndex + 2);
                 if (startIndex < 0 || endIndex <= 2)
                 {
                     break;

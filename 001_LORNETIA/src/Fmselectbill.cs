@@ -951,6 +951,8 @@ namespace LORNETIA
         private void btnquerystock_Click(object sender, EventArgs e){
             Fmstock fm = new Fmstock();
             fm.db = db;
+            if (dataGridView.CurrentRow != null)
+                fm.billtype = (dataGridView.CurrentRow.DataBoundItem as DataRowView).Row["description"].ToString();
             fm.ShowDialog();
             fm.Close();
         }

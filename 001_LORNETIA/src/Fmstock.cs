@@ -347,10 +347,6 @@ namespace LORNETIA
                             {
                                 cellValue = "否";
                             }
-                            else
-                            {
-                                cellValue = "";
-                            }
                         }
 
                         maincell[i].SetCellValue(cellValue);
@@ -548,7 +544,7 @@ namespace LORNETIA
 
             //查询字段
             string allfield = lblSelectedField.Text;
-            int len = allfield.IndexOf(' ');
+            int len = allfield.IndexOf(';');
             string field=allfield.Substring(0,len);
 
             selectStr = selectStr + " AND (" + field + " like '%" + txtBycondition.Text.Replace("'", "''") + "%') ";
