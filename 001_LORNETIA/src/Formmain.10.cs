@@ -197,7 +197,7 @@ namespace LORNETIA
         private int countselectedpages()//计算逐步选中的打印页数
         {
             int count = 0;
-            if (printcopycolumn == "" || printcopycolumn=="(无)")
+            if (printcopycolumn == "printnumber")
             {
                 count = dataGridView1.SelectedRows.Count * copys;
             }
@@ -728,7 +728,7 @@ namespace LORNETIA
                     pd_single_multi.Print();
                 }
             }
-            // Rows are marked "已打印" once Print() returns, whether or not the printer finished the
+            // Rows are marked "已打" once Print() returns, whether or not the printer finished the
             // job.
             setPrintState();
 
@@ -742,7 +742,7 @@ namespace LORNETIA
                     if (dataGridView1.Rows[i].Selected)
                     {
                         //设置打印状态
-                        dataGridView1.Rows[i].Cells["printstate"].Value = "已打印";
+                        dataGridView1.Rows[i].Cells["状态"].Value = "已打";
                     }
                 }
             }
@@ -750,7 +750,7 @@ namespace LORNETIA
             {
                 // With no selected rows, the current row is marked. This assumes CurrentRow is not
                 // null, so the grid must have a current cell.
-                dataGridView1.CurrentRow.Cells["printstate"].Value = "已打印";
+                dataGridView1.CurrentRow.Cells["状态"].Value = "已打";
             }
         }
         private void menuToPrint_Click(object sender, EventArgs e)

@@ -288,7 +288,7 @@ namespace LORNETIA
 			int totalpagenum = 0;
 			int titlerow = getTitleRow();
 			// With no copies column chosen, each data row counts as one page.
-			if (printcopycolumn == "" || printcopycolumn == "(列名，请先选择模板)")
+			if (printcopycolumn == "printnumber")
 			{
 				// The first data row is titlerow + 1, and the upper bound Rows.Count - 1 skips the
 				// grid's trailing new-row placeholder, so it is never counted.

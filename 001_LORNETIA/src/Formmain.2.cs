@@ -498,12 +498,10 @@ namespace LORNETIA
                     endno = m - 1;
 
                     printonegroup(startno, endno, printtype, sArr);
-                    // For preview (printtype 1) only the first group is shown. The loop stops
-                    // early and the trailing call below then previews the rows from startno up to
-                    // the break point.
+                    // For preview (printtype 1) only the first group is shown.
                     if (printtype == 1)
                     {
-                        break;
+                        return;
                     }
 
                     startno = m;

@@ -399,9 +399,7 @@ namespace LORNETIA
             
             Document document = new Document(new iTextSharp.text.Rectangle(fw, fh));
             bmpwidth = Convert.ToInt32(graphicsList.PWdith*Parameter.dpiX);
-            // Both bitmap sides use dpiX, and the image is then stretched to the page, so the two
-            // dpi values need to match to avoid distortion.
-            bmpheight = Convert.ToInt32(graphicsList.PHeight*Parameter.dpiX);
+            bmpheight = Convert.ToInt32(graphicsList.PHeight*Parameter.dpiY);
 
             Bitmap bmp = new Bitmap(bmpwidth, bmpheight);
             
@@ -610,8 +608,7 @@ namespace LORNETIA
                 pd.DefaultPageSettings.PaperSize = getStandardPaper(sh, sw, pd);
             }
                  
-            // The template value "纵向" maps to Landscape = true.
-            if (graphicsList.Fangxiang == "纵向")
+            if (graphicsList.Fangxiang == "横向")
             {
                 pd.DefaultPageSettings.Landscape = true;
             }
@@ -742,7 +739,7 @@ namespace LORNETIA
                 pd_single.DefaultPageSettings.PaperSize = getStandardPaper(height, width, pd_single);
             }
             
-            if (graphicsList.Fangxiang == "纵向")
+            if (graphicsList.Fangxiang == "横向")
             {
                 pd_single.DefaultPageSettings.Landscape = true;
             }
@@ -824,7 +821,7 @@ namespace LORNETIA
             {
                 pd_single_multi.DefaultPageSettings.PaperSize = getStandardPaper(height, width, pd_single_multi);
             }
-            if (graphicsList.Fangxiang == "纵向")
+            if (graphicsList.Fangxiang == "横向")
             {
                 pd_single_multi.DefaultPageSettings.Landscape = true;
             }
@@ -894,7 +891,7 @@ namespace LORNETIA
                 
                 // Saved in the format implied by the extension. An existing file of the same name
                 // is overwritten.
-                string tosave = path +"\\"+ filename;
+                string tosave = Path.Combine(path, filename);
                 
                 bmp.Save(tosave);
             }

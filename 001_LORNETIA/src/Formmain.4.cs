@@ -141,12 +141,12 @@ namespace LORNETIA
                 GC.Collect();
             }
 
-            //循环完了之后，把选项全部清除                                        
+            // Marks every exported row in the status column.
             for (int i = 0; i < dataGridView1.Rows.Count; i++)
             {
                 if (dataGridView1.Rows[i].Selected)
                 {
-                    dataGridView1.Rows[i].Cells["takingcolumn"].Value = "N";
+                    dataGridView1.Rows[i].Cells["状态"].Value = "已打";
                 }
             }
 
@@ -183,7 +183,7 @@ namespace LORNETIA
                 graphicsList.Draw(g);
 
                 // Files are numbered by saveno in the order saved: 1.png, 2.png, and so on.
-                string filename = path + @"\" + (saveno).ToString() + ".png";
+                string filename = System.IO.Path.Combine(path, (saveno).ToString() + ".png");
                 mybitmap.Save(filename);
 
                 saveno++;
@@ -295,7 +295,7 @@ namespace LORNETIA
                 }
             }
 
-            row.Cells["takingcolumn"].Value = "N";
+            row.Cells["状态"].Value = "已打";
         }
         #endregion
 
@@ -392,7 +392,7 @@ namespace LORNETIA
                 }
             }
 
-            row.Cells["takingcolumn"].Value = "N";
+            row.Cells["状态"].Value = "已打";
 
         }
         #endregion
@@ -520,7 +520,7 @@ namespace LORNETIA
                         filename = "no";
                     }
 
-                    filename = savefilepath + @"\" + filename + ".pdf";
+                    filename = System.IO.Path.Combine(savefilepath, filename + ".pdf");
 
                     pd.PrinterSettings.PrintFileName = filename;                   
                 }
@@ -528,7 +528,7 @@ namespace LORNETIA
 
             }
 
-            row.Cells["takingcolumn"].Value = "N";
+            row.Cells["状态"].Value = "已打";
 
 
         }

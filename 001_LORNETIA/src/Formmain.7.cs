@@ -145,9 +145,9 @@ namespace LORNETIA
             if (fastprint)
             {
                 this.printcopycolumn = graphicsList.copyscolumn;
-                // "-" stands in for an empty copies column, so printcopycolumn is never empty on
+                // "printnumber" stands for no copies column, so printcopycolumn is never empty on
                 // the fast path.
-                if (printcopycolumn == "") printcopycolumn = "-";
+                if (printcopycolumn == "") printcopycolumn = "printnumber";
                 return true;
             }
 
