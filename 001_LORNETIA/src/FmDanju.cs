@@ -331,7 +331,6 @@ namespace LORNETIA
            
             dataGridView2.DataSource = bindingSource2;
             dataGridView2.Columns.AddRange(detailtable.ExtendedProperties["Cols"] as DataGridViewColumn[]);
-            foreach (DataGridViewColumn c in dataGridView2.Columns) c.Name = c.DataPropertyName = iFieldToChar(c.Index);
 
             maintable.ColumnChanged += OnColumnChanged_main;
             detailtable.ColumnChanged += OnColumnChanged_detail;
