@@ -280,7 +280,7 @@ namespace LORNETIA
         /// <returns></returns>
         public DataGridViewColumn[] GetBilltypeCols() {
             return new DataGridViewColumn[]{
-                    NewTextBoxColumn("模块名称",            "description", true, 180)
+                    NewTextBoxColumn("模块名称",            "modulename", true, 180)
                 };
         }
 

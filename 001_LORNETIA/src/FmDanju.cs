@@ -219,14 +219,14 @@ namespace LORNETIA
             Parameter.printmode = Printmode.print;
             groupBox1.Controls.Clear();
             
-            string sql = "select * from design_head where d_code='" + billtype + "' and d_kind='CALCULATE'";
+            string sql = "select * from dbsystem.dbo.design_head where d_code='" + billtype + "' and d_kind='CALCULATE'";
             DataTable dt = db.queryTable(sql);
             if (dt != null && dt.Rows.Count == 1)
             {
                 string headerdef = dt.Rows[0]["d_definition"].ToString();
                 headerformula = headerdef.Split(',');
             }
-            sql = "select * from design_head where d_code='" + billtype + "' and d_kind='DETAILCALC'";
+            sql = "select * from dbsystem.dbo.design_head where d_code='" + billtype + "' and d_kind='DETAILCALC'";
             dt = db.queryTable(sql);
             if (dt != null && dt.Rows.Count == 1)
             {
@@ -252,7 +252,7 @@ namespace LORNETIA
             }
             countcalfield();
             openmodel();
-            sql = "select * from design_head where d_code='" + billtype + "' and d_kind='HEAD'";
+            sql = "select * from dbsystem.dbo.design_head where d_code='" + billtype + "' and d_kind='HEAD'";
             DataRow drc = db.queryTable(sql).Rows[0];
 
             if (drc["d_extend"].ToString().ToUpper() == "Y")
@@ -306,7 +306,7 @@ namespace LORNETIA
         private void Fmdanju_Load(object sender, EventArgs e)
         {
             string logdt = DateTime.Now.ToString("yyyy.MM.dd");
-            string logsql = "insert into doclog(d_time_visit,d_visitor) values('" + logdt + "','" + billtype + ":" + logdt + "')";
+            string logsql = "insert into dbsystem.dbo.doclog(d_time_visit,d_visitor) values('" + logdt + "','" + billtype + ":" + logdt + "')";
             db.Execute(logsql);
            
             dataGridView2.RowsDefaultCellStyle.WrapMode = DataGridViewTriState.True;
@@ -315,16 +315,14 @@ namespace LORNETIA
             groupBox1.Top = 50;
             toolprinter.Text = defaultprinter;
             string sqlmain;
-            sqlmain = "select * from 单据主表 where 1=2";
+            sqlmain = "select * from main_table";
             maintable = db.GetMainTable(sqlmain); //create table and schema
             dataGridView.AutoGenerateColumns = false;
             dataGridView.DataSource = maintable;
             dataGridView.Columns.AddRange(db.GetMainTableColsVar(maintablefield));
-            // Header columns are A1..A65 and detail columns A..AR, as columnnameconvert names them.
-            foreach (DataGridViewColumn c in dataGridView.Columns) c.Name = c.DataPropertyName = "A" + (c.Index + 1);
  
             string sqldetail;
-            sqldetail = "select * from 单据附表 where 1=2";
+            sqldetail = "select * from detail_table";
             detailtable = db.GetDetailTable(sqldetail);  //create table and schema
             bindingSource2.DataSource = detailtable;
             this.dataGridView2.AutoGenerateColumns = false;
@@ -336,6 +334,7 @@ namespace LORNETIA
             detailtable.ColumnChanged += OnColumnChanged_detail;
             OpenPage();
             loadusercode();
+            
             toolnewbill_Click(null, null);
             if (autoprint)
             {
@@ -355,7 +354,7 @@ namespace LORNETIA
             {
                 useGuide = false;
             }
-            string sqltitle = "select d_name from design_head where d_code='" + billtype + "' and d_kind='HEAD'";
+            string sqltitle = "select d_name from dbsystem.dbo.design_head where d_code='" + billtype + "' and d_kind='HEAD'";
             this.Text = db.queryFieldValue(sqltitle);
         }
         // A bill type's user code is C# source in main\<billtype>.cs or detail\<billtype>.cs: a class
@@ -419,7 +418,7 @@ namespace LORNETIA
         {
             Serializer soap = new Serializer();
             string dfpath = System.Windows.Forms.Application.StartupPath +
-                                 "\\modal\\" + billtype + "分.idt";
+                                 "\\source\\design\\" + billtype + "_main.dml";
             graphicsListm = soap.DeSerializeObject(dfpath);
             controlcount = graphicsListm.Count;
             getPrintMargin();
@@ -488,18 +487,18 @@ namespace LORNETIA
         }
         public string getbillcode()
         {
-            string sql = "select billindex from " + table_billno + " where billtype=@billtype";
-            long count = Convert.ToInt64(db.queryTable(sql, "@billtype", billtype).Rows[0][0]);
+            string sql = "select * from dbsystem.dbo.design_head where d_code='" + billtype + "' and d_kind='HEAD'";
+            long count = Convert.ToInt64(db.queryFieldValue(sql));
             string code="";
             code = string.Format("{0:D" + varialLen + "}", count);
             return code;
         }
         public string getbillno()
         {
-            string sql = "select billno from " + table_billno + " where billtype=@billtype";
+            string sql = "select * from dbsystem.dbo.design_head where d_code='" + billtype + "' and d_kind='HEAD'";
 
             string billno = "";
-            long count = Convert.ToInt64(db.queryTable(sql, "@billtype", billtype).Rows[0][0]);
+            long count = Convert.ToInt64(db.queryFieldValue(sql));
             billno = string.Format("{0:D"+varialNoLen+"}", count);
             if (appendDate)
             {
@@ -511,7 +510,7 @@ namespace LORNETIA
         public void setbillcode()
         {
             billdate = System.DateTime.Now.ToString("yyyy.MM.dd");
-            string sql = "select * from design_head where d_code='" + billtype + "' and d_kind='HEAD'";
+            string sql = "select * from dbsystem.dbo.design_head where d_code='" + billtype + "' and d_kind='HEAD'";
             DataTable dtp = db.queryTable(sql);
         }
         
@@ -571,7 +570,7 @@ namespace LORNETIA
                     string ctlname = (sender as ComboBox).Name.Substring(3);
 
                     int fieldno = Convert.ToInt32(ctlname) + 1;
-                    string field = "A" + fieldno.ToString();
+                    string field = "Fie" + fieldno.ToString();
                     maintable.Rows[0][field] = (sender as ComboBox).Text;
                     string datetype = "C/";
                     if (maindesign != null && maindesign.Rows.Count >= fieldno)

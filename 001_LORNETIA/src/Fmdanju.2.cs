@@ -271,7 +271,7 @@ namespace LORNETIA
                 headerdefault = new string[rc];
                 for (int i = 0; i < rc; i++) {
                     DataRow dr = maindesign.Rows[i];
-                    headerdefault[i] = dr [("初始值")].ToString ();
+                    headerdefault[i] = dr [("栏名")].ToString ();
                     string txt = dr [("标题")].ToString ();
                     dataGridView.Columns[i].HeaderText = txt;
                     dataGridView.Columns[i].Width = (int)dr [("宽度")]; ;
@@ -635,12 +635,12 @@ namespace LORNETIA
             {
                 if (this.maintable.Rows.Count < 1)
                     return;
-                // The bill number names the attachment folder; "0" or empty means the record has none.
-                string flag = maintable.Rows[0][("单据编号")].ToString ();
+                // fbillcode names the attachment folder; "0" or empty means the record has none.
+                string flag = maintable.Rows[0][("fbillcode")].ToString ();
                 if (flag=="0" || flag=="") {
                     return;
                 }
-                // Attachments live under the program folder in 附件/bill type/bill number; only plain
+                // Attachments live under the program folder in 附件/bill type/fbillcode; only plain
                 // files are listed, not subfolders.
                 string sPath = System.Windows.Forms.Application.StartupPath + "/附件";
                 string filepath = sPath + "/"+ this.billtype+"/" + flag;

@@ -16,7 +16,7 @@ namespace LORNETIA
     }
     public void setdetaildatagrid()
     {
-        string sql = "select 栏位代号,栏位名称,资料型态,初始值,栏位排序,栏位宽度,只读否,lookuptable,copydef,ID from 报关系统单据易读取字段 where 单据代号='" + quotesql(billtype) + "' order by 栏位排序";
+        string sql = "select 栏位代号,栏位名称,资料型态,初始值,栏位排序,栏位宽度,只读否,栏位,备用2,ID,lookuptable,copydef from 报关系统单据易读取字段 where 单据代号='" + quotesql(billtype) + "' order by 栏位排序";
 	    detailDesign=db.queryTable(sql);
 	    if(detailDesign != null)
         {
@@ -32,7 +32,7 @@ namespace LORNETIA
             for(int i=0;i<rows;i++)
             {
                 DataRow newrow = detailDesign.Rows[i];
-                string fieldname =newrow["栏位代号"].ToString();
+                string fieldname =newrow["栏位"].ToString();
                 string fieldtitle=newrow["栏位名称"].ToString();
                 newrow["栏位排序"].ToString();
                 detaildefault[i] = newrow["初始值"].ToString();
@@ -59,7 +59,7 @@ namespace LORNETIA
                 }
                 bool isreadonly=(bool)(newrow["只读否"]);
                 dataGridView2.Columns[i].ReadOnly=isreadonly;
-                if(newrow["lookuptable"].ToString()!="")
+                if(newrow["备用2"].ToString()!="")
                 {
                     newrow["ID"]=calc;
                     calc++;
@@ -67,7 +67,7 @@ namespace LORNETIA
 
 
             }
-            // One search form slot is kept per design row that has a lookup table. Each slot
+            // One search form slot is kept per design row that has an extra setting. Each slot
             // starts empty and is filled on demand.
             if(calc>0)
             {
@@ -86,14 +86,14 @@ namespace LORNETIA
     }
     public string columnnameToLetter(string columnname)//将数字变为字母
     {
-        // Only names of the form A followed by a number are converted; any other name is returned
-        // unchanged.
-        if (columnname[0]!='A')
+        // Only names of the form 栏位 followed by a number, as columnnameconvert makes them, are
+        // converted; any other name is returned unchanged.
+        if (!columnname.StartsWith("栏位"))
             return columnname;
-        string nub = columnname.Substring(1);
+        string nub = columnname.Substring(2);
         string le="";
         int nubi=Convert.ToInt32(nub);
-        // "A27" becomes "AA". For an exact multiple of 26, one is borrowed so that 52 becomes "AZ"
+        // "栏位27" becomes "AA". For an exact multiple of 26, one is borrowed so that 52 becomes "AZ"
         // instead of "B@".
         if(nubi <= 26)
         {
@@ -285,9 +285,9 @@ namespace LORNETIA
         string res="";
         if(sourcename.Length==1)
         {
-            // A single letter maps to its 1-based position, so "C" becomes A3.
+            // A single letter maps to its 1-based position, so "C" becomes 栏位3.
             int t=sourcename[0]-65+1;
-            res="A"+t.ToString();
+            res="栏位"+t.ToString();
         }
         else if(sourcename.Length==2)
         {
@@ -295,9 +295,9 @@ namespace LORNETIA
             char t2=sourcename[1];
             int tt1=t1-65+1;
             int tt2=t2-65+1;
-            // Two letters read as base 26 with A as 1, so "AB" gives 1*26+2 and becomes A28.
+            // Two letters read as base 26 with A as 1, so "AB" gives 1*26+2 and becomes 栏位28.
             int t3=tt1*26+tt2;
-            res="A"+t3.ToString();
+            res="栏位"+t3.ToString();
         }
         return res;
     }
@@ -584,14 +584,14 @@ namespace LORNETIA
     {
         maintable.Rows.Clear();
         // The bill just saved is the newest of its type.
-        DataTable dt=db.queryTable("select max(数据编码) from 单据主表 where 单据类型=@billtype", "@billtype", billtype);
-        string sql="select * from 单据主表 where 数据编码="+Convert.ToInt64(dt.Rows[0][0])+";";
+        DataTable dt=db.queryTable("select max(ID) from 报关系统单据主表资料部分横式_报关单 where 单据代号=@billtype", "@billtype", billtype);
+        string sql="select * from 报关系统单据主表资料部分横式_报关单 where ID="+Convert.ToInt64(dt.Rows[0][0])+";";
         db.FillTable(maintable, sql, "");
     }
     private void reopendetail(string rel_id)
     {
         detailtable.Rows.Clear();
-        string sql="select * from 单据附表 where 联系用ID='"+quotesql(rel_id)+"';";
+        string sql="select * from 报关系统单据部分资料汇总表_报关单 where 联系用ID='"+quotesql(rel_id)+"';";
 
         db.FillTable(detailtable, sql, "");
     }
@@ -645,9 +645,9 @@ namespace LORNETIA
                 }
             }
             db.UpdateData(maintable);
-            string newrelkey = maintable.Rows[cid]["数据编码"].ToString();
-            // A key of "0" after the update marks a new header. The table is reloaded to get the
-            // generated key before the details are linked.
+            string newrelkey = maintable.Rows[cid]["ID"].ToString();
+            // An ID of "0" after the update marks a new header. The table is reloaded to get the
+            // generated ID before the details are linked.
             if(newrelkey == "0")
             {
                 string copystr=graphicsListm.copyscolumn;
@@ -661,9 +661,9 @@ namespace LORNETIA
                     if(vi==""){vi="1";}
                 }
                 reopen();
-                newrelkey = maintable.Rows[0]["数据编码"].ToString();
-                string sql1="update 单据主表 set 栏位155 ='"+quotesql(vi)+"'" +" where 数据编码=@id;";
-                db.Execute(sql1, "@id", Convert.ToInt64(newrelkey));
+                newrelkey = maintable.Rows[0]["ID"].ToString();
+                string sql1="update 报关系统单据主表资料部分横式_报关单 set 栏位155 ='"+quotesql(vi)+"'" +" where 单据代号='"+quotesql(billtype)+"';";
+                db.Execute(sql1);
             }
 
 			if(newrelkey!=""&&newrelkey!="0")
@@ -707,7 +707,7 @@ namespace LORNETIA
                 // An empty order counts as 0, so it never matches 103.
                 if(Convert.ToInt32(oreder_no)==103)
                 {
-                    cap103=detailDesign.Rows[i]["栏位代号"].ToString();
+                    cap103=detailDesign.Rows[i]["栏位"].ToString();
                     break;
                 }
             }

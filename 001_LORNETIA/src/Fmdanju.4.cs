@@ -868,21 +868,21 @@ namespace LORNETIA
                 rowid= maintable.Rows[0]["数据编码"].ToString(); 
            
             // With no current bill the newest bill of this type is loaded.
-            if (rowid == "" || rowid == "DBNull" || rowid == "0")
+            if (rowid == "" || rowid == "DBNull")
             {
                 // Quotes are doubled so the values stay inside SQL string literals.
-                searchsql = @"SELECT TOP 1 * FROM 单据主表 where 单据类型='" + this.billtype.Replace("'", "''") + "' and 作废=0 order by 单据日期 desc,数据编码 desc";
+                searchsql = @"SELECT * FROM 单据主表 where 单据类型='" + this.billtype.Replace("'", "''") + "' and 作废=0 order by 单据日期 desc,数据编码 desc limit 0,1";
             }
             else
             {
                 if (isnext)
                 {
-                    // Next and prior compare 数据编码, but sort by 单据日期 first.
-                    searchsql = @"SELECT TOP 1 * FROM 单据主表 where 数据编码 > " + Convert.ToInt64(rowid) + " and 单据类型='" + this.billtype.Replace("'", "''") + "' and 作废=0 order by 单据日期,数据编码";
+                    // Next and prior compare 数据编码 as text, but sort by 单据日期 first.
+                    searchsql = @"SELECT * FROM 单据主表 where 数据编码 > '" + rowid.Replace("'", "''") + "' and 单据类型='" + this.billtype.Replace("'", "''") + "' and 作废=0 order by 单据日期,数据编码  limit 0,1";
                 }
                 else
                 {
-                    searchsql = @"SELECT TOP 1 * FROM 单据主表 where 数据编码 < " + Convert.ToInt64(rowid) + " and 单据类型='" + this.billtype.Replace("'", "''") + "' and 作废=0 order by 单据日期 desc,数据编码 desc";
+                    searchsql = @"SELECT * FROM 单据主表 where 数据编码 < '" + rowid.Replace("'", "''") + "' and 单据类型='" + this.billtype.Replace("'", "''") + "' and 作废=0 order by 单据日期 desc,数据编码 desc limit 0,1";
                 }
             }
             maintable.Rows.Clear();
@@ -933,7 +933,7 @@ namespace LORNETIA
 
             string searchsql = "";
 
-            searchsql = @"SELECT * FROM 单据主表 where 数据编码 = " + Convert.ToInt64(dataid) + " and 单据类型='" + this.billtype.Replace("'", "''") + "'";
+            searchsql = @"SELECT * FROM 单据主表 where 数据编码 = '" + dataid.Replace("'", "''") + "' and 单据类型='" + this.billtype.Replace("'", "''") + "'";
             maintable.Rows.Clear();
             db.FillTable(maintable, searchsql,"");
         
@@ -969,7 +969,7 @@ namespace LORNETIA
 
             string searchsql = "";
 
-            searchsql = @"SELECT * FROM 单据主表 where 数据编码 = " + Convert.ToInt64(dataid) + " and 单据类型='" + this.billtype.Replace("'", "''") + "'";
+            searchsql = @"SELECT * FROM 单据主表 where 数据编码 = '" + dataid.Replace("'", "''") + "' and 单据类型='" + this.billtype.Replace("'", "''") + "'";
 
             DataTable temptable = db.queryTable(searchsql);
 
@@ -1001,7 +1001,7 @@ namespace LORNETIA
             detailtable.Rows.Clear();
             // The first column of the master row is the key used to find its detail rows.
             string billguid = temptable.Rows[0][0].ToString();
-            searchsql = "select * from 单据附表 where 联系用ID='" + billguid.Replace("'", "''") + "' order by ID";
+            searchsql = "select * from 单据附表 where 单据guid='" + billguid.Replace("'", "''") + "' order by 列2";
             DataTable dt2 = db.queryTable(searchsql);
             if (dt2 != null)
             {

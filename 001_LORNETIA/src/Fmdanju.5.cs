@@ -30,8 +30,8 @@ namespace LORNETIA
 
             // The form keeps a single header row, so the document is always row 0.
             int row = 0;
-                string id = maintable.Rows[row]["数据编码"].ToString();
-                // A key of "0" marks a document that was never saved. Only the in-memory rows are
+                string id = maintable.Rows[row]["id"].ToString();
+                // An id of "0" marks a document that was never saved. Only the in-memory rows are
                 // cleared and no database call is made.
                 if (id == "0")
                 {
@@ -62,8 +62,8 @@ namespace LORNETIA
 
                     // Captures the id before the row is deleted, so the statement still targets
                     // the original document.
-                    String sql = "delete from 单据主表 where 数据编码=@id";
-                    db.Execute(sql, "@id", Convert.ToInt64(id));
+                    String sql = "delete main_table where id=" + id;
+                    db.Execute(sql, new object[0]);
                 }
             
 
@@ -701,9 +701,9 @@ namespace LORNETIA
         private void tooleditmaster_Click(object sender, EventArgs e)
         {
 
-            // The template path is per billtype, the one Fmselectbill creates and openmodel reads: for
-            // billtype "A" it is <startup path>\modal\A分.idt.
-            string editmodel = Application.StartupPath + "\\modal\\" + billtype + "分.idt";
+            // The template path is per billtype, the one openmodel reads: for billtype "A" it is
+            // <startup path>\source\design\A_main.dml.
+            string editmodel = Application.StartupPath + "\\source\\design\\" + billtype + "_main.dml";
 
             Form1 form1 = new Form1();
             form1.defaultpath = defaultpath;
@@ -715,7 +715,7 @@ namespace LORNETIA
                 form1.firstrow = dataGridView.Rows[0];
 
             // Only fields with a non-empty keyword are listed, each as "field-keyword".
-            string sql = "select * from [printsetupField9] where billtype='" + billtype + "' and [table]=0 and [keyworld]<>''";
+            string sql = "select * from [printsetupField9] where billtype='" + billtype + "' and table=0 and [keyworld]<>''";
             DataTable fillfielddesign = db.queryTable(sql, new object[0]);
             if (fillfielddesign != null)
             {

@@ -157,13 +157,11 @@ namespace LORNETIA
 			dr=maintable.NewRow();
 			string strdate=DateTime.Now.ToString("yyyy-MM-dd");
 
-			// 数据编码 0 marks the bill as not yet saved; the names are those the bill list reads.
-			dr["数据编码"]=0;
-			dr["单据日期"]=strdate;
-			dr["作废"]=0;
-			dr["单据编号"]=tcode;
+			dr["fbilldate"]=strdate;
+			dr["fstatus"]=0;
+			dr["fbillcode"]=tcode;
 			dr["fin_out"]=in_out;
-			dr["单据类型"]=billtype;
+			dr["fbilltype"]=billtype;
 			
 			Modified=true;
 			// Defaults run after the fixed fields, so a default targeting the same column
@@ -488,7 +486,7 @@ namespace LORNETIA
 		{
 			if(maintable.Rows.Count<1)
 			return;
-		    string code=maintable.Rows[0]["单据编号"].ToString();
+		    string code=maintable.Rows[0]["fbillcode"].ToString();
 			// "[BILLINDEX]" is treated as an unsaved placeholder code, and attachment folders are
 			// keyed by the bill code.
 			if(code=="[BILLINDEX]" || code=="")
@@ -542,7 +540,7 @@ namespace LORNETIA
 		{
 			if(maintable.Rows.Count<1)
 			return;
-		    string code=maintable.Rows[0]["单据编号"].ToString();
+		    string code=maintable.Rows[0]["fbillcode"].ToString();
 			if(code=="[BILLINDEX]" || code=="")
 			{
 				
@@ -572,7 +570,7 @@ namespace LORNETIA
 		{
 			if(maintable.Rows.Count<1)
 			return;
-		    string code=maintable.Rows[0]["单据编号"].ToString();
+		    string code=maintable.Rows[0]["fbillcode"].ToString();
 			if(code=="[BILLINDEX]" || code=="")
 			{
 				
@@ -630,7 +628,7 @@ namespace LORNETIA
 		{
 			if(maintable.Rows.Count<1)
 			return;
-		    string code=maintable.Rows[0]["单据编号"].ToString();
+		    string code=maintable.Rows[0]["fbillcode"].ToString();
 			if(code=="[BILLINDEX]" || code=="")
 			{
 				

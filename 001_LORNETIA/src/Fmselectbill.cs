@@ -65,7 +65,7 @@ namespace LORNETIA
                 return;
             }
             DataRow dr = (dataGridView.CurrentRow.DataBoundItem as DataRowView).Row;
-            selectbilltype = dr["billtypeno"].ToString();
+            selectbilltype = dr["description"].ToString();
             this.Close();
         }
 

@@ -33,8 +33,8 @@ namespace LORNETIA.Tests
         static string[] Header(int n)
         {
             var c = new string[n + 1];
-            c[0] = "数据编码";
-            for (int i = 1; i <= n; i++) c[i] = "A" + i;
+            c[0] = "ID";
+            for (int i = 1; i <= n; i++) c[i] = "栏位" + i;
             return c;
         }
 
@@ -46,7 +46,7 @@ namespace LORNETIA.Tests
             File.WriteAllText(Path.Combine(dir, "main", "t9.cs"),
                 "public class fmusercode : System.MarshalByRefObject, RemoteAccess.IRemoteInterface {\n" +
                 " public object Invoke(string m, object[] p) { return GetType().InvokeMember(m, System.Reflection.BindingFlags.InvokeMethod, null, this, p); }\n" +
-                " public object Form2_OnColumnChanged_main(string[] f) { if (f[0] != \"A1\") return null; f[2] = f[1] + \"!\" + System.AppDomain.CurrentDomain.FriendlyName; return f; } }");
+                " public object Form2_OnColumnChanged_main(string[] f) { if (f[0] != \"栏位1\") return null; f[2] = f[1] + \"!\" + System.AppDomain.CurrentDomain.FriendlyName; return f; } }");
             // Fmdanju's relative path main\t9.cs: Mono tests it under that very name and opens main/t9.cs.
             symlink(Path.Combine(dir, "main", "t9.cs"), Path.Combine(dir, "main\\t9.cs"));
             string cwd = Environment.CurrentDirectory;
@@ -61,8 +61,8 @@ namespace LORNETIA.Tests
                     Set(fm, "headerformula", new[] { "" });
                     Watch(fm, fm.maintable, "OnColumnChanged_main");
 
-                    fm.maintable.Rows[0]["A1"] = "x";
-                    Assert.Equal("x!Domain001", fm.maintable.Rows[0]["A2"]);
+                    fm.maintable.Rows[0]["栏位1"] = "x";
+                    Assert.Equal("x!Domain001", fm.maintable.Rows[0]["栏位2"]);
                 }
                 finally
                 {
@@ -98,8 +98,8 @@ namespace LORNETIA.Tests
 
                 Assert.Equal("6", fm.detailtable.Rows[0]["C"]);
                 Assert.Equal("-3", fm.detailtable.Rows[1]["C"]);
-                Assert.Equal("3", fm.maintable.Rows[0]["A4"]);
-                Assert.Equal("6", fm.maintable.Rows[0]["A5"]);
+                Assert.Equal("3", fm.maintable.Rows[0]["栏位4"]);
+                Assert.Equal("6", fm.maintable.Rows[0]["栏位5"]);
             }
         }
 
@@ -118,9 +118,9 @@ namespace LORNETIA.Tests
 
                 Call(fm, "setdefaultvalue", dr, counters);
 
-                Assert.Equal("SO-0042", dr["A1"]);
-                Assert.Equal(DateTime.Now.ToString("yyMMdd") + "007", dr["A2"]);
-                Assert.Equal(DateTime.Now.AddDays(1).ToShortDateString(), dr["A3"]);
+                Assert.Equal("SO-0042", dr["栏位1"]);
+                Assert.Equal(DateTime.Now.ToString("yyMMdd") + "007", dr["栏位2"]);
+                Assert.Equal(DateTime.Now.AddDays(1).ToShortDateString(), dr["栏位3"]);
             }
         }
     }
