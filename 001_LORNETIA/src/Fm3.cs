@@ -31,7 +31,7 @@ namespace LORNETIA
         {
             filepath = @"hsfgjsldfwerxewr";
             pubkey = @"<RSAKeyValue><Modulus>rTcYYkdH1/2Ch58LuUTcr23S9cXf9zBnjfZNZEF7X5F2G3qoa713bzZzGptij5iNRlwo9r19of+EJuBXgS4JAA==</Modulus><Exponent>AQAB</Exponent></RSAKeyValue>";
-            remoteaddress = ConfigurationManager.AppSettings["registeraddress"];
+            remoteaddress = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings["registeraddress"].Value;
             InitializeComponent();
            
         }

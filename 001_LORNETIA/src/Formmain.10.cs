@@ -455,7 +455,7 @@ namespace LORNETIA
                 // A backup is the executable plus only the top-level .conf files under "设置". Other
                 // files and subfolders there are not copied. Existing files in the target are
                 // overwritten.
-                string filename = "数据指纹上位机.exe";
+                string filename = Path.GetFileName(Application.ExecutablePath);
                 string destfilestr = dir + "\\" + filename;
                 string sourcefilestr = Application.StartupPath + "\\" + filename;
 
@@ -523,7 +523,7 @@ namespace LORNETIA
                 return;
             }
 
-            string filename = "数据指纹上位机.exe";
+            string filename = Path.GetFileName(Application.ExecutablePath);
             string sourcefilestr = dir + "\\" + filename;
             if (!File.Exists(sourcefilestr))
             {

@@ -59,10 +59,10 @@ namespace LORNETIA
                     {
                         if (field.Contains("NOW()+"))
                         {
-                            // The day count is read from index 8 onward, so "NOW()+30" yields
+                            // The day count follows "NOW()+" (index 6), so "NOW()+30" yields
                             // "30"; leading text before "NOW()" shifts this and the number is then
                             // misread.
-                            string daysstr = field.Substring(8);
+                            string daysstr = field.Substring(6);
                             if (daysstr != "")
                             {
                                 try

@@ -82,7 +82,7 @@ namespace LORNETIA
             // 接口模式： 图片
             string Method = "POST";
             // 服务器地址
-            string URL = ConfigurationManager.AppSettings["ocraddress"];
+            string URL = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings["ocraddress"].Value;
             // 发送请求的数据 传输图片文件的base64编码内容
 
             string Content = "";
@@ -152,11 +152,11 @@ namespace LORNETIA
             JObject jsresult = (JObject)JsonConvert.DeserializeObject(new System.IO.StreamReader(httpResponse.GetResponseStream(), Encoding.GetEncoding("UTF-8")).ReadToEnd());
             // Only the first parsed result is read. A missing key makes the indexer return null,
             // and the ToString call then throws.
-            string ocrresult = jsresult["ParsedResults"]["0"]["ParsedText"].ToString();
-            string confidence = jsresult["ParsedResults"]["0"]["HasOverlay"].ToString();
-            string errormessage = jsresult["ParsedResults"]["0"]["FileParseExitCode"].ToString();
-            string successmessage = jsresult["ParsedResults"]["0"]["OCRExitCode"].ToString();
-            string searchtype = jsresult["ParsedResults"]["0"]["SearchablePDFURL"].ToString();
+            string ocrresult = jsresult["ParsedResults"][0]["ParsedText"].ToString();
+            string confidence = jsresult["ParsedResults"][0]["HasOverlay"].ToString();
+            string errormessage = jsresult["ParsedResults"][0]["FileParseExitCode"].ToString();
+            string successmessage = jsresult["ParsedResults"][0]["OCRExitCode"].ToString();
+            string searchtype = jsresult["ParsedResults"][0]["SearchablePDFURL"].ToString();
 
             // Empty OCR text means nothing is added.
             if (ocrresult != "")

@@ -98,7 +98,7 @@ namespace LORNETIA
         private bool fastprint = false;
         private string programversion="";
         private string programcode=Parameter.m39;
-        private string updateaddress = Parameter.m40;
+        private string updateaddress = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings["updateaddress"].Value;
         private int tryday = 888;
         private ToolStripMenuItem toolcheckImageIsExist;
         private string maintext = "";

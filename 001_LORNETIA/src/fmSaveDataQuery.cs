@@ -61,7 +61,7 @@ namespace LORNETIA
             {
                 connection = new OleDbConnection(strconn);
             }
-            else if (databasetype == "SQLserver")
+            else if (databasetype == "sqlserver")
             {
                 sqlconn = new System.Data.SqlClient.SqlConnection(strconn);
             }
@@ -93,7 +93,7 @@ namespace LORNETIA
                 }
             }
            
-            if (databasetype == "SQLserver")
+            if (databasetype == "sqlserver")
             {
                 btnSave.Enabled = false;
                 if (fieldlist != "")
@@ -146,7 +146,7 @@ namespace LORNETIA
                 return "";
             }
             string  numberfield = "";
-            if (databasetype == "SQLserver")
+            if (databasetype == "sqlserver")
             {
                 for (int i = 0; i < lbxgroup.SelectedItems.Count; i++)
                 {
@@ -180,7 +180,7 @@ namespace LORNETIA
         /// <returns></returns>
         public int Execute(string sql,params object[] para)
         {
-            if (databasetype=="SQLserver")
+            if (databasetype=="sqlserver")
             {
                 return Execute_sql(sql, para);
             }
@@ -240,7 +240,7 @@ namespace LORNETIA
         /// <returns></returns>
         public DataTable queryTable(string sql,params object[] para)
         {
-            if (databasetype == "SQLserver")
+            if (databasetype == "sqlserver")
             {
                 return queryTable_sql(sql,para);
             }
@@ -315,7 +315,7 @@ namespace LORNETIA
         /// <returns></returns>
         public int  GetCount(string sql,params object[] para)
         {
-            if (databasetype == "SQLserver")
+            if (databasetype == "sqlserver")
             {
                 return GetCount_sql(sql, para);
             }
@@ -389,7 +389,7 @@ namespace LORNETIA
 
         public void FillTable(DataTable dataTable, string sql)
         {
-            if (databasetype == "SQLserver")
+            if (databasetype == "sqlserver")
             {
                 FillTable_sql(dataTable, sql);
             }
@@ -419,7 +419,7 @@ namespace LORNETIA
 
         public bool UpdateData(DataTable dataTable)
         {
-            if (databasetype == "SQLserver")
+            if (databasetype == "sqlserver")
             {
                 return UpdateData_sql(dataTable);
             }

@@ -19,6 +19,8 @@ namespace LORNETIA
                 { 38668, "新建模板" },                    // Fmguide's "new template" action (Formmain_Load)
                 { 51632, "*.docx|*.docx" },              // Fmwordprint: Word template read by XWPF
                 { 22240, "onlyfile" },                   // Fmwordprint.printtarget, compared in printAWrod
+                { 22280, "open" },                       // the same, preview (Formmain.12 also sets txtpausetime to it)
+                { 6742, "print" },                       // the same, print (Formmain.12 also sets textBox1 to it)
             };
 
             internal static Func<int, string> KX0HrYNeb = i =>
