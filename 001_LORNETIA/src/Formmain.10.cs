@@ -239,19 +239,18 @@ namespace LORNETIA
         private void toolopenscanprint_Click(object sender, EventArgs e)
         {
             Configuration cfa = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-            // This throws if the "scanprint" key is missing from the config file. The value is
-            // toggled between "1" and "0" and saved at once, so the scan panel's visibility
-            // persists across runs.
-            if (cfa.AppSettings.Settings["scanprint"].Value == "1")
+            // The value is toggled between "是" and "否" and saved at once, so the scan panel's
+            // visibility persists across runs.
+            if (cfa.AppSettings.Settings["EnableScanPrint"].Value == "是")
             {
-                cfa.AppSettings.Settings["scanprint"].Value = "0";
+                cfa.AppSettings.Settings["EnableScanPrint"].Value = "否";
                 cfa.Save();
 
                 groupBoxScan.Visible = false;
             }
             else
             {
-                cfa.AppSettings.Settings["scanprint"].Value = "1";
+                cfa.AppSettings.Settings["EnableScanPrint"].Value = "是";
                 cfa.Save();
                 groupBoxScan.Visible = true;
             }

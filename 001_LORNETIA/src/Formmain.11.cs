@@ -96,8 +96,7 @@ namespace LORNETIA
 		private void menuPopPrintOption_Click(object sender, EventArgs e)
 		{
 			Configuration appcfg = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-			// This throws when the config file has no "printtype" key.
-			appcfg.AppSettings.Settings["printtype"].Value = "可选式";
+			appcfg.AppSettings.Settings["DynamicPrinting"].Value = "否";
 			appcfg.Save();
 			fastprint = false;
 			MessageBox.Show("更改为可选式打印成功。静默打印功能能快速打印，速度很快，能控制打印进度，在打印量少时推荐选用可选式打印方式。");
@@ -113,7 +112,7 @@ namespace LORNETIA
 		private void toolappendsinglemodel_Click(object sender, EventArgs e)
 		{
 			OpenFileDialog openFileDialog1 = new OpenFileDialog();
-			openFileDialog1.Filter = "模板文件(*.tdz)|*.tdz";
+			openFileDialog1.Filter = "模板文件(*.fpa)|*.fpa";
 			openFileDialog1.InitialDirectory = defaultpath;
 			if (openFileDialog1.ShowDialog() != DialogResult.OK)
 			{
@@ -134,7 +133,7 @@ namespace LORNETIA
 			while (true)
 			{
 				OpenFileDialog openFileDialog1 = new OpenFileDialog();
-				openFileDialog1.Filter = "模板文件(*.tdz)|*.tdz";
+				openFileDialog1.Filter = "模板文件(*.fpa)|*.fpa";
 				openFileDialog1.InitialDirectory = defaultpath;
 				if (openFileDialog1.ShowDialog() != DialogResult.OK)
 				{
@@ -390,7 +389,7 @@ namespace LORNETIA
 					if (pictype == ".jpg" || pictype == ".png" || pictype == ".bmp")
 					{
 						DataRow dr = maintable.NewRow();
-						dr[0] = picpath;
+						dr[1] = picpath;
 						maintable.Rows.Add(dr);
 					}
 				}

@@ -25,7 +25,7 @@ namespace LORNETIA
  
             string scanprint = cfg.AppSettings.Settings["scanprint"].Value;
             Parameter.m10 = false;
-            statement1 = cfg.AppSettings.Settings["statement1"].Value;
+            statement1 = cfg.AppSettings.Settings["ColomWidthList"].Value;
             string statement2 = cfg.AppSettings.Settings["statement2"].Value;
             serialfield = cfg.AppSettings.Settings["serialfield"].Value;
             txtSerialField.Text=serialfield;
@@ -151,6 +151,7 @@ namespace LORNETIA
                     {
                         Parameter.m10 = false;
                         this.Close();
+                        return;
                     }
                 }
             }
@@ -220,7 +221,7 @@ namespace LORNETIA
             int toppre = dataGridView1.Top + heightG + 16;
             foreach (Control ctrl in Controls)
             {
-                if(ctrl.Name!="btmnavigate"&& ctrl.Name != "btmdesign"  && ctrl.Name != "btmprint") ctrl.Top = toppre;
+                if(ctrl != dataGridView1 && ctrl.Name!="btmnavigate"&& ctrl.Name != "btmdesign"  && ctrl.Name != "btmprint") ctrl.Top = toppre;
                 if (ctrl.Name == "label3" || ctrl.Name == "cbxtotemplate" || ctrl.Name == "groupBoxScan") ctrl.Top = toppre+3;
                 
             }
@@ -259,8 +260,6 @@ namespace LORNETIA
                         if (!System.IO.File.Exists(fmguide.action))
                         {
                             MessageBox.Show("该模板已不存在，请重新选择");
-                            // The Templates value is split on ',' here, but the rebuilt value is
-                            // joined with ';'.
                             string[] ss1 = hd.Split(',');
                             string newhd = "";
                             for (int i = 0; i < ss1.Length; i++)
@@ -269,7 +268,7 @@ namespace LORNETIA
                                 {
                                     if (newhd!="")
                                     {
-                                        newhd += ";";
+                                        newhd += ",";
                                     }
                                     newhd += ss1[i];
                                 }
@@ -296,7 +295,7 @@ namespace LORNETIA
                                 hd = hd.Substring(0, lpos);
                             }
                             if (hd != "")
-                                hd = newone + ";" + hd;
+                                hd = newone + "," + hd;
                             else
                                 hd = newone;
 

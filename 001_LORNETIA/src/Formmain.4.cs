@@ -630,7 +630,7 @@ namespace LORNETIA
         private void calculateARow(DataGridViewRow row, string formula)
         {
 
-            // The formula is a comma-separated list like "D=B*C". Each single letter from A to '['
+            // The formula is a comma-separated list like "D=B*C". Each single letter from A to Z
             // on the right side is a column name, replaced by that row's cell value.
             string[] ss = formula.Split(new char[] { ',' });
 
@@ -651,7 +651,7 @@ namespace LORNETIA
                             char c = rightformulat[i];
                             // Only single-character column names are recognised, so a name longer
                             // than one letter is copied into the expression as text.
-                            if (c >= 'A' && c <= '[')
+                            if (c >= 'A' && c <= 'Z')
                             {
                                 string tcolname = c + "";
                                 string tempv = row.Cells[tcolname].Value.ToString();

@@ -246,7 +246,7 @@ namespace LORNETIA
             // Rows up to and including the title row are never selected, and neither is the last
             // grid row.
             var titlerow = getTitleRow();
-            if (dataGridView1.Rows.Count > titlerow)
+            if (dataGridView1.Rows.Count > titlerow + 1)
                 dataGridView1.CurrentCell = dataGridView1.Rows[titlerow + 1].Cells[0];
             for (int i = 0; i < dataGridView1.Rows.Count - 1; i++)
             {
@@ -263,8 +263,8 @@ namespace LORNETIA
 
             var titlerow = getTitleRow();
             // Returns the row just after the title row and makes it current, or null when the grid
-            // has no more rows than titlerow.
-            if (dataGridView1.Rows.Count > titlerow)
+            // has no row after titlerow.
+            if (dataGridView1.Rows.Count > titlerow + 1)
             {
                 dataGridView1.CurrentCell = dataGridView1.Rows[titlerow + 1].Cells[0];
                 return dataGridView1.Rows[titlerow + 1];

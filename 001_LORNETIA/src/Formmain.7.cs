@@ -472,9 +472,8 @@ namespace LORNETIA
         {
             string prety = printersList.SelectedItem.ToString();
             System.Configuration.Configuration cfa = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-            // The chosen printer is written back to the exe config, so the "printer" key must
-            // already exist in appSettings. A missing key throws.
-            cfa.AppSettings.Settings["printer"].Value = prety;
+            // The chosen printer is written back to the exe config.
+            cfa.AppSettings.Settings["printername"].Value = prety;
             cfa.Save();
             // Paper sources belong to a single printer, so the list is cleared whenever the
             // printer changes.
@@ -830,16 +829,15 @@ namespace LORNETIA
             for (int i = 0; i < formula.Length; i++)
             {
                 char c = formula[i];
-                // '[' is the character right after 'Z', so it also counts as a column letter here.
                 // Up to two consecutive letters form one column name. Everything else, including
                 // digits and operators, is copied into the expression unchanged.
-                if (c >= 'A' && c <= '[')
+                if (c >= 'A' && c <= 'Z')
                 {
                     char c2 = '\0';
                     if (i + 1 < formula.Length)
                     {
                         c2 = formula[i + 1];
-                        if (c2 >= 'A' && c2 <= '[')
+                        if (c2 >= 'A' && c2 <= 'Z')
                         {
                             i++;
                         }

@@ -486,7 +486,7 @@ namespace LORNETIA
                 if (txtnumber.Text != "")
                 {
                     Configuration cfa = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-                    cfa.AppSettings.Settings["textnumber"].Value = txtnumber.Text;
+                    cfa.AppSettings.Settings["DefaultPrintNumber"].Value = txtnumber.Text;
                     cfa.Save();
                     ConfigurationManager.RefreshSection("appSettings");
                 }

@@ -209,8 +209,7 @@ namespace LORNETIA
         }
 
         /// <summary>
-        /// Stores all listed template entries in "openfilename" as one string, joined with the
-        /// full-width "；" separator.
+        /// Stores all listed template entries in "commonlyusedtemplates" as one string, joined with ','.
         /// </summary>
         void saveCommonTemplate()
         {
@@ -219,7 +218,7 @@ namespace LORNETIA
             {
                 if (combine != "")
                 {
-                    combine = combine + "；";
+                    combine = combine + ",";
                 }
                 combine = combine + lstTemplate.Items[i].ToString();
             }
@@ -227,7 +226,7 @@ namespace LORNETIA
             // file.
             System.Configuration.Configuration config1 = System.Configuration.ConfigurationManager.OpenExeConfiguration(
             System.Configuration.ConfigurationUserLevel.None);
-            config1.AppSettings.Settings["openfilename"].Value = combine;
+            config1.AppSettings.Settings["commonlyusedtemplates"].Value = combine;
             config1.Save();
         }
 
@@ -330,17 +329,17 @@ namespace LORNETIA
                 System.Configuration.ConfigurationUserLevel.None);
             if ((sender as CheckBox).Checked)
             {
-                config1.AppSettings.Settings[key].Value = "True";
+                config1.AppSettings.Settings[key].Value = "是";
             }
             else
             {
-                config1.AppSettings.Settings[key].Value = "False";
+                config1.AppSettings.Settings[key].Value = "否";
             }
             config1.Save();
         }
         void cbxPrint_Click(object sender, EventArgs e)
         {
-            updateconfig(sender, "print");
+            updateconfig(sender, "scanprint");
         }
 
 
@@ -406,7 +405,7 @@ namespace LORNETIA
         {
             System.Configuration.Configuration config1 = System.Configuration.ConfigurationManager.OpenExeConfiguration(
                 System.Configuration.ConfigurationUserLevel.None);
-            config1.AppSettings.Settings["showquick"].Value = "True";
+            config1.AppSettings.Settings["ShowTemplateSelection"].Value = "是";
             config1.Save();
         }
 
@@ -422,21 +421,21 @@ namespace LORNETIA
         }
         void checkBox1_CheckedChanged(object sender, EventArgs e)
         {
-            updateconfig(sender, "eachpage");
+            updateconfig(sender, "DoubleClickToPrint");
         }
         void checkBox2_CheckedChanged(object sender, EventArgs e)
         {
-            updateconfig(sender, "preview");
+            updateconfig(sender, "AllowJoinRowsPrint");
         }
 
         void chbquerydatabase_CheckedChanged(object sender, EventArgs e)
         {
-            updateconfig(sender, "dblookup");
+            updateconfig(sender, "ShowDetailPreview");
         }
 
         void cbxscanprint_CheckedChanged(object sender, EventArgs e)
         {
-            updateconfig(sender, "scanprint");
+            updateconfig(sender, "EnableScanDetail");
         }
 
         void lblstatus_Click(object sender, EventArgs e)
