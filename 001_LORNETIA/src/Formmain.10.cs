@@ -239,19 +239,18 @@ namespace LORNETIA
         private void toolopenscanprint_Click(object sender, EventArgs e)
         {
             Configuration cfa = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-            // This throws if the "scanprint" key is missing from the config file. The value is
-            // toggled between "1" and "0" and saved at once, so the scan panel's visibility
-            // persists across runs.
-            if (cfa.AppSettings.Settings["scanprint"].Value == "1")
+            // The value is toggled between "是" and "否" and saved at once, so the scan panel's
+            // visibility persists across runs.
+            if (cfa.AppSettings.Settings["EnableScanPrint"].Value == "是")
             {
-                cfa.AppSettings.Settings["scanprint"].Value = "0";
+                cfa.AppSettings.Settings["EnableScanPrint"].Value = "否";
                 cfa.Save();
 
                 groupBoxScan.Visible = false;
             }
             else
             {
-                cfa.AppSettings.Settings["scanprint"].Value = "1";
+                cfa.AppSettings.Settings["EnableScanPrint"].Value = "是";
                 cfa.Save();
                 groupBoxScan.Visible = true;
             }
@@ -455,7 +454,7 @@ namespace LORNETIA
                 // A backup is the executable plus only the top-level .conf files under "设置". Other
                 // files and subfolders there are not copied. Existing files in the target are
                 // overwritten.
-                string filename = "数据指纹上位机.exe";
+                string filename = Path.GetFileName(Application.ExecutablePath);
                 string destfilestr = dir + "\\" + filename;
                 string sourcefilestr = Application.StartupPath + "\\" + filename;
 
@@ -523,7 +522,7 @@ namespace LORNETIA
                 return;
             }
 
-            string filename = "数据指纹上位机.exe";
+            string filename = Path.GetFileName(Application.ExecutablePath);
             string sourcefilestr = dir + "\\" + filename;
             if (!File.Exists(sourcefilestr))
             {

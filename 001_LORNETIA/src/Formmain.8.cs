@@ -59,10 +59,10 @@ namespace LORNETIA
                     {
                         if (field.Contains("NOW()+"))
                         {
-                            // The day count is read from index 8 onward, so "NOW()+30" yields
+                            // The day count follows "NOW()+" (index 6), so "NOW()+30" yields
                             // "30"; leading text before "NOW()" shifts this and the number is then
                             // misread.
-                            string daysstr = field.Substring(8);
+                            string daysstr = field.Substring(6);
                             if (daysstr != "")
                             {
                                 try
@@ -486,7 +486,7 @@ namespace LORNETIA
                 if (txtnumber.Text != "")
                 {
                     Configuration cfa = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-                    cfa.AppSettings.Settings["textnumber"].Value = txtnumber.Text;
+                    cfa.AppSettings.Settings["DefaultPrintNumber"].Value = txtnumber.Text;
                     cfa.Save();
                     ConfigurationManager.RefreshSection("appSettings");
                 }

@@ -82,7 +82,7 @@ namespace LORNETIA
             // 接口模式： 图片
             string Method = "POST";
             // 服务器地址
-            string URL = ConfigurationManager.AppSettings["ocraddress"];
+            string URL = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings["ocraddress"].Value;
             // 发送请求的数据 传输图片文件的base64编码内容
 
             string Content = "";
@@ -152,11 +152,11 @@ namespace LORNETIA
             JObject jsresult = (JObject)JsonConvert.DeserializeObject(new System.IO.StreamReader(httpResponse.GetResponseStream(), Encoding.GetEncoding("UTF-8")).ReadToEnd());
             // Only the first parsed result is read. A missing key makes the indexer return null,
             // and the ToString call then throws.
-            string ocrresult = jsresult["ParsedResults"]["0"]["ParsedText"].ToString();
-            string confidence = jsresult["ParsedResults"]["0"]["HasOverlay"].ToString();
-            string errormessage = jsresult["ParsedResults"]["0"]["FileParseExitCode"].ToString();
-            string successmessage = jsresult["ParsedResults"]["0"]["OCRExitCode"].ToString();
-            string searchtype = jsresult["ParsedResults"]["0"]["SearchablePDFURL"].ToString();
+            string ocrresult = jsresult["ParsedResults"][0]["ParsedText"].ToString();
+            string confidence = jsresult["ParsedResults"][0]["HasOverlay"].ToString();
+            string errormessage = jsresult["ParsedResults"][0]["FileParseExitCode"].ToString();
+            string successmessage = jsresult["ParsedResults"][0]["OCRExitCode"].ToString();
+            string searchtype = jsresult["ParsedResults"][0]["SearchablePDFURL"].ToString();
 
             // Empty OCR text means nothing is added.
             if (ocrresult != "")
@@ -209,8 +209,7 @@ namespace LORNETIA
         }
 
         /// <summary>
-        /// Stores all listed template entries in "openfilename" as one string, joined with the
-        /// full-width "；" separator.
+        /// Stores all listed template entries in "commonlyusedtemplates" as one string, joined with ','.
         /// </summary>
         void saveCommonTemplate()
         {
@@ -219,7 +218,7 @@ namespace LORNETIA
             {
                 if (combine != "")
                 {
-                    combine = combine + "；";
+                    combine = combine + ",";
                 }
                 combine = combine + lstTemplate.Items[i].ToString();
             }
@@ -227,7 +226,7 @@ namespace LORNETIA
             // file.
             System.Configuration.Configuration config1 = System.Configuration.ConfigurationManager.OpenExeConfiguration(
             System.Configuration.ConfigurationUserLevel.None);
-            config1.AppSettings.Settings["openfilename"].Value = combine;
+            config1.AppSettings.Settings["commonlyusedtemplates"].Value = combine;
             config1.Save();
         }
 
@@ -330,17 +329,17 @@ namespace LORNETIA
                 System.Configuration.ConfigurationUserLevel.None);
             if ((sender as CheckBox).Checked)
             {
-                config1.AppSettings.Settings[key].Value = "True";
+                config1.AppSettings.Settings[key].Value = "是";
             }
             else
             {
-                config1.AppSettings.Settings[key].Value = "False";
+                config1.AppSettings.Settings[key].Value = "否";
             }
             config1.Save();
         }
         void cbxPrint_Click(object sender, EventArgs e)
         {
-            updateconfig(sender, "print");
+            updateconfig(sender, "scanprint");
         }
 
 
@@ -406,7 +405,7 @@ namespace LORNETIA
         {
             System.Configuration.Configuration config1 = System.Configuration.ConfigurationManager.OpenExeConfiguration(
                 System.Configuration.ConfigurationUserLevel.None);
-            config1.AppSettings.Settings["showquick"].Value = "True";
+            config1.AppSettings.Settings["ShowTemplateSelection"].Value = "是";
             config1.Save();
         }
 
@@ -422,21 +421,21 @@ namespace LORNETIA
         }
         void checkBox1_CheckedChanged(object sender, EventArgs e)
         {
-            updateconfig(sender, "eachpage");
+            updateconfig(sender, "DoubleClickToPrint");
         }
         void checkBox2_CheckedChanged(object sender, EventArgs e)
         {
-            updateconfig(sender, "preview");
+            updateconfig(sender, "AllowJoinRowsPrint");
         }
 
         void chbquerydatabase_CheckedChanged(object sender, EventArgs e)
         {
-            updateconfig(sender, "dblookup");
+            updateconfig(sender, "ShowDetailPreview");
         }
 
         void cbxscanprint_CheckedChanged(object sender, EventArgs e)
         {
-            updateconfig(sender, "scanprint");
+            updateconfig(sender, "EnableScanDetail");
         }
 
         void lblstatus_Click(object sender, EventArgs e)
