@@ -618,6 +618,8 @@ namespace LORNETIA
             {
                 this.drawText.计数器.iscounter = false;
             }
+            this.drawArea.Refresh();
+            drawArea.SetDirty();
         }
 
         /// <summary>
@@ -658,13 +660,13 @@ namespace LORNETIA
 
 
         /// <summary>
-        /// Unlike the other text boxes, this one has no byuser check and no refresh. The trimmed
-        /// text is stored on every change, including while Load fills it, and the drawing area is
-        /// not redrawn.
+        /// The trimmed text is stored on every change, including while Load fills it; a change
+        /// by the user marks the template changed.
         /// </summary>
         private void txtmixfield_TextChanged(object sender, EventArgs e)
         {
             drawText.mixfield = this.txtmixfield.Text.Trim();
+            if (byuser) { drawArea.SetDirty(); }
         }
 
         protected override void Dispose(bool disposing)

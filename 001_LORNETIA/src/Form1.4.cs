@@ -55,8 +55,8 @@ namespace LORNETIA
 
             if (this.firstrow != null)
             {
-                // The field name is the column letters before the first space in the item text.
-                int k = this.listfield.Text.IndexOf(' ');
+                // The field name is the column letters before the first space or dash in the item text.
+                int k = this.listfield.Text.IndexOfAny(new char[] { ' ', '-' });
                 string fieldname = "";
                 if (k > 0)
                 {

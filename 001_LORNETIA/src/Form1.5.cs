@@ -29,6 +29,8 @@ namespace LORNETIA
                     string fname = openFileDialog1.FileName;
 
                     ((DrawImage)D).ReplaceImage(fname);
+                    drawArea.Refresh();
+                    drawArea.SetDirty();
 
                 }
                 else if (D.类别 == "grid")
@@ -44,6 +46,8 @@ namespace LORNETIA
                     fmEditGrid1.ShowDialog();
                     fmEditGrid1.Close();
                     Parameter.scale = tscale;
+                    drawArea.Refresh();
+                    drawArea.SetDirty();
                 }
                 else if (D.类别 == "明细区域" && db!=null)
                 {
@@ -165,6 +169,9 @@ namespace LORNETIA
         {
 
             drawArea.GraphicsList.Datafilename = "";
+            datafilename = "";
+            datafileindex = 0;
+            drawArea.SetDirty();
             this.menudatafile.Text = "关联数据文件";
             MessageBox.Show("解除关联数据文件成功。");
 
@@ -184,8 +191,8 @@ namespace LORNETIA
 
         private void btnA4_Click(object sender, EventArgs e)
         {
-            this.tbwidth_cm.Text="21";
-            this.tbheight_cm.Text = "29.7";
+            this.tbwidth_cm.Text="210";
+            this.tbheight_cm.Text = "297";
             button2_Click(null,null);
             
         }
@@ -413,8 +420,8 @@ namespace LORNETIA
 
         private void button3_Click_2(object sender, EventArgs e)
         {
-            this.tbwidth_cm.Text = "29.7";
-            this.tbheight_cm.Text = "21";
+            this.tbwidth_cm.Text = "297";
+            this.tbheight_cm.Text = "210";
             button2_Click(null, null);
         }
 

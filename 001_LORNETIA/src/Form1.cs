@@ -385,8 +385,8 @@ namespace LORNETIA
         {
             //建立空的模板文件
             commandnew();
-            this.tbwidth_cm.Text = "19";
-            this.tbheight_cm.Text = "9";
+            this.tbwidth_cm.Text = "190";
+            this.tbheight_cm.Text = "90";
             applyprintsetup();
             drawArea.ActiveTool = DrawArea.DrawToolType.Pointer;
             //插入模板的背景Pdf文件
@@ -395,9 +395,8 @@ namespace LORNETIA
                 string path = pdfname;
                 string ext = System.IO.Path.GetExtension(path);
                 DrawImage image = null;
-                // The extension from Path.GetExtension includes the leading dot, so it is compared
-                // upper-cased against this constant; for any other extension image stays null.
-                if (ext.ToUpper() == "PDF_EXTENSION")
+                // The extension from Path.GetExtension includes the leading dot.
+                if (ext.ToUpper() == ".PDF")
                 {
                     O2S.Components.PDFRender4NET.PDFFile pdfFile = O2S.Components.PDFRender4NET.PDFFile.Open(path);
                     int pageNo = 1;
