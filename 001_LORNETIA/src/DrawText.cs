@@ -1657,8 +1657,8 @@ namespace LORNETIA
         }
 
         /// <summary>
-        /// A character counts as Chinese if it is "√", or if it takes 2 bytes in the system ANSI
-        /// code page. So the result depends on the machine's default encoding.
+        /// A character counts as Chinese if it is "√", or if it takes 2 bytes in the Chinese ANSI
+        /// code page (936).
         /// </summary>
         private bool IsChinese(string ch)
         {
@@ -1666,7 +1666,7 @@ namespace LORNETIA
             {
                 return true;
             }
-            if (Encoding.Default.GetBytes(ch).Length == 2)
+            if (Encoding.GetEncoding(936).GetBytes(ch).Length == 2)
             {
                 return true;
             }
