@@ -438,11 +438,11 @@ namespace LORNETIA
         /// </summary>
         /// <param name="count"></param>
         /// <returns></returns>
-        public DataGridViewColumn[] GetMainTableColsVar(int count)
+        public DataGridViewColumn[] GetMainTableColsVar(int count, string prefix = "F")
         {
             // A count of 0 yields an empty array. A negative count throws.
             DataGridViewColumn[] coss = new DataGridViewColumn[count];
-            // Column headers follow spreadsheet lettering and are bound to F1..Fcount. For
+            // Column headers follow spreadsheet lettering and are bound to prefix1..prefixcount. For
             // example, i=1 gives A, i=26 gives Z, i=27 gives AA and i=53 gives BA.
             for (int i = 1; i <= count; i++)
             {
@@ -466,7 +466,7 @@ namespace LORNETIA
                     }
                     filename = System.Convert.ToChar(count1 + 64).ToString() + System.Convert.ToChar(count2 + 64).ToString();
                 }
-                coss[i - 1] = NewTextBoxColumn(filename, "F"+i.ToString(), false, 80);
+                coss[i - 1] = NewTextBoxColumn(filename, prefix+i.ToString(), false, 80);
             }
             return coss;
         }

@@ -315,14 +315,14 @@ namespace LORNETIA
             groupBox1.Top = 50;
             toolprinter.Text = defaultprinter;
             string sqlmain;
-            sqlmain = "select * from main_table";
+            sqlmain = "select * from 单据主表";
             maintable = db.GetMainTable(sqlmain); //create table and schema
             dataGridView.AutoGenerateColumns = false;
             dataGridView.DataSource = maintable;
-            dataGridView.Columns.AddRange(db.GetMainTableColsVar(maintablefield));
+            dataGridView.Columns.AddRange(db.GetMainTableColsVar(maintablefield, "栏位"));
  
             string sqldetail;
-            sqldetail = "select * from detail_table";
+            sqldetail = "select * from 单据附表";
             detailtable = db.GetDetailTable(sqldetail);  //create table and schema
             bindingSource2.DataSource = detailtable;
             this.dataGridView2.AutoGenerateColumns = false;
@@ -570,7 +570,7 @@ namespace LORNETIA
                     string ctlname = (sender as ComboBox).Name.Substring(3);
 
                     int fieldno = Convert.ToInt32(ctlname) + 1;
-                    string field = "Fie" + fieldno.ToString();
+                    string field = "栏位" + fieldno.ToString();
                     maintable.Rows[0][field] = (sender as ComboBox).Text;
                     string datetype = "C/";
                     if (maindesign != null && maindesign.Rows.Count >= fieldno)

@@ -186,7 +186,7 @@ namespace LORNETIA
 							{
 								string field=fieldname[j];
 								// getfieldno is zero-based while columnnameconvert is one-based,
-								// so "B" gives isdigits[1] and the column named "F2".
+								// so "B" gives isdigits[1] and the column named "栏位2".
 								int fieldno=getfieldno(field);
 								string str2=row.Cells[columnnameconvert(field)].Value.ToString();
 								
@@ -303,14 +303,14 @@ namespace LORNETIA
 		
 		public string columnnameconvert(string sourcename)
 		{
-			// Returns "" for names that are not one or two letters long. "A" gives "F1", and
-			// "AB" gives 1*26+2 = 28, which is "F28" (the header columns of GetMainTableColsVar).
+			// Returns "" for names that are not one or two letters long. "A" gives "栏位1", and
+			// "AB" gives 1*26+2 = 28, which is "栏位28" (the bill's header columns).
 			// That is always getfieldno plus 1.
 			string tostr="";
 			if(sourcename.Length==1)
 			{
 				int d1=sourcename[0]-'A'+1;
-				tostr="F"+d1.ToString();
+				tostr="栏位"+d1.ToString();
 			}else if (sourcename.Length ==2)
 			{
 				char d1=sourcename[0];
@@ -320,7 +320,7 @@ namespace LORNETIA
 				int i2=d2-'A'+1;
 				int i3=i1*26+i2;
 				
-				tostr="F"+i3.ToString();
+				tostr="栏位"+i3.ToString();
 			}
 			
 			return tostr;			
@@ -351,7 +351,7 @@ namespace LORNETIA
 		dataGridView.Columns.Clear();
 		dataGridView.DataSource=bindingSource1;
 		// maintablefield is passed as it is to GetMainTableColsVar.
-		dataGridView.Columns.AddRange(db.GetMainTableColsVar(maintablefield));
+		dataGridView.Columns.AddRange(db.GetMainTableColsVar(maintablefield, "栏位"));
 		
 		setdatagridMain(selectbilltype);
 		// The error-entry view turns off import, save, delete and delete-all.

@@ -584,14 +584,14 @@ namespace LORNETIA
     {
         maintable.Rows.Clear();
         // The bill just saved is the newest of its type.
-        DataTable dt=db.queryTable("select max(ID) from 报关系统单据主表资料部分横式_报关单 where 单据代号=@billtype", "@billtype", billtype);
-        string sql="select * from 报关系统单据主表资料部分横式_报关单 where ID="+Convert.ToInt64(dt.Rows[0][0])+";";
+        DataTable dt=db.queryTable("select max(数据编码) from 单据主表 where 单据类型=@billtype", "@billtype", billtype);
+        string sql="select * from 单据主表 where 数据编码="+Convert.ToInt64(dt.Rows[0][0])+";";
         db.FillTable(maintable, sql, "");
     }
     private void reopendetail(string rel_id)
     {
         detailtable.Rows.Clear();
-        string sql="select * from 报关系统单据部分资料汇总表_报关单 where 联系用ID='"+quotesql(rel_id)+"';";
+        string sql="select * from 单据附表 where 联系用ID='"+quotesql(rel_id)+"';";
 
         db.FillTable(detailtable, sql, "");
     }
@@ -645,9 +645,9 @@ namespace LORNETIA
                 }
             }
             db.UpdateData(maintable);
-            string newrelkey = maintable.Rows[cid]["ID"].ToString();
-            // An ID of "0" after the update marks a new header. The table is reloaded to get the
-            // generated ID before the details are linked.
+            string newrelkey = maintable.Rows[cid]["数据编码"].ToString();
+            // A 数据编码 of "0" after the update marks a new header. The table is reloaded to get the
+            // generated key before the details are linked.
             if(newrelkey == "0")
             {
                 string copystr=graphicsListm.copyscolumn;
@@ -661,8 +661,8 @@ namespace LORNETIA
                     if(vi==""){vi="1";}
                 }
                 reopen();
-                newrelkey = maintable.Rows[0]["ID"].ToString();
-                string sql1="update 报关系统单据主表资料部分横式_报关单 set 栏位155 ='"+quotesql(vi)+"'" +" where 单据代号='"+quotesql(billtype)+"';";
+                newrelkey = maintable.Rows[0]["数据编码"].ToString();
+                string sql1="update 单据主表 set 栏位155 ='"+quotesql(vi)+"'" +" where 单据类型='"+quotesql(billtype)+"';";
                 db.Execute(sql1);
             }
 

@@ -991,7 +991,7 @@ namespace LORNETIA
             row["单据日期"] = dd;
             // 数据编码 0 marks the row as not yet saved.
             row["数据编码"] = 0;
-            row["单据编号"] = newBilltype;
+            row["fbillcode"] = newBilltype;
             row["单据类型"] = this.billtype;
 
             setdefaultvalue(row);   //根据defaultvalue上的设置 将相关值赋值
@@ -1001,7 +1001,7 @@ namespace LORNETIA
             detailtable.Rows.Clear();
             // The first column of the master row is the key used to find its detail rows.
             string billguid = temptable.Rows[0][0].ToString();
-            searchsql = "select * from 单据附表 where 单据guid='" + billguid.Replace("'", "''") + "' order by 列2";
+            searchsql = "select * from 单据附表 where 联系用ID='" + billguid.Replace("'", "''") + "' order by 列2";
             DataTable dt2 = db.queryTable(searchsql);
             if (dt2 != null)
             {

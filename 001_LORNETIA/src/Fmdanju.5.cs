@@ -30,8 +30,8 @@ namespace LORNETIA
 
             // The form keeps a single header row, so the document is always row 0.
             int row = 0;
-                string id = maintable.Rows[row]["id"].ToString();
-                // An id of "0" marks a document that was never saved. Only the in-memory rows are
+                string id = maintable.Rows[row]["数据编码"].ToString();
+                // A 数据编码 of "0" marks a document that was never saved. Only the in-memory rows are
                 // cleared and no database call is made.
                 if (id == "0")
                 {
@@ -62,7 +62,7 @@ namespace LORNETIA
 
                     // Captures the id before the row is deleted, so the statement still targets
                     // the original document.
-                    String sql = "delete main_table where id=" + id;
+                    String sql = "delete 单据主表 where 数据编码=" + id;
                     db.Execute(sql, new object[0]);
                 }
             

@@ -157,11 +157,12 @@ namespace LORNETIA
 			dr=maintable.NewRow();
 			string strdate=DateTime.Now.ToString("yyyy-MM-dd");
 
-			dr["fbilldate"]=strdate;
-			dr["fstatus"]=0;
+			dr["数据编码"]=0;
+			dr["单据日期"]=strdate;
+			dr["作废"]=0;
 			dr["fbillcode"]=tcode;
 			dr["fin_out"]=in_out;
-			dr["fbilltype"]=billtype;
+			dr["单据类型"]=billtype;
 			
 			Modified=true;
 			// Defaults run after the fixed fields, so a default targeting the same column

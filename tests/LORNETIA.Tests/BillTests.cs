@@ -2,6 +2,8 @@ using System;
 using System.Data;
 using System.IO;
 using System.Reflection;
+using System.Runtime.Serialization;
+using System.Windows.Forms;
 using Xunit;
 
 namespace LORNETIA.Tests
@@ -11,6 +13,7 @@ namespace LORNETIA.Tests
     {
         const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
         static void Set(object o, string f, object v) { o.GetType().GetField(f, Any).SetValue(o, v); }
+        static T Get<T>(object o, string f) { return (T)o.GetType().GetField(f, Any).GetValue(o); }
         static object Call(object o, string m, params object[] a) { return o.GetType().GetMethod(m, Any).Invoke(o, a); }
 
         [System.Runtime.InteropServices.DllImport("libc")]
@@ -33,7 +36,7 @@ namespace LORNETIA.Tests
         static string[] Header(int n)
         {
             var c = new string[n + 1];
-            c[0] = "ID";
+            c[0] = "数据编码";
             for (int i = 1; i <= n; i++) c[i] = "栏位" + i;
             return c;
         }
@@ -100,6 +103,46 @@ namespace LORNETIA.Tests
                 Assert.Equal("-3", fm.detailtable.Rows[1]["C"]);
                 Assert.Equal("3", fm.maintable.Rows[0]["栏位4"]);
                 Assert.Equal("6", fm.maintable.Rows[0]["栏位5"]);
+            }
+        }
+
+        static DataGridView Bind(Form fm, DataTable t, DataGridViewColumn[] cols = null)
+        {
+            var grid = Get<DataGridView>(fm, "dataGridView");
+            grid.BindingContext = new BindingContext();
+            grid.AutoGenerateColumns = cols == null;
+            grid.DataSource = t;
+            if (cols != null) grid.Columns.AddRange(cols);
+            return grid;
+        }
+
+        [Fact]
+        public void ClientPickedForAHeaderFieldLandsInItsColumnInputBoxAndGridCell()
+        {
+            using (var fm = new Fmdanju())
+            using (var client = new Fmclient())
+            {
+                fm.maintable = Table(Header(3));
+                // Laid out as Fmdanju_Load lays out the header grid.
+                var db = (Database)FormatterServices.GetUninitializedObject(typeof(Database));
+                DataGridView head = Bind(fm, fm.maintable, db.GetMainTableColsVar(3, "栏位"));
+                var box = new TextBox { Name = "txt1" };
+                Get<GroupBox>(fm, "groupBox1").Controls.Add(box);
+                DataTable clients = Table("客户名称");
+                clients.Rows[0][0] = "甲公司";
+                DataGridView picks = Bind(client, clients);
+                picks.CurrentCell = picks.Rows[0].Cells[0];
+                // findbutton_Click's set-up, with the copy rule setmaindatagrid gives the second field.
+                client.copydef = "客户名称>" + fm.iFieldToChar(1);
+                client.ismain = true;
+                client.todatarow = fm.maintable.Rows[0];
+
+                client.copyfromselect();
+                Call(fm, "dataToTextbox");
+
+                Assert.Equal("甲公司", fm.maintable.Rows[0]["栏位2"]);
+                Assert.Equal("甲公司", box.Text);
+                Assert.Equal("甲公司", head.Rows[0].Cells[fm.columnnameconvert("B")].Value);
             }
         }
 
