@@ -662,8 +662,8 @@ namespace LORNETIA
                 }
                 reopen();
                 newrelkey = maintable.Rows[0]["数据编码"].ToString();
-                string sql1="update 单据主表 set 栏位155 ='"+quotesql(vi)+"'" +" where 单据类型='"+quotesql(billtype)+"';";
-                db.Execute(sql1);
+                string sql1="update 单据主表 set 栏位155 ='"+quotesql(vi)+"'" +" where 单据类型='"+quotesql(billtype)+"' and 数据编码=@id;";
+                db.Execute(sql1, "@id", Convert.ToInt64(newrelkey));
             }
 
 			if(newrelkey!=""&&newrelkey!="0")
