@@ -1,4 +1,4 @@
-// Stand-in for the update server that UpdateProgram.checkProgramVersion asks (Parameter.m40).
+// Stand-in for the update server that UpdateProgram.checkProgramVersion asks (appSettings updateaddress).
 // Request: GET or POST with fields "code" and "version". Reply (text): "none" when updates.txt holds no such code,
 // "ok" when the version sent is not older than the one held, else the address of the package, served here under /download/.
 using System;
