@@ -702,7 +702,7 @@ namespace LORNETIA
             {
                 isnewfile = false;
                 Configuration co = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-                string historyfilelist = co.AppSettings.Settings["historyfilename"].Value;
+                string historyfilelist = co.AppSettings.Settings["Templates"].Value;
                 
                 if (historyfilelist.Contains(filename)==false)//没有记录过
                 {
@@ -720,7 +720,7 @@ namespace LORNETIA
                     {
                         historyfilelist = filename;
                     }
-                    co.AppSettings.Settings["historyfilename"].Value = historyfilelist;
+                    co.AppSettings.Settings["Templates"].Value = historyfilelist;
                     co.Save();
                 }
             }

@@ -886,7 +886,7 @@ namespace LORNETIA
 
                 g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
                 g.TextRenderingHint = TextRenderingHint.AntiAlias;
-          
+                g.Clear(Color.White);
                 graphicsList.Draw(g);
                 
                 // Saved in the format implied by the extension. An existing file of the same name

@@ -180,6 +180,7 @@ namespace LORNETIA
                 Graphics g = Graphics.FromImage(mybitmap);
                 g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
                 g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
+                g.Clear(Color.White);
                 graphicsList.Draw(g);
 
                 // Files are numbered by saveno in the order saved: 1.png, 2.png, and so on.

@@ -498,16 +498,16 @@ namespace LORNETIA
         {
             if (e.Control && e.KeyCode == Keys.V)
             {
-                string[] Lines = Clipboard.GetText().Split('\n');
+                string[] Lines = Clipboard.GetText().Replace("\r", "").Split('\n');
                 int iFail = dataGridView1.CurrentCell.RowIndex;
                 int iCol = dataGridView1.CurrentCell.ColumnIndex;
                 int linesCount = Lines.Length;
                 // The pasted text splits on '\n', so a trailing newline counts as one extra line,
                 // and the loop below adds one row fewer than the difference.
-                if (iFail + linesCount > dataGridView1.RowCount)
+                if (iFail + linesCount > maintable.Rows.Count)
                 {
                     //添加行
-                    int insertrows = iFail + linesCount - dataGridView1.RowCount;
+                    int insertrows = iFail + linesCount - maintable.Rows.Count;
                     
                     for (int i = 1; i < insertrows; i++)
                     {

@@ -94,6 +94,7 @@ namespace LORNETIA
             // because it travels in a form-urlencoded body, where '+', '/' and '=' would otherwise
             // be changed.
             string img = System.Web.HttpUtility.UrlEncode(System.Convert.ToBase64String(pReader.ReadBytes(System.Convert.ToInt32(pFileStream.Length))));
+            pReader.Close();
 
             string language = "chs";// 识别 语言设置
 
@@ -140,6 +141,7 @@ namespace LORNETIA
                 // On an HTTP error status or network failure the method returns without adding a
                 // row.
                 httpResponse = (HttpWebResponse)ex.Response;
+                httpResponse?.Close();
                 return;
             }
             // 显示 当前 请求的 返回状态
@@ -149,7 +151,12 @@ namespace LORNETIA
             // 显示 HTTP 应答头
             Console.WriteLine(httpResponse.Headers);
 
-            JObject jsresult = (JObject)JsonConvert.DeserializeObject(new System.IO.StreamReader(httpResponse.GetResponseStream(), Encoding.GetEncoding("UTF-8")).ReadToEnd());
+            JObject jsresult;
+            using (System.IO.StreamReader reader = new System.IO.StreamReader(httpResponse.GetResponseStream(), Encoding.GetEncoding("UTF-8")))
+            {
+                jsresult = (JObject)JsonConvert.DeserializeObject(reader.ReadToEnd());
+            }
+            httpResponse.Close();
             // Only the first parsed result is read. A missing key makes the indexer return null,
             // and the ToString call then throws.
             string ocrresult = jsresult["ParsedResults"][0]["ParsedText"].ToString();

@@ -27,9 +27,9 @@ namespace LORNETIA
         public static string m41 = "", m42 = "";
         public static bool m10;
         public static int m13;
-        public static string m30 = "historyfilename";
+        public static string m30 = "Templates";
         public static string m38 = "printnumber";
-        public static string m39 = "39", m40 = "40";
+        public static string m39 = "39";
         public static string m43 = "43", m44 = " ", m45 = "45";
         public static string m47 = ".fpa", m48 = ".xlsx";
         public static string m49 = "49", m50 = "50", m51 = "51", m52 = "52";

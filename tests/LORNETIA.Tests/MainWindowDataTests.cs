@@ -78,6 +78,25 @@ namespace LORNETIA.Tests
         }
 
         [Fact]
+        public void PastingSpreadsheetLinesAddsTheRowsTheyNeed()
+        {
+            using (var fm = new Formmain(new string[0]))
+            {
+                fm.initMaintable(5);
+                var t = Table(fm);
+                t.Rows.Add("x");
+                t.Rows.Add("y");
+                fm.dataGridView1.DataSource = t;
+                fm.CreateControl();
+                Clipboard.SetText("a\tb\r\nc\td\r\ne\tf\r\n");
+                fm.dataGridView1.CurrentCell = fm.dataGridView1[0, 1];
+                Call(fm, "dataGridView1_KeyDown", null, new KeyEventArgs(Keys.Control | Keys.V));
+                // Pasted from the last row: it is overwritten, and the grid grows by the lines after it.
+                Assert.Equal(new[] { "x|", "a|b", "c|d", "e|f" }, t.Rows.Cast<System.Data.DataRow>().Select(r => r["A"] + "|" + r["B"]));
+            }
+        }
+
+        [Fact]
         public void OptionsAreSavedUnderTheKeysThatTheNextStartReads()
         {
             var path = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).FilePath;

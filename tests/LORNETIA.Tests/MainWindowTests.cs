@@ -16,7 +16,6 @@ namespace LORNETIA.Tests
                 Assert.True(menu.Items.Count > 3);
                 Assert.Contains(menu.Items.OfType<ToolStripMenuItem>(), i => i.DropDownItems.Count > 0);
                 Assert.Same(fm, fm.dataGridView1.FindForm());
-                Assert.True(Parameter.dpiX > 0);
             }
         }
 

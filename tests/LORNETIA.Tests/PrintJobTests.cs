@@ -111,6 +111,11 @@ namespace LORNETIA.Tests
             }
         }
 
+        static T Find<T>(Form f, string name) where T : Control
+        {
+            return (T)f.Controls.Find(name, true)[0];
+        }
+
         // Counts the pages of the PrintDocument the code built and reads the template text on each.
         void Hook(PrintDocument pd, List<string> pages)
         {
@@ -126,13 +131,12 @@ namespace LORNETIA.Tests
             var pages = new List<string>();
             Run("toolprint_Click", f =>
             {
-                var option = f as FmPrintOption;
-                if (option != null)
+                if (f is FmPrintOption)
                 {
-                    option.radioButton3.Checked = true;
-                    option.textBox1.Text = "2";
-                    option.textBox2.Text = "4";
-                    option.chbfastprint.Checked = true;
+                    Find<RadioButton>(f, "radioButton3").Checked = true;
+                    Find<TextBox>(f, "textBox1").Text = "2";
+                    Find<TextBox>(f, "textBox2").Text = "4";
+                    Find<CheckBox>(f, "chbfastprint").Checked = true;
                 }
                 if (f is FmExportToImage)
                 {
@@ -155,7 +159,7 @@ namespace LORNETIA.Tests
             fm.printersList.SelectedItem = PdfPrinter;
             Run("toolprint_Click", f =>
             {
-                if (f is FmPrintOption) ((FmPrintOption)f).radioButton2.Checked = true;
+                if (f is FmPrintOption) Find<RadioButton>(f, "radioButton2").Checked = true;
                 if (f is FmExportToImage) f.Controls.OfType<TextBox>().First(t => t.Text == "A").Text = "C";
             });
             Assert.Equal(new[] { "f1.pdf", "f2.pdf", "f3.pdf" }, Directory.GetFiles(dir, "*.pdf").Select(Path.GetFileName).OrderBy(n => n));
@@ -171,6 +175,11 @@ namespace LORNETIA.Tests
             using (var png = new Bitmap(Path.Combine(dir, "r1.png")))
             {
                 Assert.Equal(400, png.Width);
+                // White paper with the row's text drawn on it.
+                var colours = new HashSet<Color>();
+                for (int x = 0; x < png.Width; x += 2) for (int y = 0; y < png.Height; y += 2) colours.Add(png.GetPixel(x, y));
+                Assert.Contains(Color.White.ToArgb(), colours.Select(c => c.ToArgb()));
+                Assert.True(colours.Count > 1);
             }
         }
 

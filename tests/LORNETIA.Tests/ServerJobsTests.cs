@@ -3,6 +3,7 @@ using System.Configuration;
 using System.Data;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using NPOI.XWPF.UserModel;
 using Xunit;
@@ -40,8 +41,9 @@ namespace LORNETIA.Tests
         }
 
         [Fact]
-        public void IdCardOcrAddsARowWithTheText()
+        public void IdCardOcrAddsARowPerImageWithTheText()
         {
+            // Three images: more requests than the two connections a host gets at a time.
             string dir = TempDir();
             using (var bmp = new Bitmap(520, 160))
             using (var g = Graphics.FromImage(bmp))
@@ -49,15 +51,15 @@ namespace LORNETIA.Tests
             {
                 g.Clear(Color.White);
                 g.DrawString("王小明", font, Brushes.Black, 20, 20);
-                bmp.Save(Path.Combine(dir, "card.png"));
+                foreach (var name in new[] { "card1.png", "card2.png", "card3.png" }) bmp.Save(Path.Combine(dir, name));
             }
             using (var fm = new Formmain(new string[0]))
             {
                 fm.initMaintable(20);
                 fm.DirectorOcr(dir);
                 var table = (DataTable)Field(fm, "maintable");
-                Assert.Equal(1, table.Rows.Count);
-                Assert.Equal("王小明", table.Rows[0][0]);
+                Assert.Equal(3, table.Rows.Count);
+                Assert.All(table.Rows.Cast<DataRow>(), r => Assert.Equal("王小明", r[0]));
             }
         }
 
