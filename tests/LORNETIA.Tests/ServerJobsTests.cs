@@ -58,6 +58,7 @@ namespace LORNETIA.Tests
                 var table = (DataTable)Field(fm, "maintable");
                 Assert.Equal(1, table.Rows.Count);
                 Assert.Equal("王小明", table.Rows[0][0]);
+                Assert.Equal("Wang Xiaoming", table.Rows[0][1]);
             }
         }
 
