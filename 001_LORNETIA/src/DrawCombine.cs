@@ -710,6 +710,7 @@ namespace LORNETIA
             info.AddValue(string.Format(CultureInfo.InvariantCulture, DSRCommon.getDesPwd("SomethingLikeField"), entryLineHeight, orderNumber), lineheight);
             info.AddValue(string.Format(CultureInfo.InvariantCulture, DSRCommon.getDesPwd("SomethingLikeField"), entryDrawTextList, orderNumber), drawTextList);
             info.AddValue(string.Format(CultureInfo.InvariantCulture, DSRCommon.getDesPwd("SomethingLikeField"), entryCharPitch, orderNumber), charPitch);
+            info.AddValue(string.Format(CultureInfo.InvariantCulture, DSRCommon.getDesPwd("SomethingLikeField"), entryFont, orderNumber), font);
             base.SaveToStream(info, orderNumber);
         }
         public override void LoadFromStream(SerializationInfo info, int orderNumber)
@@ -725,11 +726,12 @@ namespace LORNETIA
             }
             lineheight = info.GetInt32(string.Format(CultureInfo.InvariantCulture, DSRCommon.getDesPwd("SomethingLikeField"), entryLineHeight, orderNumber));
             drawTextList = (DrawText[])info.GetValue(string.Format(CultureInfo.InvariantCulture, DSRCommon.getDesPwd("SomethingLikeField"), entryDrawTextList, orderNumber), typeof(DrawText[]));
-            // If the spacing entry is absent or cannot be read, GetDouble throws and the current
-            // value is kept, which is 0.5 by default.
+            // If the spacing or font entry is absent or cannot be read, the read throws and the
+            // current value is kept: a spacing of 0.5 by default, no font.
             try
             {
                 charPitch = (float)info.GetDouble(string.Format(CultureInfo.InvariantCulture, DSRCommon.getDesPwd("SomethingLikeField"), entryCharPitch, orderNumber));
+                font = (Font)info.GetValue(string.Format(CultureInfo.InvariantCulture, DSRCommon.getDesPwd("SomethingLikeField"), entryFont, orderNumber), typeof(Font));
             }
             catch (Exception)
             {

@@ -101,6 +101,8 @@ namespace LORNETIA.Tests
                     PlaceBox(f);
                     Click(f, "Text");
                     Drag(f.drawArea, 20, 120, 20, 120);
+                    Click(f, "Combine");
+                    Drag(f.drawArea, 20, 160, 20, 160);
                     f.tbwidth_cm.Text = "80";
                     Click(f, "button2");
                     f.filename = path;
@@ -110,8 +112,10 @@ namespace LORNETIA.Tests
                 using (var g = Open(path))
                 {
                     var list = g.drawArea.GraphicsList;
-                    Assert.Equal(new[] { typeof(DrawText), typeof(DrawRectangle) }, Enumerable.Range(0, list.Count).Select(i => list[i].GetType()));
-                    Assert.Equal(new[] { 20, 120, 50, 40 }, new[] { list[0].左边距, list[0].上边距, list[1].左边距, list[1].上边距 });
+                    Assert.Equal(new[] { typeof(DrawCombine), typeof(DrawText), typeof(DrawRectangle) }, Enumerable.Range(0, list.Count).Select(i => list[i].GetType()));
+                    ((DrawCombine)list[0]).字段个数 = 4;
+                    using (var bmp = new System.Drawing.Bitmap(100, 100)) list.Draw(System.Drawing.Graphics.FromImage(bmp));
+                    Assert.Equal(new[] { 20, 120, 50, 40 }, new[] { list[1].左边距, list[1].上边距, list[2].左边距, list[2].上边距 });
                     Assert.Equal("80", g.tbwidth_cm.Text);
                     Assert.False(g.drawArea.Dirty);
                 }
