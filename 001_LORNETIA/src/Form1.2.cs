@@ -621,6 +621,7 @@ namespace LORNETIA
                 if (!checkPassword(password))
                 {
                     this.Close();
+                    return false;
                 }
 
             }

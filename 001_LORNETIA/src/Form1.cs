@@ -488,7 +488,8 @@ namespace LORNETIA
             // When a model is opened for editing, the undo stack is not built here.
             if (editmodel != "")//editmodel模板时主要进入该流程
             {
-                this.commandopen(editmodel);
+                if (!this.commandopen(editmodel))
+                    return;
                 isnewfile = false;
             }
             else
