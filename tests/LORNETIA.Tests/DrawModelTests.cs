@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using LORNETIA;
 using Xunit;
@@ -66,7 +67,7 @@ namespace LORNETIA.Tests
         }
 
         [Fact]
-        public void MixfieldExpressionIsFilledFromAGridRow()
+        public void MixfieldTextIsFilledFromAGridRow()
         {
             var grid = new DataGridView { ColumnCount = 28 };
             grid.Rows.Add();
@@ -74,17 +75,28 @@ namespace LORNETIA.Tests
             row.Cells[0].Value = "张三";
             row.Cells[1].Value = 30;
             row.Cells[27].Value = "X1";
-            Assert.Equal("张三(30岁) X1 [备注]", MoneyConvert.getMixfieldValue(row, "[字段:A]([字段:B]岁) [AB] [备注]"));
+            // As printing fills a row into the template's mixed-field text.
+            var text = new DrawText { mixfield = "[字段:A]([字段:B]岁) [AB] [备注]" };
+            var list = new GraphicsList();
+            list.Add(text);
+            using (var fm = new Formmain(new string[0]))
+            {
+                typeof(Formmain).GetField("graphicsList", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(fm, list);
+                typeof(Formmain).GetMethod("settext", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(fm, new object[] { row });
+            }
+            Assert.Equal("张三(30岁) X1 [备注]", text.Text);
         }
 
+        // The kinds that DesignerTests.SavedTemplateOpensTheSame leaves out (it holds a text, a box and a combined field):
+        // each saves and loads its place, text and field in its own SaveToStream and LoadFromStream.
         [Fact]
-        public void TemplateGoesThroughSerializerAndBack()
+        public void EveryOtherElementKindGoesThroughSaveAndBack()
         {
             var objs = new List<DrawObject> {
-                new DrawText(10, 20, "宋体", 9f), new DrawLine(2, 3, 60, 40), new DrawHLine(1, 30, 80, 30),
-                new DrawVLine(5, 1, 5, 40), new DrawRectangle(3, 4, 50, 20), new DrawEllipse(6, 7, 30, 15),
+                new DrawLine(2, 3, 60, 40), new DrawHLine(1, 30, 80, 30),
+                new DrawVLine(5, 1, 5, 40), new DrawEllipse(6, 7, 30, 15),
                 new DrawRoundRectangle(8, 9, 40, 20), new DrawGrid(1, 2, 150, 150, 3, 2),
-                new DrawImage(11, 12, 80, 50, new Bitmap(8, 8)), new DrawSeal(40, 41), new DrawCombine(2, 60, 100, 30, 4),
+                new DrawImage(11, 12, 80, 50, new Bitmap(8, 8)), new DrawSeal(40, 41),
                 new Barcode128b(10, 80, 120, 40), new Barcode39(11, 81, 120, 40), new Barcode93(12, 82, 120, 40),
                 new BarcodeEAN(13, 83, 120, 40), new BarcodeUPC(14, 84, 120, 40), new Barcodeitf14(15, 85, 120, 40),
                 new BarcodeGS1_128(16, 86, 120, 40), new Pdf417(17, 87, 120, 40), new Qrcode(18, 88, 60, 60), new DetailBand(60, 100, 300, 80, 5),
@@ -97,7 +109,7 @@ namespace LORNETIA.Tests
                 list.Add(objs[i]);
             }
             string file = Path.GetTempFileName();
-            new Serializer().SerializeObject(file, list);
+            list.Save(file);
             GraphicsList back = new Serializer().DeSerializeObject(file);
             File.Delete(file);
             Assert.Equal(list.Count, back.Count);
