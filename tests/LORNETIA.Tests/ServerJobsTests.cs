@@ -59,7 +59,7 @@ namespace LORNETIA.Tests
                 fm.DirectorOcr(dir);
                 var table = (DataTable)Field(fm, "maintable");
                 Assert.Equal(3, table.Rows.Count);
-                Assert.All(table.Rows.Cast<DataRow>(), r => Assert.Equal("王小明", r[0]));
+                Assert.All(table.Rows.Cast<DataRow>(), r => Assert.Equal("王小明|Wang Xiaoming", r[0] + "|" + r[1]));
             }
         }
 
