@@ -219,15 +219,14 @@ namespace LORNETIA
             Parameter.printmode = Printmode.print;
             groupBox1.Controls.Clear();
             
-            string sql = "select * from dbsystem.dbo.design_head where d_code='" + billtype + "' and d_kind='CALCULATE'";
-            DataTable dt = db.queryTable(sql);
+            // Formulas and settings are read where the field editor (Fmfielddefine) writes them.
+            DataTable dt = db.queryTable("select formula as d_definition from z_w_formuladef where billtype=@billtype and tablename='mainfield'", "@billtype", billtype);
             if (dt != null && dt.Rows.Count == 1)
             {
                 string headerdef = dt.Rows[0]["d_definition"].ToString();
                 headerformula = headerdef.Split(',');
             }
-            sql = "select * from dbsystem.dbo.design_head where d_code='" + billtype + "' and d_kind='DETAILCALC'";
-            dt = db.queryTable(sql);
+            dt = db.queryTable("select formula as d_definition, sumrelation as d_extend from z_w_formuladef where billtype=@billtype and tablename='detailfields'", "@billtype", billtype);
             if (dt != null && dt.Rows.Count == 1)
             {
                 string detaildef = dt.Rows[0]["d_definition"].ToString();
@@ -252,8 +251,7 @@ namespace LORNETIA
             }
             countcalfield();
             openmodel();
-            sql = "select * from dbsystem.dbo.design_head where d_code='" + billtype + "' and d_kind='HEAD'";
-            DataRow drc = db.queryTable(sql).Rows[0];
+            DataRow drc = db.queryTable("select title as d_name, append_attach as d_extend, btypename1 as d_varialLen, btypename2 as d_varialNoLen, appenddate as d_appendDate, 0 as d_oriention, showmastergrid as d_showmastergrid, enlargerate as d_enlargeRate, in_out as d_in_out, newbillafterprint as d_afterPrint from z_w_bill where billtype=@billtype", "@billtype", billtype).Rows[0];
 
             if (drc["d_extend"].ToString().ToUpper() == "Y")
             {
@@ -265,7 +263,7 @@ namespace LORNETIA
             }
             varialLen = drc["d_varialLen"].ToString();
             varialNoLen = drc["d_varialNoLen"].ToString();
-            if (drc["d_appendDate"].ToString() =="N" )
+            if (drc["d_appendDate"].ToString() =="0" )
             {
                 appendDate = false;
             }
@@ -274,7 +272,7 @@ namespace LORNETIA
                 appendDate = true;
             }
             oriention= Convert.ToInt32(drc["d_oriention"].ToString());
-            showmastergrid = Convert.ToInt32(drc["d_showmastergrid"].ToString());
+            showmastergrid = drc["d_showmastergrid"].ToString() == "y" ? 1 : 0;
           
             string ser = drc["d_enlargeRate"].ToString();
             if (ser == "")
@@ -354,8 +352,7 @@ namespace LORNETIA
             {
                 useGuide = false;
             }
-            string sqltitle = "select d_name from dbsystem.dbo.design_head where d_code='" + billtype + "' and d_kind='HEAD'";
-            this.Text = db.queryFieldValue(sqltitle);
+            this.Text = db.queryTable("select title from z_w_bill where billtype=@billtype", "@billtype", billtype).Rows[0][0].ToString();
         }
         // A bill type's user code is C# source in main\<billtype>.cs or detail\<billtype>.cs: a class
         // fmusercode implementing RemoteAccess.IRemoteInterface, compiled here and loaded in its own AppDomain.
@@ -418,7 +415,7 @@ namespace LORNETIA
         {
             Serializer soap = new Serializer();
             string dfpath = System.Windows.Forms.Application.StartupPath +
-                                 "\\source\\design\\" + billtype + "_main.dml";
+                                 "\\modal\\" + billtype + "分.idt";
             graphicsListm = soap.DeSerializeObject(dfpath);
             controlcount = graphicsListm.Count;
             getPrintMargin();
@@ -485,20 +482,22 @@ namespace LORNETIA
                 cperline = detailBand.最大行数;
             }
         }
-        public string getbillcode()
+        // The counters are the type's row in z_w_billno, as setdefaultvalue reads them.
+        DataTable billcounters()
         {
-            string sql = "select * from dbsystem.dbo.design_head where d_code='" + billtype + "' and d_kind='HEAD'";
-            long count = Convert.ToInt64(db.queryFieldValue(sql));
+            return db.queryTable("select * from " + table_billno + " where billtype=@billtype", "@billtype", billtype);
+        }
+        public string getbillcode(DataTable t = null)
+        {
+            long count = Convert.ToInt64((t ?? billcounters()).Rows[0]["billindex"]);
             string code="";
             code = string.Format("{0:D" + varialLen + "}", count);
             return code;
         }
-        public string getbillno()
+        public string getbillno(DataTable t = null)
         {
-            string sql = "select * from dbsystem.dbo.design_head where d_code='" + billtype + "' and d_kind='HEAD'";
-
             string billno = "";
-            long count = Convert.ToInt64(db.queryFieldValue(sql));
+            long count = Convert.ToInt64((t ?? billcounters()).Rows[0]["billno"]);
             billno = string.Format("{0:D"+varialNoLen+"}", count);
             if (appendDate)
             {

@@ -252,9 +252,9 @@ namespace LORNETIA
             this.HorizontalScroll.Value = 0;//重置水平滚动条
             this.VerticalScroll.Value = 0;//重置垂直滚动条
            System.Windows.Forms.PictureBox picBox=null;
-            // Single quotes in the bill type are doubled so the name stays one SQL string literal.
-            string sql = "select * from progtables where Billtype = '" + (billtype ?? "").Replace("'", "''") +"' and ownertype=0 order by id";
-            maindesign = db.queryTable (sql);
+            // The header fields are the rows the field editor (Fmfielddefine, "mainfield") writes.
+            string sql = "select id, A as 栏名, B as 标题, C as 宽度, [default], [rule] as 查1栏固定值, 在正常输入框直接输入时的拷贝下拉菜单, 正常输入框是否列出全部行, 只读, d_type from z_w_billdefine where billtype=@billtype and tablename='mainfield' order by id";
+            maindesign = db.queryTable (sql, "@billtype", billtype);
             int tabcount = dataGridView.ColumnCount;
             if (maindesign != null) {
                 int rc = maindesign.Rows.Count;
@@ -271,7 +271,7 @@ namespace LORNETIA
                 headerdefault = new string[rc];
                 for (int i = 0; i < rc; i++) {
                     DataRow dr = maindesign.Rows[i];
-                    headerdefault[i] = dr [("栏名")].ToString ();
+                    headerdefault[i] = dr [("default")].ToString ();
                     string txt = dr [("标题")].ToString ();
                     dataGridView.Columns[i].HeaderText = txt;
                     dataGridView.Columns[i].Width = (int)dr [("宽度")]; ;

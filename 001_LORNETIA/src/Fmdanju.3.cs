@@ -16,8 +16,9 @@ namespace LORNETIA
     }
     public void setdetaildatagrid()
     {
-        string sql = "select 栏位代号,栏位名称,资料型态,初始值,栏位排序,栏位宽度,只读否,栏位,备用2,ID,lookuptable,copydef from 报关系统单据易读取字段 where 单据代号='" + quotesql(billtype) + "' order by 栏位排序";
-	    detailDesign=db.queryTable(sql);
+        // The detail fields are the rows the field editor (Fmfielddefine, "detailfields") writes.
+        string sql = "select A as 栏位代号, B as 栏位名称, d_type as 资料型态, [default] as 初始值, 0 as 栏位排序, C as 栏位宽度, 只读 as 只读否, A as 栏位, [rule] as 备用2, id as ID, [rule] as lookuptable, 在正常输入框直接输入时的拷贝下拉菜单 as copydef from z_w_billdefine where billtype=@billtype and tablename='detailfields' order by id";
+	    detailDesign=db.queryTable(sql, "@billtype", billtype);
 	    if(detailDesign != null)
         {
             int rows = detailDesign.Rows.Count;
@@ -585,8 +586,8 @@ namespace LORNETIA
         maintable.Rows.Clear();
         // The bill just saved is the newest of its type.
         DataTable dt=db.queryTable("select max(数据编码) from 单据主表 where 单据类型=@billtype", "@billtype", billtype);
-        string sql="select * from 单据主表 where 数据编码="+Convert.ToInt64(dt.Rows[0][0])+";";
-        db.FillTable(maintable, sql, "");
+        // The row comes with its key and unchanged, so maintable's own adapter still saves it.
+        maintable.Merge(db.queryTable("select * from 单据主表 where 数据编码=@id", "@id", Convert.ToInt64(dt.Rows[0][0])));
     }
     private void reopendetail(string rel_id)
     {

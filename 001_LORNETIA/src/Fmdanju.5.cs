@@ -101,7 +101,8 @@ namespace LORNETIA
 
             // Loaded user code must be released before fields are redefined. The objects are
             // nulled first, then their AppDomain is unloaded. Both flags are cleared so later
-            // handlers, including FormClosed, do not unload the same domain again.
+            // handlers, including FormClosed, do not unload the same domain again. loadusercode
+            // loads it again once the editor is closed.
             if (useusercode_main == true || useusercode_detail == true)
             {
                 //关闭用户自定义编码
@@ -130,8 +131,10 @@ namespace LORNETIA
                 // After an accepted definition, OpenPage rebuilds the page so the grid reflects
                 // the new fields.
                 OpenPage();
+                loadusercode();
                 return;
             }
+            loadusercode();
 
             fm.Close();
         }
@@ -531,7 +534,7 @@ namespace LORNETIA
 
         /// <summary>
         /// Releases user code before editing the header fields, as the detail editor does, then
-        /// reloads the page on OK.
+        /// reloads the page on OK and the user code in any case.
         /// </summary>
         private void toolsetup_Click(object sender, EventArgs e)
         {
@@ -556,8 +559,10 @@ namespace LORNETIA
             {
                 fm.Close();
                 OpenPage();
+                loadusercode();
                 return;
             }
+            loadusercode();
 
             fm.Close();
         }
@@ -701,9 +706,9 @@ namespace LORNETIA
         private void tooleditmaster_Click(object sender, EventArgs e)
         {
 
-            // The template path is per billtype, the one openmodel reads: for billtype "A" it is
-            // <startup path>\source\design\A_main.dml.
-            string editmodel = Application.StartupPath + "\\source\\design\\" + billtype + "_main.dml";
+            // The template path is per billtype, the one openmodel reads and Fmselectbill creates: for
+            // billtype "A" it is <startup path>\modal\A分.idt.
+            string editmodel = Application.StartupPath + "\\modal\\" + billtype + "分.idt";
 
             Form1 form1 = new Form1();
             form1.defaultpath = defaultpath;

@@ -65,7 +65,7 @@ namespace LORNETIA
                 return;
             }
             DataRow dr = (dataGridView.CurrentRow.DataBoundItem as DataRowView).Row;
-            selectbilltype = dr["description"].ToString();
+            selectbilltype = dr["billtypeno"].ToString();
             this.Close();
         }
 
@@ -97,10 +97,11 @@ namespace LORNETIA
                 db.Execute(SQL);
             }
 
-             SQL = "insert into billtypedef(description,note,billtypeno,basebillTypeNo,dllname,datasetname) "
-             + " values('" + txttitle.Text.Replace("'", "''") + "','','" + ret + "','','','DSPZ') ";
+             SQL = "insert into billtypedef(description,note,billtypeno,basebillTypeNo,dllname,datasetname,modulename) "
+             + " values('" + txttitle.Text.Replace("'", "''") + "','','" + ret + "','','','DSPZ',@modulename) ";
 
-            db.Execute(SQL);
+            db.Execute(SQL, "@modulename", txttitle.Text);
+            addbillsettings(ret);
 
             // The layout file name is the bill type number plus a fixed suffix. The export and
             // import buttons rebuild the same path, so the two must stay in step.
@@ -206,10 +207,11 @@ namespace LORNETIA
                 txttitle.Text = System.IO.Path.GetFileNameWithoutExtension(file);
             }
 
-            SQL = "insert into billtypedef(description,note,billtypeno,basebillTypeNo,dllname,datasetname) "
-            + " values('" + txttitle.Text.Replace("'", "''") + "','','" + ret + "','','','DSPZ') ";
+            SQL = "insert into billtypedef(description,note,billtypeno,basebillTypeNo,dllname,datasetname,modulename) "
+            + " values('" + txttitle.Text.Replace("'", "''") + "','','" + ret + "','','','DSPZ',@modulename) ";
 
-            db.Execute(SQL);
+            db.Execute(SQL, "@modulename", txttitle.Text);
+            addbillsettings(ret);
 
             string strdir = Application.StartupPath + @"\modal\" + ret + "分.idt";
             string softfile = file;
@@ -532,6 +534,16 @@ namespace LORNETIA
                 }
             }
 
+        }
+
+        /// <summary>
+        /// The bill window and its field editor read a type's title and settings from z_w_bill and
+        /// its number counters from z_w_billno; its page is the type's modal\&lt;no&gt;分.idt.
+        /// </summary>
+        private void addbillsettings(string billtype)
+        {
+            db.Execute("insert into z_w_bill (billtype, title, appenddate, in_out, enlargerate) values (@billtype, @title, '0', '0', '1')", "@billtype", billtype, "@title", txttitle.Text);
+            db.Execute("insert into z_w_billno (billtype, billindex, billno) values (@billtype, 0, 0)", "@billtype", billtype);
         }
 
         /// <summary>
@@ -950,7 +962,7 @@ namespace LORNETIA
             Fmstock fm = new Fmstock();
             fm.db = db;
             if (dataGridView.CurrentRow != null)
-                fm.billtype = (dataGridView.CurrentRow.DataBoundItem as DataRowView).Row["description"].ToString();
+                fm.billtype = (dataGridView.CurrentRow.DataBoundItem as DataRowView).Row["billtypeno"].ToString();
             fm.ShowDialog();
             fm.Close();
         }

@@ -154,7 +154,9 @@ namespace LORNETIA.Tests
                 Set(fm, "headerdefault", new[] { "SO-BILLINDEX", "BILLNO", "ADDDATE1" });
                 Set(fm, "varialLen", "4");
                 Set(fm, "varialNoLen", "3");
-                var counters = Table("billindex", "billno");
+                // The type's z_w_billno row, its key first.
+                var counters = Table("billtype", "billindex", "billno");
+                counters.Rows[0]["billtype"] = "1";
                 counters.Rows[0]["billindex"] = "41";
                 counters.Rows[0]["billno"] = "6";
                 DataRow dr = Table(Header(3)).Rows[0];
@@ -164,6 +166,9 @@ namespace LORNETIA.Tests
                 Assert.Equal("SO-0042", dr["栏位1"]);
                 Assert.Equal(DateTime.Now.ToString("yyMMdd") + "007", dr["栏位2"]);
                 Assert.Equal(DateTime.Now.AddDays(1).ToShortDateString(), dr["栏位3"]);
+                // The bill code and number are the counters as stored, each from its own column.
+                Assert.Equal("0041", Call(fm, "getbillcode", counters));
+                Assert.Equal(DateTime.Now.ToString("yyyy.MM.dd") + "006", Call(fm, "getbillno", counters));
             }
         }
     }
