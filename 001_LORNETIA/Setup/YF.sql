@@ -23,17 +23,15 @@ CREATE TABLE 错误解答 (id COUNTER PRIMARY KEY, 动态代码 LONG, 序号 LON
 CREATE TABLE bz_detail_view (id COUNTER PRIMARY KEY, tablename TEXT(100), [position] LONG, aliasname TEXT(100), gridwidth LONG, isreadonly YESNO, ishidden YESNO);
 CREATE TABLE jzconset (id COUNTER PRIMARY KEY, billtype TEXT(50), col TEXT(50), [number] LONG, [label] TEXT(100), def TEXT(255), lookuptable TEXT(255), lookupnames TEXT(255), noshow YESNO, width LONG, [readonly] YESNO);
 CREATE TABLE master (id COUNTER PRIMARY KEY, billtype TEXT(50), date1 TEXT(20), submitted LONG DEFAULT 0, verified LONG DEFAULT 0, F1 TEXT(255), F2 TEXT(255), F3 TEXT(255), F4 TEXT(255), F5 TEXT(255), F6 TEXT(255), F7 TEXT(255), F8 TEXT(255), F9 TEXT(255), F10 TEXT(255), F11 TEXT(255), F12 TEXT(255), F13 TEXT(255), F14 TEXT(255), F15 TEXT(255), F16 TEXT(255), F17 TEXT(255), F18 TEXT(255), F19 TEXT(255), F20 TEXT(255), F21 TEXT(255), F22 TEXT(255), F23 TEXT(255), F24 TEXT(255), F25 TEXT(255), F26 TEXT(255), F27 TEXT(255), F28 TEXT(255), F29 TEXT(255), F30 TEXT(255), F31 TEXT(255), F32 TEXT(255), F33 TEXT(255), F34 TEXT(255), F35 TEXT(255), F36 TEXT(255), F37 TEXT(255), F38 TEXT(255), F39 TEXT(255), F40 TEXT(255), F41 TEXT(255), F42 TEXT(255), F43 TEXT(255), F44 TEXT(255), F45 TEXT(255), F46 TEXT(255), F47 TEXT(255), F48 TEXT(255), F49 TEXT(255), F50 TEXT(255), F51 TEXT(255), F52 TEXT(255), F53 TEXT(255), F54 TEXT(255), F55 TEXT(255), F56 TEXT(255), F57 TEXT(255), F58 TEXT(255), F59 TEXT(255), F60 TEXT(255), F61 TEXT(255), F62 TEXT(255), F63 TEXT(255), F64 TEXT(255), F65 TEXT(255));
--- Field definitions (Fmfielddefine), the configured bill table (billtablename), query (Fmlookup), stock (Fmstock), login users.
+-- Field definitions (Fmfielddefine: tablename mainfield and detailfields for the bill window and the query window, zhidanshezhi for the stock query), the configured bill table (billtablename), query (Fmlookup), login users.
 CREATE TABLE z_w_billdefine (id COUNTER PRIMARY KEY, A TEXT(10), B TEXT(100), C LONG, D YESNO, [default] TEXT(255), [rule] TEXT(255), billtype TEXT(50), tablename TEXT(50), 在正常输入框直接输入时的拷贝下拉菜单 TEXT(255), 只读 YESNO, 正常输入框是否列出全部行 YESNO, d_type TEXT(10));
 CREATE TABLE z_w_formuladef (id COUNTER PRIMARY KEY, billtype TEXT(50), tablename TEXT(50), formula MEMO, sumrelation MEMO, code MEMO);
 CREATE TABLE z_w_bill (id COUNTER PRIMARY KEY, billtype TEXT(50), 单据号码 TEXT(50), DODGPARAMETERS_10 TEXT(20), title TEXT(100), perline TEXT(20), billno TEXT(20), appenddate TEXT(10), append_one_everyday TEXT(10), append_attach TEXT(10), showmastergrid TEXT(10), in_out TEXT(10), btypename1 TEXT(20), btypename2 TEXT(20), btypename3 TEXT(20), btypename4 TEXT(20), newbillafterprint TEXT(10), enlargerate TEXT(10));
-CREATE TABLE billdesign (id COUNTER PRIMARY KEY, billtype TEXT(50), colname TEXT(50), colnamedesc TEXT(100), showgrid YESNO, isnumber YESNO, colwidth LONG, showmain LONG DEFAULT 1);
 CREATE TABLE billdesigndetail (id COUNTER PRIMARY KEY, billtype TEXT(50), colname TEXT(50), colnamedesc TEXT(100), showgrid YESNO, isnumber YESNO, showmain LONG DEFAULT 1);
 CREATE TABLE setup01 (id COUNTER PRIMARY KEY, billtype TEXT(50), level1 TEXT(50), level2 TEXT(50), numberfield TEXT(255), fliter TEXT(255));
 CREATE TABLE setup02 (id COUNTER PRIMARY KEY, setno LONG, billtype TEXT(50), setvalue LONG DEFAULT 0, plusdate LONG DEFAULT 0, numberformat TEXT(20), dateformat TEXT(20), isyeartag TEXT(10));
 CREATE TABLE billteaching (rowid COUNTER PRIMARY KEY);
 CREATE TABLE billteachingdetail (id COUNTER PRIMARY KEY, pid LONG);
-CREATE TABLE zhidanshezhi (id COUNTER PRIMARY KEY, ywlx TEXT(50), zhunchongfu TEXT(10), xuhao LONG, A TEXT(50), B TEXT(100), C TEXT(50), D YESNO, E TEXT(50), F TEXT(50), G TEXT(50), H TEXT(50), I TEXT(50));
 CREATE TABLE z_w_user (username TEXT(50) PRIMARY KEY, [password] TEXT(50), power TEXT(20));
 -- Seed rows: the bill-type counter, and bill type 1 (page template modal\1分.idt; Fmlookup reads it as view v1).
 INSERT INTO syssetup (vcname, vc1, vibsetup0) VALUES ('ArmsyS', '', 0);
@@ -42,8 +40,20 @@ INSERT INTO z_w_billno (billtype, billindex, billno) VALUES ('1', 0, 0);
 INSERT INTO z_w_bill (billtype, title, btypename1, btypename2, appenddate, append_attach, in_out, enlargerate, newbillafterprint) VALUES ('1', '示例单据', '4', '4', '4', 'Y', '0', '1', 'N');
 INSERT INTO z_w_formuladef (billtype, tablename, formula, sumrelation) VALUES ('1', 'mainfield', '', '');
 INSERT INTO z_w_formuladef (billtype, tablename, formula, sumrelation) VALUES ('1', 'detailfields', 'D=B*C', 'D>C');
+INSERT INTO z_w_billdefine (A, B, C, billtype, tablename) VALUES ('A', '日期', 80, '1', 'mainfield');
+INSERT INTO z_w_billdefine (A, B, C, billtype, tablename) VALUES ('B', '单号', 80, '1', 'mainfield');
+INSERT INTO z_w_billdefine (A, B, C, D, billtype, tablename) VALUES ('C', '合计', 80, True, '1', 'mainfield');
 INSERT INTO z_w_billdefine (A, B, C, billtype, tablename, d_type) VALUES ('A', '品名', 120, '1', 'detailfields', 'C');
 INSERT INTO z_w_billdefine (A, B, C, D, billtype, tablename, d_type) VALUES ('B', '数量', 80, True, '1', 'detailfields', 'NO');
 INSERT INTO z_w_billdefine (A, B, C, D, billtype, tablename, d_type) VALUES ('C', '单价', 80, True, '1', 'detailfields', 'NO');
 INSERT INTO z_w_billdefine (A, B, C, D, billtype, tablename, d_type) VALUES ('D', '金额', 100, True, '1', 'detailfields', 'NO');
 CREATE VIEW v1 AS SELECT m.数据编码 AS rowid, m.数据编码 AS id, m.单据日期 AS billdate, m.单据类型 AS billtype, m.栏位1 AS b1, m.栏位2 AS b2, m.栏位3 AS b3, m.栏位4 AS b4, m.栏位5 AS b5, m.栏位6 AS b6, m.栏位7 AS b7, m.栏位8 AS b8, m.栏位9 AS b9, m.栏位10 AS b10, m.栏位11 AS b11, m.栏位12 AS b12, m.栏位13 AS b13, m.栏位14 AS b14, m.栏位15 AS b15, m.栏位16 AS b16, m.栏位17 AS b17, m.栏位18 AS b18, m.栏位19 AS b19, m.栏位20 AS b20, m.栏位21 AS b21, m.栏位22 AS b22, m.栏位23 AS b23, m.栏位24 AS b24, m.栏位25 AS b25, m.栏位26 AS b26, m.栏位27 AS b27, m.栏位28 AS b28, m.栏位29 AS b29, m.栏位30 AS b30, m.栏位31 AS b31, m.栏位32 AS b32, m.栏位33 AS b33, m.栏位34 AS b34, m.栏位35 AS b35, m.栏位36 AS b36, m.栏位37 AS b37, m.栏位38 AS b38, m.栏位39 AS b39, m.栏位40 AS b40, m.栏位41 AS b41, m.栏位42 AS b42, m.栏位43 AS b43, m.栏位44 AS b44, m.栏位45 AS b45, m.栏位46 AS b46, m.栏位47 AS b47, m.栏位48 AS b48, m.栏位49 AS b49, m.栏位50 AS b50, m.栏位51 AS b51, m.栏位52 AS b52, m.栏位53 AS b53, m.栏位54 AS b54, m.栏位55 AS b55, m.栏位56 AS b56, m.栏位57 AS b57, m.栏位58 AS b58, m.栏位59 AS b59, m.栏位60 AS b60, m.栏位61 AS b61, m.栏位62 AS b62, m.栏位63 AS b63, m.栏位64 AS b64, m.栏位65 AS b65, d.A AS colname1, d.B AS colname2, d.C AS colname3, d.D AS colname4, d.E AS colname5, d.F AS colname6, d.G AS colname7, d.H AS colname8 FROM 单据主表 AS m LEFT JOIN 单据附表 AS d ON CStr(m.数据编码) = d.联系用ID WHERE m.单据类型 = '1';
+INSERT INTO billdesigndetail (billtype, colname, colnamedesc, showmain) VALUES ('1', 'colname1', '品名', 1);
+INSERT INTO billdesigndetail (billtype, colname, colnamedesc, showmain) VALUES ('1', 'colname2', '数量', 1);
+INSERT INTO billdesigndetail (billtype, colname, colnamedesc, showmain) VALUES ('1', 'colname3', '单价', 1);
+INSERT INTO billdesigndetail (billtype, colname, colnamedesc, showmain) VALUES ('1', 'colname4', '金额', 1);
+INSERT INTO setup02 (setno, billtype, setvalue, plusdate) VALUES (1, '1', 0, 0);
+-- The stock query (Fmstock) of bill type 1 reads the table named by the type: its detail rows with the bill date (riqi) and the name column A (mingcheng).
+INSERT INTO z_w_billdefine (A, B, C, billtype, tablename) VALUES ('A', '品名', 80, '1', 'zhidanshezhi');
+INSERT INTO z_w_billdefine (A, B, C, D, billtype, tablename) VALUES ('B', '数量', 80, True, '1', 'zhidanshezhi');
+CREATE VIEW [1] AS SELECT CDate(m.单据日期) AS riqi, d.A AS mingcheng, '' AS guige, '' AS beizhu, d.* FROM 单据主表 AS m INNER JOIN 单据附表 AS d ON CStr(m.数据编码) = d.联系用ID WHERE m.单据类型 = '1';

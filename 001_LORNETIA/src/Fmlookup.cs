@@ -53,8 +53,9 @@ namespace LORNETIA
             lbxgroup.Items.Clear();
             lbxnumberfield.Items.Clear();
             lbxAllfield.Items.Clear();
-            string sql = "select colname,colnamedesc,showgrid,isnumber,colwidth from billdesign where billtype='" + billtype + "' and showmain=1";
-            maindesign = db.queryTable(sql);
+            // The header fields are the rows the bill window's field editor (Fmfielddefine, "mainfield") writes.
+            string sql = "select A as colname, B as colnamedesc, D as isnumber, C as colwidth from z_w_billdefine where billtype=@billtype and tablename='mainfield' order by id";
+            maindesign = db.queryTable(sql, "@billtype", billtype);
             if (maindesign != null)
             {
                 headerdefault = new string[maindesign.Rows.Count];

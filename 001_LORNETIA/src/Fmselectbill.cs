@@ -538,12 +538,14 @@ namespace LORNETIA
 
         /// <summary>
         /// The bill window and its field editor read a type's title and settings from z_w_bill and
-        /// its number counters from z_w_billno; its page is the type's modal\&lt;no&gt;分.idt.
+        /// its number counters from z_w_billno, the query window's batch entry its counter from
+        /// setup02; its page is the type's modal\&lt;no&gt;分.idt.
         /// </summary>
         private void addbillsettings(string billtype)
         {
             db.Execute("insert into z_w_bill (billtype, title, appenddate, in_out, enlargerate) values (@billtype, @title, '0', '0', '1')", "@billtype", billtype, "@title", txttitle.Text);
             db.Execute("insert into z_w_billno (billtype, billindex, billno) values (@billtype, 0, 0)", "@billtype", billtype);
+            db.Execute("insert into setup02 (setno, billtype, setvalue, plusdate) values (1, @billtype, 0, 0)", "@billtype", billtype);
         }
 
         /// <summary>

@@ -67,8 +67,8 @@ namespace LORNETIA
         private bool getmaindesignData()
         {
             lbxAllfield.Items.Clear();
-            String sql = "select A,B,C,D,E,F,G,H,I from zhidanshezhi  where ywlx='" + billtype + "' and zhunchongfu='是' order by xuhao";
-            maindesign = db.queryTable(sql);
+            // The stock fields are the rows btnmodify's field editor writes: A the column, B its title, D a summed quantity.
+            maindesign = db.queryTable("select A, B as I, D from z_w_billdefine where billtype=@billtype and tablename='zhidanshezhi' order by id", "@billtype", billtype);
             int countzhunce = 0;
             fields = "";
             qtyfield = "";
@@ -246,7 +246,7 @@ namespace LORNETIA
 
             string keyword = txtWord.Text.Trim().Replace("'", "''");
 
-            string selectStr = "SELECT *  FROM  " + billtype + "  where " + "riqi between '" + startdate + "' and '" + enddate + "'";
+            string selectStr = "SELECT *  FROM  [" + billtype + "]  where " + "riqi between '" + startdate + "' and '" + enddate + "'";
 
             if (keyword != "")
             {
@@ -538,7 +538,7 @@ namespace LORNETIA
 
             }
 
-            string selectStr = "SELECT *  FROM  " + billtype + "  where " + "riqi between '" + startdate + "' and '" + enddate + "'";
+            string selectStr = "SELECT *  FROM  [" + billtype + "]  where " + "riqi between '" + startdate + "' and '" + enddate + "'";
 
             
 
