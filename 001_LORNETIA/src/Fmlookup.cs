@@ -78,8 +78,9 @@ namespace LORNETIA
                 }
             }
 
-            sql = "select colname,colnamedesc,showgrid,isnumber from [billdesigndetail] where billtype='" + billtype + "' and showmain=1";
-            detaildesign = db.queryTable(sql);
+            // The detail fields likewise ("detailfields"); the view names each detail column by its letter.
+            sql = "select A as colname, B as colnamedesc, D as isnumber from z_w_billdefine where billtype=@billtype and tablename='detailfields' order by id";
+            detaildesign = db.queryTable(sql, "@billtype", billtype);
             for (i = 0; i < detaildesign.Rows.Count; i++)
             {
                 DataRow dr = detaildesign.Rows[i];

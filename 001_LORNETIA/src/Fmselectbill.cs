@@ -539,13 +539,17 @@ namespace LORNETIA
         /// <summary>
         /// The bill window and its field editor read a type's title and settings from z_w_bill and
         /// its number counters from z_w_billno, the query window's batch entry its counter from
-        /// setup02; its page is the type's modal\&lt;no&gt;分.idt.
+        /// setup02; its page is the type's modal\&lt;no&gt;分.idt. The query window and the stock query read its bills
+        /// as views v&lt;no&gt; and [&lt;no&gt;] over the views vbills and stockbills of Setup\YF.sql.
         /// </summary>
         private void addbillsettings(string billtype)
         {
             db.Execute("insert into z_w_bill (billtype, title, appenddate, in_out, enlargerate) values (@billtype, @title, '0', '0', '1')", "@billtype", billtype, "@title", txttitle.Text);
             db.Execute("insert into z_w_billno (billtype, billindex, billno) values (@billtype, 0, 0)", "@billtype", billtype);
             db.Execute("insert into setup02 (setno, billtype, setvalue, plusdate) values (1, @billtype, 0, 0)", "@billtype", billtype);
+            // A view's definition takes no parameters: its name and filter are the type number made above (txlx<n>).
+            db.Execute("create view v" + billtype + " as select * from vbills where billtype='" + billtype + "'");
+            db.Execute("create view [" + billtype + "] as select * from stockbills where billtype='" + billtype + "'");
         }
 
         /// <summary>
