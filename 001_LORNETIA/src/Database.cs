@@ -899,6 +899,9 @@ namespace LORNETIA
                 // The builder attaches itself to the adapter and generates insert, update and
                 // delete commands when Update runs. It does not need to be kept in a variable.
                 OleDbCommandBuilder oleCom = new OleDbCommandBuilder(dataAdapter);//cmd重建                
+                // Column names such as [default] and [table] are Jet keywords: the generated commands bracket every name.
+                oleCom.QuotePrefix = "[";
+                oleCom.QuoteSuffix = "]";
                 return;
             }
             catch (Exception ex)

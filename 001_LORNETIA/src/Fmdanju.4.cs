@@ -867,8 +867,8 @@ namespace LORNETIA
             if (maintable.Rows.Count > 0)
                 rowid= maintable.Rows[0]["数据编码"].ToString(); 
            
-            // With no current bill the newest bill of this type is loaded.
-            if (rowid == "" || rowid == "DBNull")
+            // With no current bill, or an unsaved one (数据编码 0), the newest bill of this type is loaded.
+            if (rowid == "" || rowid == "DBNull" || rowid == "0")
             {
                 // Quotes are doubled so the values stay inside SQL string literals.
                 searchsql = @"SELECT * FROM 单据主表 where 单据类型='" + this.billtype.Replace("'", "''") + "' and 作废=0 order by 单据日期 desc,数据编码 desc limit 0,1";

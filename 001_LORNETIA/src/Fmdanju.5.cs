@@ -84,6 +84,8 @@ namespace LORNETIA
                     fm.title = "编辑表头";
                     int n = 15;
                     fm.fieldcount = n;
+                    fm.tablename = "mainfield";
+                    fm.billtype = billtype;
                     fm.datagrid = dataGridView;
                     fm.db = db;
                     if (fm.ShowDialog() == DialogResult.OK)
@@ -720,7 +722,7 @@ namespace LORNETIA
                 form1.firstrow = dataGridView.Rows[0];
 
             // Only fields with a non-empty keyword are listed, each as "field-keyword".
-            string sql = "select * from [printsetupField9] where billtype='" + billtype + "' and table=0 and [keyworld]<>''";
+            string sql = "select * from [printsetupField9] where billtype='" + billtype + "' and [table]=0 and [keyworld]<>''";
             DataTable fillfielddesign = db.queryTable(sql, new object[0]);
             if (fillfielddesign != null)
             {

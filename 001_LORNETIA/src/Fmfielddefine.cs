@@ -177,9 +177,11 @@ namespace LORNETIA
                               "btypename1,btypename2,btypename3,btypename4,newbillafterprint,enlargerate from z_w_bill where " +
                               "billtype='" + billtype + "'";
                     DataRow dr1 = db.queryTable(sql).Rows[0];
+                    // The bill code and number counters are the ones the bill window counts on, in z_w_billno.
+                    DataRow dr2 = db.queryTable("select billindex, billno from z_w_billno where billtype=@billtype", "@billtype", billtype).Rows[0];
                     gbxtitle.Visible = true;
                     txttitle.Text = dr1["title"].ToString();
-                    string vari1 = dr1["perline"].ToString();
+                    string vari1 = dr2["billindex"].ToString();
                     if (vari1 == "") vari1 = "0";
                     string vari2 = dr1["btypename1"].ToString();
                     if (vari2 == "" || vari2 == "0") vari2 = "0";
@@ -187,7 +189,7 @@ namespace LORNETIA
                     string format = "{0:D" + vari2 + "}";
                     txtperline.Text = String.Format(format, int1);
 
-                    string vari3 = dr1["billno"].ToString();
+                    string vari3 = dr2["billno"].ToString();
                     if (vari3 == "") vari3 = "0";
                     vari1 = dr1["btypename2"].ToString();
                     if (vari1 == "" || vari1 == "0") vari1 = "0";
@@ -347,14 +349,12 @@ namespace LORNETIA
                     return;
                 }
 
-                sql = "update z_w_bill set perline='" + this.txtperline.Text + "' where billtype='" + billtype + "'";
-                db.Execute(sql);
+                db.Execute("update z_w_billno set billindex=@billindex where billtype=@billtype", "@billindex", Convert.ToInt64(this.txtperline.Text), "@billtype", billtype);
                 int leng = this.txtperline.Text.Length;
                 sql = "update z_w_bill set btypename1='" + leng.ToString() + "' where billtype='" + billtype + "'";
                 db.Execute(sql);
 
-                sql = "update z_w_bill set billno='" + this.txtbillno.Text + "' where billtype='" + billtype + "'";
-                db.Execute(sql);
+                db.Execute("update z_w_billno set billno=@billno where billtype=@billtype", "@billno", Convert.ToInt64(this.txtbillno.Text), "@billtype", billtype);
                 leng = this.txtbillno.Text.Length;
                 sql = "update z_w_bill set btypename2='" + leng.ToString() + "' where billtype='" + billtype + "'";
                 db.Execute(sql);

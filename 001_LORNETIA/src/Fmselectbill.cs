@@ -441,8 +441,8 @@ namespace LORNETIA
         }
 
         /// <summary>
-        /// Deletes by description, so every bill type sharing that title is removed. The title is
-        /// quoted with doubled apostrophes, matching the inserts.
+        /// Deletes by the bill type's number, the key the chooser returns. The number is quoted with
+        /// doubled apostrophes, matching the inserts.
         /// </summary>
         private void btndelete_Click(object sender, EventArgs e)
         {
@@ -452,10 +452,10 @@ namespace LORNETIA
             }
 
             DataRow dr = (dataGridView.CurrentRow.DataBoundItem as DataRowView).Row;
-            string str = dr["description"].ToString();
+            string str = dr["billtypeno"].ToString();
             MessageBoxButtons messButton = MessageBoxButtons.OKCancel;
             if (MessageBox.Show("确定删除吗?", "单据类型删除", messButton) != DialogResult.OK) return;
-            string SQL = "delete from billtypedef where description = '" + str.Replace("'", "''") + "' ";
+            string SQL = "delete from billtypedef where billtypeno = '" + str.Replace("'", "''") + "' ";
             db.Execute(SQL);
             openbilltype();
         }
