@@ -80,18 +80,29 @@ namespace LORNETIA.Tests
         }
 
         [Fact]
-        public void InsertedBlankFieldPushesTheLaterDefinitionsDown()
+        public void InsertedAndDeletedFieldsMoveTheirOwnSettingsAndKeepTheirType()
         {
-            var fm = new Fmfielddefine();
-            DataTable design = Table("id", "A", "B", "C", "D", "default", "rule", "G");
+            // The field table as Setup/YF.sql makes it: the editor moves its columns by position.
+            string sql = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Setup", "YF.sql"));
+            string cols = System.Text.RegularExpressions.Regex.Match(sql, @"CREATE TABLE z_w_billdefine \((.*)\);").Groups[1].Value;
+            DataTable design = Table(cols.Split(',').Select(c => c.Trim().Split(' ')[0].Trim('[', ']')).ToArray());
             foreach (string letter in new[] { "A", "B", "C", "D" })
-                design.Rows.Add(null, letter, "t" + letter, 80, false, "", "", "");
+            {
+                DataRow r = design.Rows.Add();
+                r["A"] = letter; r["B"] = "t" + letter; r["在正常输入框直接输入时的拷贝下拉菜单"] = "cp" + letter;
+                r["billtype"] = "1"; r["tablename"] = "mainfield";
+            }
+            var fm = new Fmfielddefine();
             typeof(Fmfielddefine).GetField("maindesign", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(fm, design);
             DataGridView grid = Bind(fm, "dataGridView", design);
             grid.CurrentCell = grid.Rows[1].Cells[0];
             Call(fm, "toolInsertBlank_Click", null, EventArgs.Empty);
             Assert.Equal(new[] { "tA", "", "tB", "tC" }, design.Rows.Cast<DataRow>().Select(r => r["B"].ToString()));
+            Assert.Equal(new[] { "cpA", "", "cpB", "cpC" }, design.Rows.Cast<DataRow>().Select(r => r["在正常输入框直接输入时的拷贝下拉菜单"].ToString()));
+            Call(fm, "toolDeleteRow_Click", null, EventArgs.Empty);
+            Assert.Equal(new[] { "tA", "tB", "tC", "tC" }, design.Rows.Cast<DataRow>().Select(r => r["B"].ToString()));
             Assert.Equal(new[] { "A", "B", "C", "D" }, design.Rows.Cast<DataRow>().Select(r => r["A"].ToString()));
+            Assert.All(design.Rows.Cast<DataRow>(), r => Assert.Equal("1 mainfield", r["billtype"] + " " + r["tablename"]));
         }
 
         static Database NoDb()
