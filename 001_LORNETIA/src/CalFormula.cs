@@ -169,7 +169,7 @@ namespace LORNETIA
                         break;
                 }
             }
-            return stack.Peek();
+            return stack.Count == 0 ? -10000 : stack.Peek();
         }
 
         public static double calculatefun(string s)
