@@ -668,6 +668,8 @@ namespace LORNETIA
                 drawpicture.printSelection = printSelection;
                 drawpicture.Islock = Islock;
                 drawpicture.isdetail=isdetail;
+                drawpicture.angle = angle;
+                drawpicture.printreadable = printreadable;
                 return drawpicture;
 
             }
