@@ -238,6 +238,7 @@ namespace LORNETIA
 				dr.linewidth = this.linewidth;
 				dr.dashStyle = this.dashStyle;
 				dr.isdetail = this.isdetail;
+				dr.angle = this.angle;
 
 				return dr;
 			}
