@@ -289,8 +289,8 @@ namespace LORNETIA
             // At a quarter turn, width and height are swapped to match the rotated outline.
             if (this.angle == 90 || this.angle == 270)
             {
-                x1 = rectangle.X;
-                y1 = rectangle.Y;
+                x1 = Convert.ToInt32(rectangle.X * Parameter.scale);
+                y1 = Convert.ToInt32(rectangle.Y * Parameter.scale);
                 x2 = Convert.ToInt32(this.rectangle.Width * Parameter.scale);
                 y2 = Convert.ToInt32(this.rectangle.Height * Parameter.scale);
                 r = new Rectangle(x1, y1, y2, x2);
