@@ -382,9 +382,9 @@ namespace LORNETIA
                 int xees = (int)(recChars[sound].X) + x;
                 int yees = (int)(recChars[sound].Y) + y;
                 float true_wid = one_wa * tem_scal_x;
-                // The rotation starts from the matrix of g, so any zoom already on g is carried
-                // into the bitmap drawing as well.
-                Matrix m1 = g.Transform;
+                // The rotation starts from an identity matrix, so the bitmap is drawn unscaled and
+                // the zoom on g is applied only when the bitmap is drawn.
+                Matrix m1 = new Matrix();
                 float tem_angle_len = (float)CharAngle[sound];
                 // Each glyph is rotated by its own ring angle about its rim point, so its top
                 // faces outward from the centre.
@@ -400,7 +400,7 @@ namespace LORNETIA
                     tem_xSound, tem_ySound);
                 // Resets gp before the next character, so rotations do not build up from one glyph
                 // to the next.
-                gp.Transform = m;
+                gp.ResetTransform();
             }
 
             // Subtracting the margin cancels the offset added when drawing into the bitmap, so the
