@@ -673,7 +673,7 @@ namespace LORNETIA
                 if (dataGridView2.Columns[i].Visible)
                     actcol++;
             }
-            String[] strs = Clipboard.GetText().Replace("\n", "").Replace("'", "''").Split('\r');
+            String[] strs = Clipboard.GetText().Replace("\n", "").Split('\r');
             int rowindex, colindex;
             int ss = strs.Length;
             rowindex = dataGridView2.CurrentCell.RowIndex;
