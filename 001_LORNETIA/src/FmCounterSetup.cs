@@ -176,6 +176,10 @@ namespace LORNETIA
 
         private void txtpage_Leave(object sender, EventArgs e)
         {
+            if (this.txtpage.Text == "")
+            {
+                this.txtpage.Text = "0";
+            }
             preview();
         }
 
