@@ -245,7 +245,10 @@ namespace LORNETIA
                 {
                     for (int i = 0; i < sumrelation.Length; i++)
                     {
-                        sumrelation_left += sumrelation[i][0].ToString();
+                        if (sumrelation[i] != "")
+                        {
+                            sumrelation_left += sumrelation[i][0].ToString();
+                        }
                     }
                 }
             }
