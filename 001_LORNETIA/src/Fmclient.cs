@@ -590,7 +590,7 @@ namespace LORNETIA
 		
 		private void paste()
 		{
-			string[] vals=Clipboard.GetText().Split('\n');
+			string[] vals=Clipboard.GetText().Replace("\r\n","\n").Split('\n');
 			
 			if(dataGridView.CurrentCell==null)
 				return;
@@ -782,8 +782,10 @@ namespace LORNETIA
             	System.IO.FileStream fs1 = new System.IO.FileStream(fn,System.IO.FileMode.Create);
 				workbook.Write(fs1);
 				fs1.Close();
-            }catch(Exception)
+            }catch(Exception ex)
             {
+            	MessageBox.Show(ex.Message);
+            	return;
             }
             // Opens the saved file with the program Windows links to its extension.
             Process.Start(fn);
@@ -953,16 +955,25 @@ namespace LORNETIA
             int colcount= maintable.Columns.Count ;
             for(int i=maintable.Rows.Count-1 ; i>index2;i--)
             {
+            	if(maintable.Rows[i].RowState==DataRowState.Deleted)
+            		continue;
+            	int p=i-1;
+            	while(maintable.Rows[p].RowState==DataRowState.Deleted)
+            		p--;
             	for(int j=1;j<colcount;j++)
             	{
-            		maintable.Rows[i][j]=maintable.Rows[i-1][j];
+            		maintable.Rows[i][j]=maintable.Rows[p][j];
             	}
             }
             
             for(int j=1;j<colcount;j++)
             {
-            	// The freed row has columns 1 and later set to "" and keeps its own column 0.
-            	maintable.Rows[index2][j]="";
+            	// The freed row has text columns 1 and later set to "", other columns set to their
+            	// default value, and keeps its own column 0.
+            	if(maintable.Columns[j].DataType==typeof(string))
+            		maintable.Rows[index2][j]="";
+            	else
+            		maintable.Rows[index2][j]=maintable.Columns[j].DefaultValue;
             }
             
 		}
