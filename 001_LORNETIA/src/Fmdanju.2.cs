@@ -511,8 +511,8 @@ namespace LORNETIA
                                         textBox2.BringToFront();
                                     } else if (def.Contains("[时间]")) {
                                         string strformat = "yyyy-MM-dd";
-                                        if (def.Length>2) {
-                                            strformat = def.Substring(3); //[时间]yyyy-MM-dd
+                                        if (def.Length>4) {
+                                            strformat = def.Substring(4); //[时间]yyyy-MM-dd
                                         }
                                         DateTimePicker dateTimePicker = new DateTimePicker();
                                         dateTimePicker.Format = DateTimePickerFormat.Custom;
