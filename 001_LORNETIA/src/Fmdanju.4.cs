@@ -77,6 +77,7 @@ namespace LORNETIA
                     return;
                 }
 
+                counterPage = 1;
                 if (this.detailcount > 0)
                 {
                     for (int k = 0; k < graphicsListm.Count; k++)
@@ -212,9 +213,8 @@ namespace LORNETIA
         private int countAllPage(int detailrowcount)
         {
             int allpage = 1;
-            if (detailrowcount > 0)
+            if (detailrowcount > 0 && cperline > 0)
             {
-                // cperline is a divisor here, so it must not be 0 when detail rows exist.
                 allpage = detailrowcount / cperline;
 
                 if (detailrowcount % cperline!= 0)
