@@ -88,7 +88,7 @@ namespace LORNETIA
                                     foreach (string field in fields)
                                     {
                                         value += go.delimiter;
-                                        value += row.Cells[CharFieldToIndex(field)].Value.ToString();
+                                        value += System.Convert.ToString(row.Cells[CharFieldToIndex(field)].Value);
                                     }
 
                                 }
