@@ -70,8 +70,8 @@ namespace LORNETIA
                         }
                         // Column width is the band width split evenly over the ticked fields, e.g.
                         // a 600 wide band with 4 ticked fields gives 150 each. With no field
-                        // ticked, count is 0 and this divides by zero.
-                        int colwidth = tdetailband.宽度 / count;
+                        // ticked, count is 0 and the width is left at 0.
+                        int colwidth = count > 0 ? tdetailband.宽度 / count : 0;
                         // Row height is the band height over its maximum row count, e.g. 300 high
                         // and 10 rows gives 30. It is used to vertically center the first detail
                         // row and to place the title row one row above it.
