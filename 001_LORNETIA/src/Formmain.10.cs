@@ -114,7 +114,7 @@ namespace LORNETIA
                     string filestr = file.FullName;
                     string extstr = Path.GetExtension(filestr).ToLower();
                     // Only these extensions are sent. Each file goes to its associated application
-                    // through the shell "print" verb, so what is printed and how depends on that
+                    // through the shell "printto" verb, so what is printed and how depends on that
                     // application.
                     if (extstr == ".xls" || extstr == ".xlsx" || extstr == ".jpg" || extstr == ".bmp" || extstr == ".png")
                     {
@@ -129,12 +129,12 @@ namespace LORNETIA
                         myProcessStartInfo.CreateNoWindow = true;
                         myProcessStartInfo.WindowStyle = ProcessWindowStyle.Hidden;
 
-                        // The "print" verb only works through the shell, so UseShellExecute must
+                        // The "printto" verb only works through the shell, so UseShellExecute must
                         // stay true. With it true, CreateNoWindow has no effect and only
                         // WindowStyle applies.
                         myProcessStartInfo.UseShellExecute = true;
                         //指定使用外部程序打开的文件的默认应用程序 
-                        myProcessStartInfo.Verb = "print";
+                        myProcessStartInfo.Verb = "printto";
 
                         //启动程序 
                         Process.Start(myProcessStartInfo);
