@@ -86,7 +86,7 @@ namespace LORNETIA
                             foreach (string col in fileds)
                             {
                                 text += drawObject.delimiter;
-                                text += row.Cells[col].Value.ToString();
+                                text += Convert.ToString(row.Cells[col].Value);
                             }
                         }
 
@@ -277,7 +277,7 @@ namespace LORNETIA
                 {
                     // Only selected rows are exported. A cell with the same name in several rows
                     // overwrites the earlier file.
-                    string filename = dataGridView1.Rows[i].Cells[savefilecolumn].Value.ToString();
+                    string filename = Convert.ToString(dataGridView1.Rows[i].Cells[savefilecolumn].Value);
                     if (filename.Trim() == "")
                     {
                         filename = "防伪标签";
@@ -603,9 +603,9 @@ namespace LORNETIA
             }
             else
             {
-                // Rotated pages pass one cell's size (sh, sw) rather than the sheet size, unlike
-                // the single-row setups.
-                pd.DefaultPageSettings.PaperSize = getStandardPaper(sh, sw, pd);
+                // Rotated pages pass the sheet size with width and height swapped, like the
+                // single-row setups.
+                pd.DefaultPageSettings.PaperSize = getStandardPaper(height, width, pd);
             }
                  
             if (graphicsList.Fangxiang == "横向")
