@@ -1290,7 +1290,7 @@ namespace LORNETIA
                         // kk counts rows since the last group start. Reaching maxrow forces a new
                         // group, so one category that spans several pages still gets its header
                         // refilled on each page.
-                        if (kk >= maxrow)
+                        if (kk >= maxrow || lastrow == null)
                         {
                             ncategory = true;
                         }
