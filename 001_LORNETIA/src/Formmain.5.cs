@@ -554,9 +554,9 @@ namespace LORNETIA
                     }
                     else if (sformat == "dayYMD" && v.Length >= 10)
                     { // 年月日
-                        // Substring(10) keeps everything after the first ten characters, so
-                        // "2019-05-01 08:30:00" yields " 08:30:00".
-                        v = v.Substring(10);
+                        // Substring(0, 10) keeps the first ten characters, so
+                        // "2019-05-01 08:30:00" yields "2019-05-01".
+                        v = v.Substring(0, 10);
                     }
                     else
                     {
