@@ -144,7 +144,7 @@ namespace LORNETIA
             // full run shows current values.
             if (fastprint)
             {
-                this.printcopycolumn = graphicsList.copyscolumn;
+                this.printcopycolumn = graphicsList != null ? graphicsList.copyscolumn : "";
                 // "printnumber" stands for no copies column, so printcopycolumn is never empty on
                 // the fast path.
                 if (printcopycolumn == "") printcopycolumn = "printnumber";
@@ -305,6 +305,10 @@ namespace LORNETIA
                         dataGridView1.Rows[i].Selected = true;
                     }
                 }
+            }
+            else
+            {
+                return false;
             }
 
             return true;
