@@ -109,7 +109,7 @@ namespace LORNETIA
 		private void btnOpen_Click(object sender, EventArgs e)
 		{
 			DataGridViewRow row7 = customDataGridView1.CurrentRow;
-			if (row7 == null)
+			if (row7 == null || row7.IsNewRow)
 			{
 				return;
 			}
