@@ -71,7 +71,7 @@ namespace LORNETIA
             FileStream fileStream = new FileStream(filePath, System.IO.FileMode.Open, FileAccess.Read);
             System.IO.BinaryReader r = new System.IO.BinaryReader(fileStream);
 
-            string strHeaders = string.Format("--" + boundary + "\r\n" + "Content-Disposition: form-data; name=\"upload\"; filename=\"{0}\"\r\nContent-Type: {1}\r\n\r\n", "data", Path.GetFileName(filePath));
+            string strHeaders = string.Format("--" + boundary + "\r\n" + "Content-Disposition: form-data; name=\"upload\"; filename=\"{0}\"\r\nContent-Type: {1}\r\n\r\n", Path.GetFileName(filePath), "application/octet-stream");
             //请求流
             byte[] header = System.Text.Encoding.UTF8.GetBytes(strHeaders);// 标头信息
             byte[] footer = Encoding.ASCII.GetBytes("\r\n--" + boundary + "--\r\n"); // 结束
