@@ -259,9 +259,11 @@ namespace LORNETIA
 			writer.Options = qrOptions;//设置参数
 			writer.Format = BarcodeFormat.PDF_417;
 
-			// ZXing rejects empty content with an exception, so prefix, text and suffix must not
-			// all be empty.
+			// ZXing rejects empty content with an exception, so when prefix, text and suffix are
+			// all empty no bitmap is made.
 			string qrCodeData = this.prefix + this.text + this.suffix;
+			if (String.IsNullOrEmpty(qrCodeData))
+				return null;
 			BarcodeWriter<Bitmap> barcodeWriter = writer;
 			Bitmap bitmap = new Bitmap(barcodeWriter.Write(qrCodeData));
 			return bitmap;
