@@ -56,17 +56,20 @@ namespace LORNETIA
                 {
                     if (columIndex < this.ColumnCount - 1) //还没到最后1个
                     {
-                        // A hidden next column blocks the move. The cell stays where it is instead
-                        // of skipping ahead.
-                        if (this[columIndex + 1, rowIndex].Visible) //如果是可见的
-                            this.CurrentCell = this[columIndex + 1, rowIndex];
+                        // Hidden columns are skipped. If no visible column follows, the cell
+                        // wraps to the next row.
+                        int nextIndex = FirstVisibleColumn(columIndex + 1);
+                        if (nextIndex >= 0) //如果是可见的
+                            this.CurrentCell = this[nextIndex, rowIndex];
+                        else if (rowIndex < (this.RowCount - 1))
+                            this.CurrentCell = this[FirstVisibleColumn(0), rowIndex + 1];
                     }
                     else
                     {
-                        // At the last column, the cell wraps to column 0 of the next row. That
-                        // column is not checked for visibility.
+                        // At the last column, the cell wraps to the first visible column of the
+                        // next row.
                         if (rowIndex < (this.RowCount - 1))
-                            this.CurrentCell = this[0, rowIndex + 1];
+                            this.CurrentCell = this[FirstVisibleColumn(0), rowIndex + 1];
                     }
                 }
                 resvalue = true;
@@ -79,6 +82,16 @@ namespace LORNETIA
                 this.CellKeyUp(this, new KeyEventArgs(keyData));
             }
             return resvalue;
+        }
+
+        private int FirstVisibleColumn(int from)
+        {
+            for (int i = from; i < this.ColumnCount; i++)
+            {
+                if (this.Columns[i].Visible)
+                    return i;
+            }
+            return -1;
         }
     }
 }
