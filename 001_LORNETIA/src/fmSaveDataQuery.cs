@@ -77,7 +77,7 @@ namespace LORNETIA
             {
                 for (int i = 0; i < LastCellNum; i++)
                 {
-                    string cellstr = TitleRow.Cells[i].Value.ToString();
+                    string cellstr = Convert.ToString(TitleRow.Cells[i].Value);
                 }
             }
             if (repeatfield != "")
@@ -248,14 +248,20 @@ namespace LORNETIA
             {
                 DataTable dt = new DataTable();
                 connection.Open();
-                OleDbCommand cmd = connection.CreateCommand();
-                cmd.CommandText = sql;
-                for (int i = 0; i < para.Length; i += 2)
+                try
                 {
-                    cmd.Parameters.AddWithValue((string)para[i], para[i + 1]);
+                    OleDbCommand cmd = connection.CreateCommand();
+                    cmd.CommandText = sql;
+                    for (int i = 0; i < para.Length; i += 2)
+                    {
+                        cmd.Parameters.AddWithValue((string)para[i], para[i + 1]);
+                    }
+                    new OleDbDataAdapter(sql, connection) { SelectCommand = cmd }.Fill(dt);
                 }
-                new OleDbDataAdapter(sql, connection) { SelectCommand = cmd }.Fill(dt);
-                connection.Close();
+                finally
+                {
+                    connection.Close();
+                }
                 return dt;
             }
           
