@@ -35,7 +35,9 @@ namespace RemoteAccess {
                                       string typeName, object[] constructArgs)
        {    
           // Load assembly into this 'remote' domain
-          var type = Activator.CreateInstanceFrom(assemblyFile, typeName) as System.Runtime.Remoting.ObjectHandle;
+          var type = Activator.CreateInstanceFrom(assemblyFile, typeName, false,
+                         System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.CreateInstance,
+                         null, constructArgs, null, null) as System.Runtime.Remoting.ObjectHandle;
 
           // The cast throws InvalidCastException when the loaded type does not implement
           // IRemoteInterface.
