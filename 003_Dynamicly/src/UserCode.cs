@@ -45,10 +45,9 @@ Parameters);
                         string sBirthDay = CardNo.Substring(6, 4) + "-" + CardNo.Substring(10, 2) + "-" + CardNo.Substring(12, 2);
                         DateTime dtstrBirthday = System.Convert.ToDateTime(sBirthDay);
                         DateTime dtNow = System.DateTime.Now;
-                        TimeSpan dtAge = dtNow.Subtract(dtstrBirthday);
-                        double dbAge = dtAge.TotalDays / 365;
-                        // Age is whole elapsed days divided by 365, truncated.
-                        int iAge = (int)dbAge;
+                        // Age is whole calendar years elapsed, less one before this year's birthday.
+                        int iAge = dtNow.Year - dtstrBirthday.Year;
+                        if (dtNow.Date < dtstrBirthday.AddYears(iAge)) iAge--;
 
                         //修改数组中对应的值
                         fieldlist[idProcessField] = iAge.ToString();
@@ -69,9 +68,8 @@ Parameters);
                         string sBirthDay = CardNo;
                         DateTime dtstrBirthday = System.Convert.ToDateTime(sBirthDay);
                         DateTime dtNow = System.DateTime.Now;
-                        TimeSpan dtAge = dtNow.Subtract(dtstrBirthday);
-                        double dbAge = dtAge.TotalDays / 365;
-                        int iAge = (int)dbAge;
+                        int iAge = dtNow.Year - dtstrBirthday.Year;
+                        if (dtNow.Date < dtstrBirthday.AddYears(iAge)) iAge--;
 
                         //修改数组中对应的值
                         fieldlist[idProcessField] = iAge.ToString();
