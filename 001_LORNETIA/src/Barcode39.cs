@@ -267,6 +267,7 @@ namespace LORNETIA
                 barCode.flineWidth = this.flineWidth;
                 barCode.isdetail = this.isdetail;
                 barCode.textvoffset = this.textvoffset;
+                barCode.angle = this.angle;
                 return barCode;
             }
             return null;
