@@ -419,7 +419,7 @@ namespace LORNETIA
             }
             else
             {
-                pd.DefaultPageSettings.PaperSize = getStandardPaper(sh, sw, pd);
+                pd.DefaultPageSettings.PaperSize = getStandardPaper(h, w, pd);
             }
             if (drawArea.GraphicsList.Fangxiang == "横向")
             {
