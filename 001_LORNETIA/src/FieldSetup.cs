@@ -600,7 +600,7 @@ namespace LORNETIA
         {
             if (e.Control && e.KeyCode == Keys.V)
             {
-                String[] strs = Clipboard.GetText().Split('\n');
+                String[] strs = Clipboard.GetText().Replace("\r\n", "\n").Split('\n');
                 int rowindex, colindex;
                 int ss = strs.Length;
                 rowindex = dataGridView2.CurrentCell.RowIndex;

@@ -264,7 +264,7 @@ namespace LORNETIA
 
             s = Clipboard.GetText();//获取剪贴板
 
-            lines = s.Split('\n');
+            lines = s.Replace("\r\n", "\n").Split('\n');
             // CurrentCell must not be null here, or this throws before anything is pasted.
             int row = this.dataGridView.CurrentCell.RowIndex;
             int col = this.dataGridView.CurrentCell.ColumnIndex;

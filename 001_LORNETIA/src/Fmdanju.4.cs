@@ -725,9 +725,7 @@ namespace LORNETIA
                 {
                     return;
                 }
-                // Split on '\n' only, so each line may keep a trailing '\r' that goes into the
-                // last cell.
-                string[] lines = Clipboard.GetText().Split('\n');
+                string[] lines = Clipboard.GetText().Replace("\r\n", "\n").Split('\n');
                 int iRow = dataGridView.CurrentCell.RowIndex;
                 int iCol = dataGridView.CurrentCell.ColumnIndex;
 

@@ -331,7 +331,7 @@ namespace LORNETIA
 		    dataGridView.CurrentCell=dataGridView.Rows[0].Cells[0];
 
 			string s=Clipboard.GetText();
-			string []r=s.Split('\n');
+			string []r=s.Replace("\r\n","\n").Split('\n');
 			
 			int row,col;
 			int rcount=r.Length;
@@ -375,7 +375,7 @@ namespace LORNETIA
 				// detail row.
 				detailtable.Rows.Clear();
 				s=Clipboard.GetText();
-				r=s.Split('\n');
+				r=s.Replace("\r\n","\n").Split('\n');
 				try
 				{
 					foreach(string s1 in r)
