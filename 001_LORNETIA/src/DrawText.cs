@@ -914,10 +914,10 @@ namespace LORNETIA
                     try
                     {
                         DateTime birthDate = Convert.ToDateTime(birthday);
-                        TimeSpan span = DateTime.Now.Subtract(birthDate);
-                        // Age is total days divided by 365, then truncated. It ignores leap days,
-                        // so the result can be one year high just before a birthday.
-                        text = ((int) (span.TotalDays / 365.0)).ToString();
+                        // Age is whole calendar years elapsed, less one before this year's birthday.
+                        int age = DateTime.Now.Year - birthDate.Year;
+                        if (DateTime.Now.Date < birthDate.AddYears(age)) age--;
+                        text = age.ToString();
                     }
                     catch
                     {
