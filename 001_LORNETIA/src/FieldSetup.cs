@@ -476,6 +476,8 @@ namespace LORNETIA
             }
             catch (Exception e)
             {
+                MessageBox.Show(e.Message);
+                return;
             }
             System.Diagnostics.Process.Start(savef);
         }

@@ -400,15 +400,14 @@ namespace LORNETIA
             }
             try
             {
-                // A failed write is swallowed, yet the file is still opened afterwards, which then
-                // opens whatever is at that path or raises an error.
                 FileStream fs = new FileStream(fname, FileMode.Create);
                 book.Write(fs);
                 fs.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message);
+                return;
             }
             System.Diagnostics.Process.Start(fname);
         }

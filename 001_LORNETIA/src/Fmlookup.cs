@@ -386,9 +386,10 @@ namespace LORNETIA
                 workbook.Write(fs);
                 fs.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                
+                MessageBox.Show(ex.Message);
+                return;
             }
 
             Process.Start(filename);

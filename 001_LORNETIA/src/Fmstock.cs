@@ -361,11 +361,10 @@ namespace LORNETIA
                 workbook.Write(fs);
                 fs.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
-
-
+                MessageBox.Show(ex.Message);
+                return;
             }
             System.Diagnostics.Process.Start(path);
         }
