@@ -147,6 +147,67 @@ namespace LORNETIA.Tests
         }
 
         [Fact]
+        public void BlankRowInsertedInAClientTableSkipsDeletedRowsAndClearsNumberColumns()
+        {
+            using (var client = new Fmclient())
+            {
+                var t = new DataTable();
+                t.Columns.Add("ID", typeof(int));
+                t.Columns.Add("名称");
+                t.Columns.Add("删除标志", typeof(int));
+                t.Rows.Add(1, "甲", 0);
+                t.Rows.Add(2, "乙", 0);
+                t.Rows.Add(3, "丙", 0);
+                t.AcceptChanges();
+                t.Rows[1].Delete();
+                client.maintable = t;
+                DataGridView grid = Bind(client, t);
+                grid.CurrentCell = grid.Rows[0].Cells[1];
+
+                Call(client, "toolInsertBlank_Click", null, null);
+
+                Assert.Equal("", t.Rows[0]["名称"]);
+                Assert.Equal(DBNull.Value, t.Rows[0]["删除标志"]);
+                Assert.Equal("甲", t.Rows[2]["名称"]);
+                Assert.Equal("丙", t.Rows[3]["名称"]);
+            }
+        }
+
+        [Fact]
+        public void EnterInTheDetailGridSkipsHiddenColumnsAndWrapsToTheFirstShownOne()
+        {
+            using (var fm = new Fmdanju())
+            {
+                DataTable t = Table("A", "B", "C", "D");
+                t.Rows.Add(t.NewRow());
+                var grid = Get<CustomDataGridView>(fm, "dataGridView2");
+                grid.BindingContext = new BindingContext();
+                grid.DataSource = t;
+                grid.Columns[0].Visible = false;
+                grid.Columns[3].Visible = false;
+                grid.CurrentCell = grid.Rows[0].Cells[2];
+                var args = new object[] { Message.Create(IntPtr.Zero, 0x100, (IntPtr)13, IntPtr.Zero), Keys.Enter };
+
+                typeof(CustomDataGridView).GetMethod("ProcessCmdKey", Any).Invoke(grid, args);
+
+                Assert.Equal(1, grid.CurrentCell.ColumnIndex);
+                Assert.Equal(1, grid.CurrentCell.RowIndex);
+            }
+        }
+
+        [Fact]
+        public void BillLayoutWithoutADetailBandPrintsDetailRowsOnOnePage()
+        {
+            using (var fm = new Fmdanju())
+            {
+                // OpenPage leaves cperline at 0 when the layout has no detail band.
+                Assert.Equal(1, Call(fm, "countAllPage", 5));
+                Set(fm, "cperline", 2);
+                Assert.Equal(3, Call(fm, "countAllPage", 5));
+            }
+        }
+
+        [Fact]
         public void NewBillNumbersKeepTheirPrefixAndPadTheNextCounter()
         {
             using (var fm = new Fmdanju())

@@ -32,8 +32,9 @@ namespace LORNETIA.Tests
         [Fact]
         public void DrawTextTakesAgeAndSexFromAnIdNumber()
         {
-            int age = (int)((DateTime.Now - new DateTime(1990, 1, 1)).TotalDays / 365.0);
-            Assert.Equal(age.ToString(), Printed(DrawObject.Format.身份证取年龄, "11010519900101123X"));
+            // Three days before the 30th birthday, with seven or eight leap days since birth.
+            DateTime birth = DateTime.Today.AddYears(-30).AddDays(3);
+            Assert.Equal("29", Printed(DrawObject.Format.身份证取年龄, "110105" + birth.ToString("yyyyMMdd") + "123X"));
             Assert.Equal("男", Printed(DrawObject.Format.身份证取性别, "11010519900101123X"));
             Assert.Equal("女", Printed(DrawObject.Format.身份证取性别, "110105199001011242"));
         }
@@ -85,6 +86,17 @@ namespace LORNETIA.Tests
                 typeof(Formmain).GetMethod("settext", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(fm, new object[] { row });
             }
             Assert.Equal("张三(30岁) X1 [备注]", text.Text);
+        }
+
+        [Fact]
+        public void CopiesKeepTheRotationAndTheAspectFlag()
+        {
+            var picture = new DrawImage(11, 12, 80, 50, new Bitmap(8, 8)) { 旋转角度 = 90, 保持纵横比 = true, Copyed = true };
+            var code = new Barcode39(11, 81, 120, 40) { 旋转角度 = 270, Copyed = true };
+            var pictureCopy = (DrawImage)picture.CopySelf();
+            Assert.Equal(90, pictureCopy.旋转角度);
+            Assert.True(pictureCopy.保持纵横比);
+            Assert.Equal(270, ((Barcode39)code.CopySelf()).旋转角度);
         }
 
         // The kinds that DesignerTests.SavedTemplateOpensTheSame leaves out (it holds a text, a box and a combined field):

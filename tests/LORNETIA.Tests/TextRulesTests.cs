@@ -9,6 +9,7 @@ namespace LORNETIA.Tests
         public void CalFormulaEvaluatesBracketsAndTheFourOperators()
         {
             Assert.Equal(6.5, CalFormula.Parse("(2+3)*4/2-(1-2.5)-10+5"));
+            Assert.Equal(-10000, CalFormula.Parse(""));
         }
 
         [Fact]

@@ -23,6 +23,9 @@ namespace LORNETIA.Tests
                 string id = "110101" + birth.ToString("yyyyMMdd") + "1234";
                 var row = (string[])code.Invoke("fun", new object[] { new[] { "A1", id, "" } });
                 Assert.Equal("30", row[2]);
+                birth = DateTime.Today.AddYears(-30).AddDays(3);
+                row = (string[])code.Invoke("fun", new object[] { new[] { "A1", "110101" + birth.ToString("yyyyMMdd") + "1234", "" } });
+                Assert.Equal("29", row[2]);
 
                 row = (string[])code.Invoke("fun", new object[] { new[] { "A3", "", "", "2023", "11", "30", "", "", "" } });
                 Assert.Equal(new[] { "2024", "02", "29" }, new[] { row[6], row[7], row[8] });
