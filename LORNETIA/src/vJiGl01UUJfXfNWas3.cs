@@ -19,7 +19,7 @@ namespace LORNETIA
                 { 38668, "新建模板" },                    // Fmguide's "new template" action (Formmain_Load)
                 { 51632, "*.docx|*.docx" },              // Fmwordprint: Word template read by XWPF
                 { 22240, "onlyfile" },                   // Fmwordprint.printtarget, compared in printAWrod
-                { 22280, "open" },                       // the same, preview (compared in Formmain.7)
+                { 22280, "open" },                       // the same, preview (compared in Formmain.PrintCommands)
             };
 
             internal static Func<int, string> KX0HrYNeb = i =>

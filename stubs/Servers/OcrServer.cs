@@ -1,6 +1,6 @@
-// Stand-in for the ocr.space web service (POST /Parse/Image) that Formmain.9 ocr() calls.
+// Stand-in for the ocr.space web service (POST /Parse/Image) that Formmain.OcrAndTemplates ocr() calls.
 // Takes the form fields base64Image and language, reads the image with Debian's tesseract (chi_sim),
-// and answers with the JSON that Formmain.9 reads: ParsedResults[0] with ParsedText, HasOverlay,
+// and answers with the JSON that Formmain.OcrAndTemplates reads: ParsedResults[0] with ParsedText, HasOverlay,
 // FileParseExitCode, OCRExitCode and SearchablePDFURL.
 using System;
 using System.Diagnostics;

@@ -1,4 +1,4 @@
-// Starts the stand-in servers for LORNETIA: licence (Fm3), update (UpdateProgram) and OCR (Formmain.9).
+// Starts the stand-in servers for LORNETIA: licence (Fm3), update (UpdateProgram) and OCR (Formmain.OcrAndTemplates).
 // Usage: mono StubServers.exe [all|licence|update|ocr] [port]   (ports 8701, 8702, 8703 by default)
 using System;
 using System.Collections.Generic;

@@ -1,8 +1,0 @@
-using System.Windows.Forms;
-
-namespace LORNETIA
-{
-    public partial class Formmain : Form
-    {
-    }
-}
