@@ -1,6 +1,6 @@
 namespace LORNETIA
 {
-    // Stand-in for the original's hidden-string lookup (decisions.md §3): nothing is decoded. It returns
+    // Stand-in for the original's hidden-string lookup: nothing is decoded. It returns
     // the key itself, except where the code needs a value of a given form: the key pattern "{0}{1}" of
     // the other drawing classes, and the font name "宋体" that DrawText uses.
     public static class DSRCommon

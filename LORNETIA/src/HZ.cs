@@ -1,6 +1,6 @@
 namespace LORNETIA
 {
-    // Stand-in for the original's hidden-string table (decisions.md §3): nothing is decoded. Each entry
+    // Stand-in for the original's hidden-string table: nothing is decoded. Each entry
     // is its own index as text; Pdf417 needs no other form (a category name, a non-empty default text
     // and a save key are all satisfied by it).
     public static class HZ

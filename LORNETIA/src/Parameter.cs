@@ -3,7 +3,7 @@ using System.Drawing.Printing;
 
 namespace LORNETIA
 {
-    // 全局参数. m1..m60 hold hidden strings of the original; these are stand-ins (decisions.md §3):
+    // 全局参数. m1..m60 hold hidden strings of the original; these are stand-ins:
     // the decrypted/licence ones are empty, a value the code needs in a given form has the plainest such
     // value, the others are the number as text.
     public static class Parameter

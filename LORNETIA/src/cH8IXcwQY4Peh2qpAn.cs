@@ -1,4 +1,4 @@
-// Stand-in for the hidden-string table's start-up call (decisions.md §3): it does nothing.
+// Stand-in for the hidden-string table's start-up call: it does nothing.
 namespace LORNETIA
 {
     internal static class cH8IXcwQY4Peh2qpAn

@@ -1,4 +1,4 @@
-// Stand-in for the program's hidden-string table (decisions.md §3). No string is decoded:
+// Stand-in for the program's hidden-string table. No string is decoded:
 // KX0HrYNeb gives the index as text, except where the code needs a value of a given form (a file filter, a column
 // name, a value other code compares with), where it gives the plainest value of that form the code beside it implies.
 using System;
