@@ -12,7 +12,7 @@ namespace LORNETIA
     /// </summary>
     public class Design_barcode : Form
     {
-        public Barcode128b drawText;
+        public Barcode128b barcode;
         public DrawArea drawArea;
         public Form1 form1;
         public bool byuser;
@@ -57,21 +57,21 @@ namespace LORNETIA
         private void Design_barcode_Load(object sender, EventArgs e)
         {
             byuser = false;
-            textContent.Text = drawText.条码;
-            bool hasfield = drawText.栏号 != Fields.无;
+            textContent.Text = barcode.条码;
+            bool hasfield = barcode.栏号 != Fields.无;
             radioButton1.Checked = !hasfield;
             radioButton2.Checked = hasfield;
-            cboField.SelectedIndex = cboField.FindStringExact(drawText.栏号.ToString());
+            cboField.SelectedIndex = cboField.FindStringExact(barcode.栏号.ToString());
             cboField.Enabled = hasfield;
-            txtAddfield.Text = drawText.包含字段;
-            txtDelimiter.Text = drawText.字段分隔符;
-            txtprefix.Text = drawText.前缀;
-            txtsuffix.Text = drawText.后缀;
-            cbxAngle.Text = drawText.旋转角度.ToString();
-            chbprint.Checked = drawText.打印字符;
-            textFont.Text = drawText.字体.Name + "; " + drawText.字体.Size.ToString();
-            chbiscounter.Checked = drawText.计数器.是否计数器;
-            txtmixfield.Text = drawText.mixfield;
+            txtAddfield.Text = barcode.包含字段;
+            txtDelimiter.Text = barcode.字段分隔符;
+            txtprefix.Text = barcode.前缀;
+            txtsuffix.Text = barcode.后缀;
+            cbxAngle.Text = barcode.旋转角度.ToString();
+            chbprint.Checked = barcode.打印字符;
+            textFont.Text = barcode.字体.Name + "; " + barcode.字体.Size.ToString();
+            chbiscounter.Checked = barcode.计数器.是否计数器;
+            txtmixfield.Text = barcode.mixfield;
             byuser = true;
             addfieldchange = false;
             delimiterchange = false;
@@ -88,7 +88,7 @@ namespace LORNETIA
         private void textContent_TextChanged(object sender, EventArgs e)
         {
             if (!byuser) { return; }
-            drawText.条码 = textContent.Text;
+            barcode.条码 = textContent.Text;
             changed();
         }
 
@@ -106,8 +106,8 @@ namespace LORNETIA
         private void cboField_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (!byuser || cboField.SelectedItem == null) { return; }
-            drawText.栏号 = (Fields)Enum.Parse(typeof(Fields), cboField.SelectedItem.ToString());
-            textContent.Text = drawText.条码;
+            barcode.栏号 = (Fields)Enum.Parse(typeof(Fields), cboField.SelectedItem.ToString());
+            textContent.Text = barcode.条码;
             changed();
         }
 
@@ -120,7 +120,7 @@ namespace LORNETIA
         {
             if (!addfieldchange) { return; }
             addfieldchange = false;
-            drawText.包含字段 = txtAddfield.Text;
+            barcode.包含字段 = txtAddfield.Text;
             changed();
         }
 
@@ -128,7 +128,7 @@ namespace LORNETIA
         {
             if (!delimiterchange) { return; }
             delimiterchange = false;
-            drawText.字段分隔符 = txtDelimiter.Text;
+            barcode.字段分隔符 = txtDelimiter.Text;
             changed();
         }
 
@@ -136,7 +136,7 @@ namespace LORNETIA
         {
             if (!prefixchange) { return; }
             prefixchange = false;
-            drawText.前缀 = txtprefix.Text;
+            barcode.前缀 = txtprefix.Text;
             changed();
         }
 
@@ -144,30 +144,30 @@ namespace LORNETIA
         {
             if (!suffixchange) { return; }
             suffixchange = false;
-            drawText.后缀 = txtsuffix.Text;
+            barcode.后缀 = txtsuffix.Text;
             changed();
         }
 
         private void cbxAngle_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (!byuser) { return; }
-            drawText.旋转角度 = Convert.ToDouble(cbxAngle.Text);
+            barcode.旋转角度 = Convert.ToDouble(cbxAngle.Text);
             changed();
         }
 
         private void chbprint_Click(object sender, EventArgs e)
         {
-            drawText.打印字符 = chbprint.Checked;
+            barcode.打印字符 = chbprint.Checked;
             changed();
         }
 
         private void btn_font_Click(object sender, EventArgs e)
         {
             FontDialog fontdialog = new FontDialog();
-            fontdialog.Font = drawText.字体;
+            fontdialog.Font = barcode.字体;
             if (fontdialog.ShowDialog() == DialogResult.OK)
             {
-                drawText.字体 = fontdialog.Font;
+                barcode.字体 = fontdialog.Font;
                 textFont.Text = fontdialog.Font.Name + "; " + fontdialog.Font.Size.ToString();
                 changed();
             }
@@ -175,12 +175,12 @@ namespace LORNETIA
 
         private void chbiscounter_Click(object sender, EventArgs e)
         {
-            drawText.计数器.iscounter = chbiscounter.Checked;
+            barcode.计数器.iscounter = chbiscounter.Checked;
             if (chbiscounter.Checked)
             {
                 FmCounterSetup cs = new FmCounterSetup();
-                cs.counter = drawText.计数器;
-                cs.txtvalue.Text = drawText.Text;
+                cs.counter = barcode.计数器;
+                cs.txtvalue.Text = barcode.Text;
                 cs.ShowDialog();
                 cs.Close();
             }
@@ -207,7 +207,7 @@ namespace LORNETIA
         private void txtmixfield_TextChanged(object sender, EventArgs e)
         {
             if (!byuser) { return; }
-            drawText.mixfield = txtmixfield.Text.Trim();
+            barcode.mixfield = txtmixfield.Text.Trim();
             changed();
         }
 

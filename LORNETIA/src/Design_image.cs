@@ -11,7 +11,7 @@ namespace LORNETIA
     /// </summary>
     public class Design_image : Form
     {
-        public DrawImage drawText;
+        public DrawImage picture;
         public DrawArea drawArea;
         public Form1 form1;
         public bool byuser;
@@ -41,12 +41,12 @@ namespace LORNETIA
         private void Design_image_Load(object sender, EventArgs e)
         {
             byuser = false;
-            cboField.SelectedIndex = cboField.FindStringExact(drawText.栏号.ToString());
-            txtpath.Text = drawText.图片路径;
-            cboext.Text = drawText.文件扩展名;
-            chbratio.Checked = drawText.保持纵横比;
-            cboprint.SelectedItem = drawText.打印选项;
-            cbxAngle.Text = drawText.旋转角度.ToString();
+            cboField.SelectedIndex = cboField.FindStringExact(picture.栏号.ToString());
+            txtpath.Text = picture.图片路径;
+            cboext.Text = picture.文件扩展名;
+            chbratio.Checked = picture.保持纵横比;
+            cboprint.SelectedItem = picture.打印选项;
+            cbxAngle.Text = picture.旋转角度.ToString();
             byuser = true;
             pathchange = false;
         }
@@ -60,7 +60,7 @@ namespace LORNETIA
         private void cboField_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (!byuser || cboField.SelectedItem == null) { return; }
-            drawText.栏号 = (Fields)Enum.Parse(typeof(Fields), cboField.SelectedItem.ToString());
+            picture.栏号 = (Fields)Enum.Parse(typeof(Fields), cboField.SelectedItem.ToString());
             changed();
         }
 
@@ -70,34 +70,34 @@ namespace LORNETIA
         {
             if (!pathchange) { return; }
             pathchange = false;
-            drawText.图片路径 = txtpath.Text;
+            picture.图片路径 = txtpath.Text;
             changed();
         }
 
         private void cboext_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (!byuser) { return; }
-            drawText.文件扩展名 = cboext.Text;
+            picture.文件扩展名 = cboext.Text;
             changed();
         }
 
         private void chbratio_Click(object sender, EventArgs e)
         {
-            drawText.保持纵横比 = chbratio.Checked;
+            picture.保持纵横比 = chbratio.Checked;
             changed();
         }
 
         private void cboprint_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (!byuser || cboprint.SelectedItem == null) { return; }
-            drawText.打印选项 = (DrawImage.PicPrintSelection)cboprint.SelectedItem;
+            picture.打印选项 = (DrawImage.PicPrintSelection)cboprint.SelectedItem;
             changed();
         }
 
         private void cbxAngle_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (!byuser) { return; }
-            drawText.旋转角度 = Convert.ToDouble(cbxAngle.Text);
+            picture.旋转角度 = Convert.ToDouble(cbxAngle.Text);
             changed();
         }
 
@@ -106,7 +106,7 @@ namespace LORNETIA
             OpenFileDialog openFileDialog1 = new OpenFileDialog();
             openFileDialog1.Filter = "图像文件(*.jpg;*.bmp;*.png;*.gif) |*.jpg;*.bmp;*.png;*.gif";
             if (openFileDialog1.ShowDialog() != DialogResult.OK) { return; }
-            drawText.ReplaceImage(openFileDialog1.FileName);
+            picture.ReplaceImage(openFileDialog1.FileName);
             changed();
         }
 

@@ -13,7 +13,7 @@ namespace LORNETIA
     /// </summary>
     public class Design_pdf417 : Form
     {
-        public Pdf417 drawText;
+        public Pdf417 pdf417;
         public DrawArea drawArea;
         public Form1 form1;
         public bool byuser;
@@ -55,18 +55,18 @@ namespace LORNETIA
         private void Design_pdf417_Load(object sender, EventArgs e)
         {
             byuser = false;
-            textContent.Text = drawText.条码;
-            bool hasfield = drawText.栏号 != Fields.无;
+            textContent.Text = pdf417.条码;
+            bool hasfield = pdf417.栏号 != Fields.无;
             radioButton1.Checked = !hasfield;
             radioButton2.Checked = hasfield;
-            cboField.SelectedIndex = cboField.FindStringExact(drawText.栏号.ToString());
+            cboField.SelectedIndex = cboField.FindStringExact(pdf417.栏号.ToString());
             cboField.Enabled = hasfield;
-            txtAddfield.Text = drawText.包含字段;
-            txtDelimiter.Text = drawText.字段分隔符;
-            txtprefix.Text = drawText.前缀;
-            txtsuffix.Text = drawText.后缀;
-            cbxLevel.SelectedItem = drawText.更正级别;
-            txtmixfield.Text = drawText.mixfield;
+            txtAddfield.Text = pdf417.包含字段;
+            txtDelimiter.Text = pdf417.字段分隔符;
+            txtprefix.Text = pdf417.前缀;
+            txtsuffix.Text = pdf417.后缀;
+            cbxLevel.SelectedItem = pdf417.更正级别;
+            txtmixfield.Text = pdf417.mixfield;
             byuser = true;
             addfieldchange = false;
             delimiterchange = false;
@@ -84,7 +84,7 @@ namespace LORNETIA
         {
             // ZXing cannot encode empty content.
             if (!byuser || textContent.Text == "") { return; }
-            drawText.条码 = textContent.Text;
+            pdf417.条码 = textContent.Text;
             changed();
         }
 
@@ -102,8 +102,8 @@ namespace LORNETIA
         private void cboField_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (!byuser || cboField.SelectedItem == null) { return; }
-            drawText.栏号 = (Fields)Enum.Parse(typeof(Fields), cboField.SelectedItem.ToString());
-            textContent.Text = drawText.条码;
+            pdf417.栏号 = (Fields)Enum.Parse(typeof(Fields), cboField.SelectedItem.ToString());
+            textContent.Text = pdf417.条码;
             changed();
         }
 
@@ -116,7 +116,7 @@ namespace LORNETIA
         {
             if (!addfieldchange) { return; }
             addfieldchange = false;
-            drawText.包含字段 = txtAddfield.Text;
+            pdf417.包含字段 = txtAddfield.Text;
             changed();
         }
 
@@ -124,7 +124,7 @@ namespace LORNETIA
         {
             if (!delimiterchange) { return; }
             delimiterchange = false;
-            drawText.字段分隔符 = txtDelimiter.Text;
+            pdf417.字段分隔符 = txtDelimiter.Text;
             changed();
         }
 
@@ -132,7 +132,7 @@ namespace LORNETIA
         {
             if (!prefixchange) { return; }
             prefixchange = false;
-            drawText.前缀 = txtprefix.Text;
+            pdf417.前缀 = txtprefix.Text;
             changed();
         }
 
@@ -140,14 +140,14 @@ namespace LORNETIA
         {
             if (!suffixchange) { return; }
             suffixchange = false;
-            drawText.后缀 = txtsuffix.Text;
+            pdf417.后缀 = txtsuffix.Text;
             changed();
         }
 
         private void cbxLevel_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (!byuser || cbxLevel.SelectedItem == null) { return; }
-            drawText.更正级别 = (PDF417ErrorCorrectionLevel)cbxLevel.SelectedItem;
+            pdf417.更正级别 = (PDF417ErrorCorrectionLevel)cbxLevel.SelectedItem;
             changed();
         }
 
@@ -171,7 +171,7 @@ namespace LORNETIA
         private void txtmixfield_TextChanged(object sender, EventArgs e)
         {
             if (!byuser) { return; }
-            drawText.mixfield = txtmixfield.Text.Trim();
+            pdf417.mixfield = txtmixfield.Text.Trim();
             changed();
         }
 

@@ -12,7 +12,7 @@ namespace LORNETIA
     /// </summary>
     public class Design_qrcode : Form
     {
-        public Qrcode drawText;
+        public Qrcode qrcode;
         public DrawArea drawArea;
         public Form1 form1;
         public bool byuser;
@@ -52,18 +52,18 @@ namespace LORNETIA
         private void Design_qrcode_Load(object sender, EventArgs e)
         {
             byuser = false;
-            textContent.Text = drawText.条码;
-            bool hasfield = drawText.栏号 != Fields.无;
+            textContent.Text = qrcode.条码;
+            bool hasfield = qrcode.栏号 != Fields.无;
             radioButton1.Checked = !hasfield;
             radioButton2.Checked = hasfield;
-            cboField.SelectedIndex = cboField.FindStringExact(drawText.栏号.ToString());
+            cboField.SelectedIndex = cboField.FindStringExact(qrcode.栏号.ToString());
             cboField.Enabled = hasfield;
-            txtAddfield.Text = drawText.包含字段;
-            txtDelimiter.Text = drawText.字段分隔符;
-            txtprefix.Text = drawText.前缀;
-            txtsuffix.Text = drawText.后缀;
-            chbiscounter.Checked = drawText.计数器.是否计数器;
-            txtmixfield.Text = drawText.mixfield;
+            txtAddfield.Text = qrcode.包含字段;
+            txtDelimiter.Text = qrcode.字段分隔符;
+            txtprefix.Text = qrcode.前缀;
+            txtsuffix.Text = qrcode.后缀;
+            chbiscounter.Checked = qrcode.计数器.是否计数器;
+            txtmixfield.Text = qrcode.mixfield;
             byuser = true;
             addfieldchange = false;
             delimiterchange = false;
@@ -80,7 +80,7 @@ namespace LORNETIA
         private void textContent_TextChanged(object sender, EventArgs e)
         {
             if (!byuser) { return; }
-            drawText.条码 = textContent.Text;
+            qrcode.条码 = textContent.Text;
             changed();
         }
 
@@ -98,8 +98,8 @@ namespace LORNETIA
         private void cboField_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (!byuser || cboField.SelectedItem == null) { return; }
-            drawText.栏号 = (Fields)Enum.Parse(typeof(Fields), cboField.SelectedItem.ToString());
-            textContent.Text = drawText.条码;
+            qrcode.栏号 = (Fields)Enum.Parse(typeof(Fields), cboField.SelectedItem.ToString());
+            textContent.Text = qrcode.条码;
             changed();
         }
 
@@ -112,7 +112,7 @@ namespace LORNETIA
         {
             if (!addfieldchange) { return; }
             addfieldchange = false;
-            drawText.包含字段 = txtAddfield.Text;
+            qrcode.包含字段 = txtAddfield.Text;
             changed();
         }
 
@@ -120,7 +120,7 @@ namespace LORNETIA
         {
             if (!delimiterchange) { return; }
             delimiterchange = false;
-            drawText.字段分隔符 = txtDelimiter.Text;
+            qrcode.字段分隔符 = txtDelimiter.Text;
             changed();
         }
 
@@ -128,7 +128,7 @@ namespace LORNETIA
         {
             if (!prefixchange) { return; }
             prefixchange = false;
-            drawText.前缀 = txtprefix.Text;
+            qrcode.前缀 = txtprefix.Text;
             changed();
         }
 
@@ -136,18 +136,18 @@ namespace LORNETIA
         {
             if (!suffixchange) { return; }
             suffixchange = false;
-            drawText.后缀 = txtsuffix.Text;
+            qrcode.后缀 = txtsuffix.Text;
             changed();
         }
 
         private void chbiscounter_Click(object sender, EventArgs e)
         {
-            drawText.计数器.iscounter = chbiscounter.Checked;
+            qrcode.计数器.iscounter = chbiscounter.Checked;
             if (chbiscounter.Checked)
             {
                 FmCounterSetup cs = new FmCounterSetup();
-                cs.counter = drawText.计数器;
-                cs.txtvalue.Text = drawText.Text;
+                cs.counter = qrcode.计数器;
+                cs.txtvalue.Text = qrcode.Text;
                 cs.ShowDialog();
                 cs.Close();
             }
@@ -174,7 +174,7 @@ namespace LORNETIA
         private void txtmixfield_TextChanged(object sender, EventArgs e)
         {
             if (!byuser) { return; }
-            drawText.mixfield = txtmixfield.Text.Trim();
+            qrcode.mixfield = txtmixfield.Text.Trim();
             changed();
         }
 

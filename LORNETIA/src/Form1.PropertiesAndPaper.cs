@@ -605,7 +605,7 @@ namespace LORNETIA
                         design_barcode.form1 = this;
                     }
 
-                    design_barcode.drawText = (Barcode128b)D;
+                    design_barcode.barcode = (Barcode128b)D;
                     design_barcode.cbomixfield.Items.Clear();
                     object[] items = new object[listfield.Items.Count];
                     listfield.Items.CopyTo(items, 0); // copy all items from listfield to items array
@@ -622,7 +622,7 @@ namespace LORNETIA
                         design_qrcode.form1 = this;
                     }
 
-                    design_qrcode.drawText = (Qrcode)D;
+                    design_qrcode.qrcode = (Qrcode)D;
                     design_qrcode.cbomixfield.Items.Clear();
                     object[] items = new object[listfield.Items.Count];
                     listfield.Items.CopyTo(items, 0); // copy all items from listfield to items array
@@ -639,7 +639,7 @@ namespace LORNETIA
                         design_pdf417.form1 = this;
                     }
 
-                    design_pdf417.drawText = (Pdf417)D;
+                    design_pdf417.pdf417 = (Pdf417)D;
                     design_pdf417.cbomixfield.Items.Clear();
                     object[] items = new object[listfield.Items.Count];
                     listfield.Items.CopyTo(items, 0); // copy all items from listfield to items array
@@ -656,7 +656,7 @@ namespace LORNETIA
                         design_image.form1 = this;
                     }
 
-                    design_image.drawText = (DrawImage)D;
+                    design_image.picture = (DrawImage)D;
                     design_image.ShowDialog();
                 }
                 else
