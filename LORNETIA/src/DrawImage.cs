@@ -18,7 +18,7 @@ namespace LORNETIA
         /// <summary>
         /// This field backs 保持纵横比; the name does not describe its use.
         /// </summary>
-        protected bool printreadable=false;
+        protected bool keepAspectRatio=false;
         public string picturepath = ""; //默认路径
         public string fullpath = "";
         public  enum PicPrintSelection
@@ -235,9 +235,9 @@ namespace LORNETIA
 
         public bool 保持纵横比 {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return printreadable; }
+            get { return keepAspectRatio; }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { printreadable = value; }
+            set { keepAspectRatio = value; }
          }
         public override System.String Text
         {
@@ -485,7 +485,7 @@ namespace LORNETIA
                     {
                         var wd = rectangle.Width;
                         var hg = rectangle.Height;
-                        if (printreadable)
+                        if (keepAspectRatio)
                         {
                             int bl = newImage.Width;
                             int hl = newImage.Height;
@@ -549,7 +549,7 @@ namespace LORNETIA
                             {
                                 var wd = rectangle.Width;
                                 var hg = rectangle.Height;
-                                if (printreadable)
+                                if (keepAspectRatio)
                                 {
                                     int bl = img.Width;
                                     int hl = img.Height;
@@ -669,7 +669,7 @@ namespace LORNETIA
                 drawpicture.Islock = Islock;
                 drawpicture.isdetail=isdetail;
                 drawpicture.angle = angle;
-                drawpicture.printreadable = printreadable;
+                drawpicture.keepAspectRatio = keepAspectRatio;
                 return drawpicture;
 
             }
@@ -989,7 +989,7 @@ namespace LORNETIA
             // Key names carry orderNumber so several elements can share one SerializationInfo. The
             // names must match those read in LoadFromStream.
             info.AddValue(string.Format(CultureInfo.InvariantCulture, "Rectangle{0}", orderNumber), rectangle);
-            info.AddValue(string.Format(CultureInfo.InvariantCulture, "printreadable{0}", orderNumber), printreadable);
+            info.AddValue(string.Format(CultureInfo.InvariantCulture, "printreadable{0}", orderNumber), keepAspectRatio);
             info.AddValue(string.Format(CultureInfo.InvariantCulture, "newImage{0}", orderNumber), newImage);       
             info.AddValue(string.Format(CultureInfo.InvariantCulture, "picturepath{0}", orderNumber), picturepath);
             info.AddValue(string.Format(CultureInfo.InvariantCulture, "extension{0}", orderNumber), extension);
@@ -1002,7 +1002,7 @@ namespace LORNETIA
         public override void LoadFromStream(SerializationInfo info, int orderNumber)
         {
 
-            // Rectangle, printreadable and newImage are read outside the try block, so every saved
+            // Rectangle, keepAspectRatio and newImage are read outside the try block, so every saved
             // picture must contain them.
             rectangle = (Rectangle)info.GetValue(string.Format(CultureInfo.InvariantCulture, "Rectangle{0}", orderNumber), typeof(Rectangle));
             // Position and size are converted alike, keeping the element's shape consistent after
@@ -1014,7 +1014,7 @@ namespace LORNETIA
                 rectangle.Width = Parameter.changePixelX(rectangle.Width);
                 rectangle.Height = Parameter.changePixelY(rectangle.Height);
             }
-            printreadable=info.GetBoolean(string.Format(CultureInfo.InvariantCulture, "printreadable{0}",  orderNumber));
+            keepAspectRatio=info.GetBoolean(string.Format(CultureInfo.InvariantCulture, "printreadable{0}",  orderNumber));
             newImage = (Image)info.GetValue(string.Format(CultureInfo.InvariantCulture, "newImage{0}",  orderNumber), typeof(Image));
             // Layouts saved without these four keys keep their defaults. The reads stop at the
             // first missing key, so every key after it also keeps its default.

@@ -228,7 +228,7 @@ namespace LORNETIA
 				// The bitmap is rebuilt only when the text really changes.
 				if (text != value) {
 					text = value;
-					bitmap = this.GenerateQR();
+					bitmap = this.GeneratePdf417();
 				}
 			}
 		}
@@ -239,33 +239,33 @@ namespace LORNETIA
 		/// </summary>
 		/// <returns>二维码图片</returns>
 		 [MethodImpl(MethodImplOptions.NoInlining)]
-		public Bitmap GenerateQR()
+		public Bitmap GeneratePdf417()
 		{
-			PDF417EncodingOptions qrOptions = new PDF417EncodingOptions();
-			qrOptions.AspectRatio = PDF417AspectRatio.AUTO;
-			qrOptions.Compact = false;
-			qrOptions.Compaction = Compaction.AUTO;
-			qrOptions.DisableECI = true;
-			qrOptions.ErrorCorrection = this.更正级别;
-			qrOptions.PureBarcode = false;
-			qrOptions.GS1Format = false;
+			PDF417EncodingOptions pdf417Options = new PDF417EncodingOptions();
+			pdf417Options.AspectRatio = PDF417AspectRatio.AUTO;
+			pdf417Options.Compact = false;
+			pdf417Options.Compaction = Compaction.AUTO;
+			pdf417Options.DisableECI = true;
+			pdf417Options.ErrorCorrection = this.更正级别;
+			pdf417Options.PureBarcode = false;
+			pdf417Options.GS1Format = false;
 			// ZXing sizes the image to at least the symbol's own size, so this gives the smallest
 			// bitmap. Draw stretches it to the box.
-			qrOptions.Width = 1;
-			qrOptions.Height = 1;
-			qrOptions.Margin = 5;
+			pdf417Options.Width = 1;
+			pdf417Options.Height = 1;
+			pdf417Options.Margin = 5;
 			BarcodeWriter writer = new BarcodeWriter();
 			//生成二维码参数设置
-			writer.Options = qrOptions;//设置参数
+			writer.Options = pdf417Options;//设置参数
 			writer.Format = BarcodeFormat.PDF_417;
 
 			// ZXing rejects empty content with an exception, so when prefix, text and suffix are
 			// all empty no bitmap is made.
-			string qrCodeData = this.prefix + this.text + this.suffix;
-			if (String.IsNullOrEmpty(qrCodeData))
+			string content = this.prefix + this.text + this.suffix;
+			if (String.IsNullOrEmpty(content))
 				return null;
 			BarcodeWriter<Bitmap> barcodeWriter = writer;
-			Bitmap bitmap = new Bitmap(barcodeWriter.Write(qrCodeData));
+			Bitmap bitmap = new Bitmap(barcodeWriter.Write(content));
 			return bitmap;
 		}
 
@@ -340,7 +340,7 @@ namespace LORNETIA
 			}
 			if (this.bitmap == null)
 			{				
-				bitmap = GenerateQR();
+				bitmap = GeneratePdf417();
 			}
 			#region  画出二维码
 			if (this.bitmap != null)
@@ -428,24 +428,24 @@ namespace LORNETIA
 			// Returns null unless the object is marked as copied. The copy sits 150 units to the
 			// right of the original.
 			if (this.Copyed) {
-				Pdf417 newellipse = new Pdf417();
+				Pdf417 copy = new Pdf417();
 				// Rectangle is a struct, so the copy gets its own box.
-				newellipse.rectangle = this.rectangle;
-				newellipse.rectangle.X = rectangle.X + 150;
-				newellipse.rectangle.Y = rectangle.Y;
-				newellipse.PenWidth = this.PenWidth ;
-				newellipse.Color = this.Color;
-				newellipse.text = this.text;               
-				newellipse.field = this.field;
-				newellipse.suffix = this.suffix;
-				newellipse.prefix = this.prefix;
-				newellipse.Islock = this.Islock;
-				newellipse.isdetail = this.isdetail;				
-				newellipse.addField = this.addField;
-				newellipse.mixfield = this.mixfield;
-				newellipse.delimiter = this.delimiter;
-				newellipse.errorLevel = this.errorLevel;
-				return newellipse;
+				copy.rectangle = this.rectangle;
+				copy.rectangle.X = rectangle.X + 150;
+				copy.rectangle.Y = rectangle.Y;
+				copy.PenWidth = this.PenWidth ;
+				copy.Color = this.Color;
+				copy.text = this.text;               
+				copy.field = this.field;
+				copy.suffix = this.suffix;
+				copy.prefix = this.prefix;
+				copy.Islock = this.Islock;
+				copy.isdetail = this.isdetail;				
+				copy.addField = this.addField;
+				copy.mixfield = this.mixfield;
+				copy.delimiter = this.delimiter;
+				copy.errorLevel = this.errorLevel;
+				return copy;
 			}
 			else
 				return null;
