@@ -92,7 +92,7 @@ namespace LORNETIA
             this.top = 1;
             this.font = new Font("宋体", 9f);
             this.text = "文字标签";
-            this.height = 0x10;
+            this.height = 16;
             this.angle = 0f;
         }
 
@@ -212,7 +212,7 @@ namespace LORNETIA
                 char second = columnname[1];
                 int high = first - '@';
                 int low = second - '@';
-                int column = (high * 0x1a) + low;
+                int column = (high * 26) + low;
                 this.field = (DrawObject.Fields) column;
                 this.descrip = descrip;
             }
@@ -908,7 +908,7 @@ namespace LORNETIA
                     {
                     }
                 }
-                else if ((this.format == DrawObject.Format.身份证取年龄) && (this.text.Length == 0x12))
+                else if ((this.format == DrawObject.Format.身份证取年龄) && (this.text.Length == 18))
                 {
                     string birthday = this.text.Substring(6, 4) + "-" + this.text.Substring(10, 2) + "-" + this.text.Substring(12, 2);
                     try
@@ -924,11 +924,11 @@ namespace LORNETIA
                         text = this.text;
                     }
                 }
-                else if ((this.format == DrawObject.Format.身份证取性别) && (this.text.Trim().Length == 0x12))
+                else if ((this.format == DrawObject.Format.身份证取性别) && (this.text.Trim().Length == 18))
                 {
-                    // Character 17 (index 0x10) decides the result: an even digit gives "女" and an
+                    // Character 17 (index 16) decides the result: an even digit gives "女" and an
                     // odd digit gives "男". A non-digit there falls back to the raw text.
-                    string genderDigit = this.text.Trim().Substring(0x10, 1);
+                    string genderDigit = this.text.Trim().Substring(16, 1);
                     try
                     {
                         if ((Convert.ToInt32(genderDigit) % 2) == 0)
@@ -1154,9 +1154,9 @@ namespace LORNETIA
                                 string ch = text[i].ToString();
                                 // With character pitch, each character is measured with
                                 // GenericTypographic (no padding) and advanced by its width plus
-                                // the pitch in millimetres. Width 1000 (0x3e8) only serves as a
+                                // the pitch in millimetres. Width 1000 only serves as a
                                 // generous layout limit.
-                                size = g.MeasureString(ch, this.font, 0x3e8, StringFormat.GenericTypographic);
+                                size = g.MeasureString(ch, this.font, 1000, StringFormat.GenericTypographic);
                                 float charWidth = size.Width;
                                 RectangleF cell = new RectangleF(charX, posY, this.fwidth, this.fheight);
                                 charX = (charX + charWidth) + this.charPitch;
@@ -1309,7 +1309,7 @@ namespace LORNETIA
                         // widths plus (n-1) pitches. The drawing area then ends at centre plus
                         // half that width, and the characters are drawn right to left, each
                         // right-aligned to a shrinking area.
-                        size = g.MeasureString(text, this.font, 0x3e8, StringFormat.GenericTypographic);
+                        size = g.MeasureString(text, this.font, 1000, StringFormat.GenericTypographic);
                         float totalWidth = size.Width;
                         int count = text.Length;
                         totalWidth += (count - 1) * this.charPitch;
@@ -1320,7 +1320,7 @@ namespace LORNETIA
                         {
                             string ch = text[i].ToString();
                             g.DrawString(ch, this.font, new SolidBrush(this.Color), charArea, centerFormat);
-                            size = g.MeasureString(ch, this.font, 0x3e8, StringFormat.GenericTypographic);
+                            size = g.MeasureString(ch, this.font, 1000, StringFormat.GenericTypographic);
                             float charWidth = size.Width;
                             charArea.Width = (charArea.Width - charWidth) - this.charPitch;
                         }
@@ -1744,21 +1744,21 @@ namespace LORNETIA
                     // a remainder of 0 borrows from the high digit: 52 gives "AZ" and 53 gives
                     // "BA".
                     int index = Convert.ToInt32((DrawObject.Fields)this.field);
-                    if (index <= 0x1a)
+                    if (index <= 26)
                     {
-                        char ch = Convert.ToChar(index + 0x40);
+                        char ch = Convert.ToChar(index + 64);
                         this.text = "({" + Convert.ToString(ch) + "})";
                     }
                     else
                     {
-                        int high = index / 0x1a;
-                        int low = index % 0x1a;
+                        int high = index / 26;
+                        int low = index % 26;
                         if (low == 0)
                         {
                             high--;
-                            low = 0x1a;
+                            low = 26;
                         }
-                        this.text = "({" + Convert.ToChar(high + 0x40).ToString() + Convert.ToChar(low + 0x40).ToString() + "})";
+                        this.text = "({" + Convert.ToChar(high + 64).ToString() + Convert.ToChar(low + 64).ToString() + "})";
                     }
                 }
             }
@@ -1901,7 +1901,7 @@ namespace LORNETIA
                 {
                     this.文字对齐 = DrawObject.Alignment.右对齐;
                     this.字符间距 = 5f;
-                    this.width = 0x8a;
+                    this.width = 138;
                     this.text = "({C3})";
                     this.textchange = false;
                 }
