@@ -2088,19 +2088,19 @@ namespace LORNETIA
                 int y = rect.Y;
                 int height = rect.Width;
                 int width = rect.Height;
-                x = Convert.ToInt32((double)((x + ((height - width) / 2)) * Parameter.scale));
-                y = Convert.ToInt32((double)((y - ((height - width) / 2)) * Parameter.scale));
-                height = Convert.ToInt32((double)(rect.Width * Parameter.scale));
-                width = Convert.ToInt32((double)(rect.Height * Parameter.scale));
+                x = Convert.ToInt32((x + ((height - width) / 2)) * Parameter.scale);
+                y = Convert.ToInt32((y - ((height - width) / 2)) * Parameter.scale);
+                height = Convert.ToInt32(rect.Width * Parameter.scale);
+                width = Convert.ToInt32(rect.Height * Parameter.scale);
                 Rectangle rotated = new Rectangle(x, y, width, height);
                 return rotated.Contains(point);
             }
             int scaledX = rect.X;
             int scaledY = rect.Y;
-            scaledX = Convert.ToInt32((double)(scaledX * Parameter.scale));
-            scaledY = Convert.ToInt32((double)(scaledY * Parameter.scale));
-            int scaledWidth = Convert.ToInt32((double)(rect.Width * Parameter.scale));
-            int scaledHeight = Convert.ToInt32((double)(rect.Height * Parameter.scale));
+            scaledX = Convert.ToInt32(scaledX * Parameter.scale);
+            scaledY = Convert.ToInt32(scaledY * Parameter.scale);
+            int scaledWidth = Convert.ToInt32(rect.Width * Parameter.scale);
+            int scaledHeight = Convert.ToInt32(rect.Height * Parameter.scale);
             Rectangle scaled = new Rectangle(scaledX, scaledY, scaledWidth, scaledHeight);
             return scaled.Contains(point);
         }
@@ -2256,10 +2256,10 @@ namespace LORNETIA
             {
                 return false;
             }
-            int left = Convert.ToInt32((double)(this.left * Parameter.scale));
-            int top = Convert.ToInt32((double)(this.top * Parameter.scale));
-            int width = Convert.ToInt32((double)(this.width * Parameter.scale));
-            int height = Convert.ToInt32((double)(this.height * Parameter.scale));
+            int left = Convert.ToInt32(this.left * Parameter.scale);
+            int top = Convert.ToInt32(this.top * Parameter.scale);
+            int width = Convert.ToInt32(this.width * Parameter.scale);
+            int height = Convert.ToInt32(this.height * Parameter.scale);
             Rectangle rect = new Rectangle(left, top, width, height);
             return rect.IntersectsWith(rectangle);
         }
