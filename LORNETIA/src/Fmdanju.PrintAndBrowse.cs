@@ -77,6 +77,8 @@ namespace LORNETIA
                     return;
                 }
 
+                // counterPage restarts per page so counters on each line use that line's position
+                // on the page.
                 counterPage = 1;
                 if (this.detailcount > 0)
                 {
@@ -92,9 +94,6 @@ namespace LORNETIA
                     counter++;
                     isfirstprint = true;
                 }
-                // counterPage restarts per page so counters on each line use that line's position
-                // on the page.
-                counterPage = 1;
                 int moveup = 1;
                 // Lines after the first are copies of detaillist shifted down by fshd per line;
                 // example: fshd 40 puts the third line 80 units below the first.
