@@ -176,11 +176,7 @@ namespace LORNETIA
 
         private void txtpage_Leave(object sender, EventArgs e)
         {
-            if (this.txtpage.Text == "")
-            {
-                this.txtpage.Text = "0";
-            }
-            preview();
+            txtincrement_Leave(sender, e);
         }
 
         private void cboField_SelectedIndexChanged(object sender, EventArgs e)
