@@ -507,11 +507,12 @@ namespace LORNETIA
 
             if (text.Trim() != "")
             {
-                if (bchange)
+                double value;
+                // A box holding no number yet, such as a lone ".", converts nothing.
+                if (bchange || !double.TryParse(text, out value))
                     return;
 
                 bchange = true;
-                double value = Convert.ToDouble(text);
                 value = value * 25.4;
                 value = Math.Round(value, 4);
                 ((TextBox)target).Text = value.ToString();
@@ -532,11 +533,12 @@ namespace LORNETIA
             }
             if (text.Trim() != "")
             {
-                if (bchange)
+                double value;
+                // A box holding no number yet, such as a lone ".", converts nothing.
+                if (bchange || !double.TryParse(text, out value))
                     return;
 
                 bchange = true;
-                double value = Convert.ToDouble(text);
                 value = value / 25.4;
                 ((TextBox)target).Text = value.ToString();
                 bchange = false;

@@ -132,6 +132,10 @@ namespace LORNETIA.Tests
                 Assert.Equal("210", f.tbwidth_cm.Text);
                 Assert.Equal(Convert.ToInt32(210 / 25.4 * Parameter.dpiX), f.drawArea.Width);
                 Assert.Equal(Convert.ToInt32(297 / 25.4 * Parameter.dpiY), f.drawArea.Height);
+                // A margin typed as ".5" passes through a lone "." and is then converted.
+                f.tbtop_cm.Text = ".";
+                f.tbtop_cm.Text = "12.7";
+                Assert.Equal("0.5", f.Controls.Find("tbtop_inch", true)[0].Text);
             }
         }
 
