@@ -554,7 +554,7 @@ namespace LORNETIA
                 return;
             }
 
-            String sourcecs = "using System; \n using System.Collections.Generic; \n using System.Linq; \n using System.Text; \n using System.Threading.Tasks; \n using Database;  \n using System.Data; \n using System.Windows.Forms; \n   namespace Dynacouplingcs {\n      public class Dynamiccouplingcs:MarshalByRefObject   {  \n         public void DynamicCouplingcsfun(Database.FmYxxHistory fm,Database.Database db1)   {  \nstruct Dbinfo { public String folder; public String afolder; public String ip; public String databasename; public String recbill_folder; public String recbill_alias; public String recbill_file; public String tablename; public String tablename1;   }  \n private String ip = \"\";       private String afolder = \"\";        private String folder = \"\";     private String databasename = \"\";    private String report_afolder = \"\";    private String report_ip = \"\";    private String recbill_folder = \"\";   private String recbill_alias = \"\";    private String recbill_file = \"\";     private Database.Database db = null;  private Database.FmYxxHistory fm1 = null;code\n} \n }  \n  }";
+            String sourcecs = "using System; \n using System.Collections.Generic; \n using System.Linq; \n using System.Text; \n using System.Threading.Tasks; \n using Database;  \n using System.Data; \n using System.Windows.Forms; \n   namespace Dynacouplingcs {\n      public class Dynamiccouplingcs:MarshalByRefObject   {  \nstruct Dbinfo { public String folder; public String afolder; public String ip; public String databasename; public String recbill_folder; public String recbill_alias; public String recbill_file; public String tablename; public String tablename1;   }  \n private String ip = \"\";       private String afolder = \"\";        private String folder = \"\";     private String databasename = \"\";    private String report_afolder = \"\";    private String report_ip = \"\";    private String recbill_folder = \"\";   private String recbill_alias = \"\";    private String recbill_file = \"\";     private Database.Database db = null;  private Database.FmYxxHistory fm1 = null;  \n         public void DynamicCouplingcsfun(Database.FmYxxHistory fm,Database.Database db1)   {  \ncode\n} \n }  \n  }";
             sourcecs = sourcecs.Replace("code", fullstr);
             AppDomainSetup MySetup = new AppDomainSetup();
             MySetup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory;
@@ -564,6 +564,8 @@ namespace LORNETIA
             cp.ReferencedAssemblies.Add("System.dll");
             cp.ReferencedAssemblies.Add("System.Windows.Forms.dll");
             cp.ReferencedAssemblies.Add("Database.dll");
+            cp.ReferencedAssemblies.Add("System.Core.dll");
+            cp.ReferencedAssemblies.Add("System.Data.dll");
             cp.GenerateInMemory = false;
             cp.OutputAssembly = dllpath;    //输出的dll文件名
 

@@ -1593,6 +1593,7 @@ namespace LORNETIA
             catch
             {
                 MessageBox.Show(msg);
+                return;
             }
 
             int maxLastCellNum = 0;
@@ -1642,13 +1643,15 @@ namespace LORNETIA
         
             try
             {
-                FileStream fs = new FileStream(filename, FileMode.Create);
-                workbook.Write(fs);
-                fs.Close();
+                using (FileStream fs = new FileStream(filename, FileMode.Create))
+                {
+                    workbook.Write(fs);
+                }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message);
+                return;
             }
             MessageBox.Show("转换成功");
         }

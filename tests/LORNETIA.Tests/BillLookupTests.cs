@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Configuration;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -50,6 +51,64 @@ namespace LORNETIA.Tests
             ICell cell = new XSSFWorkbook().CreateSheet().CreateRow(0).CreateCell(0);
             Call(fm, "ReplaceCell", "%%B,NUMBER%", row, 2, cell);
             Assert.Equal(12.5, cell.NumericCellValue);
+        }
+
+        [Fact]
+        public void TemplateExportSaysWhenTheTemplateOrTheTargetFails()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string template = Path.Combine(dir, "t.xlsx"), target = Path.Combine(dir, "out.xlsx");
+            var book = new XSSFWorkbook();
+            book.CreateSheet().CreateRow(0).CreateCell(0).SetCellValue("No.%%A%");
+            using (var fs = File.Create(template)) book.Write(fs);
+            Configuration cfg = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+            string saved = File.ReadAllText(cfg.FilePath);
+            try
+            {
+                var fm = new Fmlookup();
+                DataGridView grid = Bind(fm, "dataGridView", Table("b1"), new[] { "X01" });
+                grid.CurrentCell = grid[0, 0];
+                cfg.AppSettings.Settings["excelprintfilepath"].Value = template;
+                cfg.Save();
+                Assert.Equal(new[] { "转换成功" }, ExportTo(fm, target));
+                using (var fs = File.OpenRead(target))
+                    Assert.Equal("No.X01", new XSSFWorkbook(fs).GetSheetAt(0).GetRow(0).GetCell(0).StringCellValue);
+                // A target that cannot be written is not reported as converted.
+                Assert.NotEqual(new[] { "转换成功" }, ExportTo(fm, Path.Combine(dir, "none", "out.xlsx")));
+                // A template that is no workbook is reported, and nothing is written.
+                File.WriteAllText(template, "text");
+                File.Delete(target);
+                Assert.Equal(new[] { "对应的Excel源文件不存在，请选择" }, ExportTo(fm, target));
+                Assert.False(File.Exists(target));
+            }
+            finally
+            {
+                File.WriteAllText(cfg.FilePath, saved);
+                Directory.Delete(dir, true);
+            }
+        }
+
+        // Runs the template export to the path given in its SaveFileDialog; returns the messages it shows.
+        static List<string> ExportTo(Fmlookup fm, string path)
+        {
+            var shown = new List<string>();
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    var text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    var name = All(f).OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
+                    var save = All(f).OfType<Button>().FirstOrDefault(b => b.Text == "Save");
+                    if (text != null) { shown.Add((string)text.GetValue(f)); f.Close(); }
+                    else if (name != null && save != null && name.Text != path) { name.Text = path; save.PerformClick(); }
+                }
+            };
+            timer.Start();
+            try { fm.GetType().GetMethod("toolexecelExport_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(fm, new object[] { null, EventArgs.Empty }); }
+            finally { timer.Dispose(); }
+            return shown;
         }
 
         [Fact]
