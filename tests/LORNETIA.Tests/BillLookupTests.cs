@@ -71,15 +71,15 @@ namespace LORNETIA.Tests
                 grid.CurrentCell = grid[0, 0];
                 cfg.AppSettings.Settings["excelprintfilepath"].Value = template;
                 cfg.Save();
-                Assert.Equal(new[] { "转换成功" }, ExportTo(fm, target));
+                Assert.Equal(new[] { "转换成功" }, ExportTo(fm, "toolexecelExport_Click", target));
                 using (var fs = File.OpenRead(target))
                     Assert.Equal("No.X01", new XSSFWorkbook(fs).GetSheetAt(0).GetRow(0).GetCell(0).StringCellValue);
                 // A target that cannot be written is not reported as converted.
-                Assert.NotEqual(new[] { "转换成功" }, ExportTo(fm, Path.Combine(dir, "none", "out.xlsx")));
+                Assert.NotEqual(new[] { "转换成功" }, ExportTo(fm, "toolexecelExport_Click", Path.Combine(dir, "none", "out.xlsx")));
                 // A template that is no workbook is reported, and nothing is written.
                 File.WriteAllText(template, "text");
                 File.Delete(target);
-                Assert.Equal(new[] { "对应的Excel源文件不存在，请选择" }, ExportTo(fm, target));
+                Assert.Equal(new[] { "对应的Excel源文件不存在，请选择" }, ExportTo(fm, "toolexecelExport_Click", target));
                 Assert.False(File.Exists(target));
             }
             finally
@@ -87,28 +87,6 @@ namespace LORNETIA.Tests
                 File.WriteAllText(cfg.FilePath, saved);
                 Directory.Delete(dir, true);
             }
-        }
-
-        // Runs the template export to the path given in its SaveFileDialog; returns the messages it shows.
-        static List<string> ExportTo(Fmlookup fm, string path)
-        {
-            var shown = new List<string>();
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                {
-                    var text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                    var name = All(f).OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
-                    var save = All(f).OfType<Button>().FirstOrDefault(b => b.Text == "Save");
-                    if (text != null) { shown.Add((string)text.GetValue(f)); f.Close(); }
-                    else if (name != null && save != null && name.Text != path) { name.Text = path; save.PerformClick(); }
-                }
-            };
-            timer.Start();
-            try { fm.GetType().GetMethod("toolexecelExport_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(fm, new object[] { null, EventArgs.Empty }); }
-            finally { timer.Dispose(); }
-            return shown;
         }
 
         [Fact]
@@ -190,22 +168,32 @@ namespace LORNETIA.Tests
         static ISheet Export(Form fm, string handler)
         {
             string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xlsx");
+            try { ExportTo(fm, handler, path); }
+            catch (TargetInvocationException e) when (e.InnerException is Win32Exception) { } // no program here opens the file afterwards
+            try { using (var fs = File.OpenRead(path)) return new XSSFWorkbook(fs).GetSheetAt(0); }
+            finally { File.Delete(path); }
+        }
+
+        // Runs an export handler, answering its SaveFileDialog with path; returns the messages it shows.
+        static List<string> ExportTo(Form fm, string handler, string path)
+        {
+            var shown = new List<string>();
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                foreach (Form f in Application.OpenForms)
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 {
+                    var text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                     var name = All(f).OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
                     var save = All(f).OfType<Button>().FirstOrDefault(b => b.Text == "Save");
-                    if (name != null && save != null) { timer.Stop(); name.Text = path; save.PerformClick(); return; }
+                    if (text != null) { shown.Add((string)text.GetValue(f)); f.Close(); }
+                    else if (name != null && save != null && name.Text != path) { name.Text = path; save.PerformClick(); }
                 }
             };
             timer.Start();
             try { Call(fm, handler, null, EventArgs.Empty); }
-            catch (TargetInvocationException e) when (e.InnerException is Win32Exception) { } // no program here opens the file afterwards
             finally { timer.Dispose(); }
-            try { using (var fs = File.OpenRead(path)) return new XSSFWorkbook(fs).GetSheetAt(0); }
-            finally { File.Delete(path); }
+            return shown;
         }
 
         static string[] Row(ISheet sheet, int i)
